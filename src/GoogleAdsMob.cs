@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class GoogleAdsMob : MonoBehaviour {
+
+	void Awake()
+	{
+	}
+
+}

@@ -1,0 +1,46 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using System;
+using System.Data;
+using UnityEngine.UI;
+public class delsegm : MonoBehaviour
+{
+  public String gnida;
+   void Start()
+    {
+       
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+
+    public void OnMouseUp()
+      {
+        
+        String saves = PlayerPrefs.GetString("cartoons2","");
+      // An empty list leaves nothing to remove and no scene change.
+      if(saves.Length >0){
+        String[] ebaat=saves.Split(',');
+    String word="";
+    String a = ",";
+    for (int i = 0; i < ebaat.Length; i++) {
+        // Never true, since i stays below the length; every kept entry gets a trailing comma.
+        if(i== ebaat.Length){a="";}
+        // Also drops entries of one character or less, such as the empty ones left by trailing
+        // commas.
+        if(ebaat[i] != gnida && ebaat[i].Length>1){
+            word += ebaat[i]+a;
+        }
+    }
+    PlayerPrefs.SetString("cartoons2",word);
+    // Clears the cartoon's -idd key and reloads the load scene. The data files are not deleted
+    // here.
+    PlayerPrefs.SetString(gnida+"-idd","");
+    SceneManager.LoadScene("load");
+      }
+      
+      }
+}

@@ -1,0 +1,24 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class generateRandomName : MonoBehaviour {
+	public InputField targetText;
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+	public void randomTitle(){
+		// Each draw is 0 to 9899999, so the sum is 0 to 19799998 and names can repeat.
+		int ert=Random.Range(0, 9900000)+Random.Range(0, 9900000);
+		string yop="Cartoon-"+ert;
+		this.targetText.text=yop;
+	}
+	
+
+}

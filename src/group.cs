@@ -1,0 +1,83 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class group : MonoBehaviour {
+	
+	public GameObject cam;
+	
+	public GameObject zomb;
+	
+	public int mustafa;
+	
+	public List<Vector2> sigment;
+	
+	public int pookie;
+	// Use this for initialization
+	void Start () {
+		// Start runs once, so the object stays visible when it is enabled later.
+		gameObject.SetActive(false);
+	}
+	
+	 /// <summary>
+	 /// Saves the selection as a new group. Groups and GroupsG grow together, so the same index
+	 /// refers to one group.
+	 /// </summary>
+	 public void groupUs(){
+		
+		if(zomb.GetComponent<addsel>().selectedUnits.Count>0){
+			
+			
+			mustafa=0;
+			
+			if(mustafa==0){
+			sigment.Clear();
+			
+			
+			
+
+				
+				
+				pookie=0;
+			
+				for(int r=0;r<cam.GetComponent<normal>().GroupsG.Count;r++){
+				// == compares list references, not contents, so this matches only a stored list
+				// that is the very same object.
+				if(cam.GetComponent<normal>().GroupsG[r]==zomb.GetComponent<addsel>().selectedUnits){
+					pookie=1;
+				}
+			}
+				if(pookie==0){
+			
+			List<Vector2> sigmeta = new List<Vector2>();
+			List<GameObject> sigmetag = new List<GameObject>();
+			
+			cam.GetComponent<normal>().Groups.Add(sigmeta);
+			cam.GetComponent<normal>().GroupsG.Add(sigmetag);
+			
+			
+			
+			
+			// Each line adds its last point, then its second-to-last, e.g. 3 lines give 6 points
+			// and 3 objects.
+			for(int g=0;g<zomb.GetComponent<addsel>().selectedUnits.Count;g++){
+				
+				
+				Vector2 a =new Vector2(zomb.GetComponent<addsel>().selectedUnits[g].GetComponent<LineRenderer>().GetPosition(zomb.GetComponent<addsel>().selectedUnits[g].GetComponent<LineRenderer>().positionCount-1).x,zomb.GetComponent<addsel>().selectedUnits[g].GetComponent<LineRenderer>().GetPosition(zomb.GetComponent<addsel>().selectedUnits[g].GetComponent<LineRenderer>().positionCount-1).y);
+				Vector2 b =new Vector2(zomb.GetComponent<addsel>().selectedUnits[g].GetComponent<LineRenderer>().GetPosition(zomb.GetComponent<addsel>().selectedUnits[g].GetComponent<LineRenderer>().positionCount-2).x,zomb.GetComponent<addsel>().selectedUnits[g].GetComponent<LineRenderer>().GetPosition(zomb.GetComponent<addsel>().selectedUnits[g].GetComponent<LineRenderer>().positionCount-2).y);
+
+				
+				cam.GetComponent<normal>().Groups[cam.GetComponent<normal>().Groups.Count-1].Add(a);
+				cam.GetComponent<normal>().Groups[cam.GetComponent<normal>().Groups.Count-1].Add(b);
+				cam.GetComponent<normal>().GroupsG[cam.GetComponent<normal>().GroupsG.Count-1].Add(zomb.GetComponent<addsel>().selectedUnits[g]);
+			}
+				
+		
+			}
+			}
+		
+		}
+		
+		
+	}
+	
+}

@@ -1,0 +1,93 @@
+using UnityEngine;
+using System;
+using System.IO;
+using UnityEngine.Networking;
+using Vectrosity;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using UnityEngine.Video;
+
+public class levellist : MonoBehaviour
+{
+    public GameObject delb;
+    public GameObject lvl;
+    public GameObject clonelo;
+	public RawImage Test;
+    // Start is called before the first frame update
+    void Start()
+    {
+		string levels;
+		levels = PlayerPrefs.GetString("cartoons2", "");
+		// A stored list of one character or less counts as empty and shows no rows.
+		if (levels.Length > 1)
+		{
+			string[] masda = levels.Split(char.Parse(","));
+			int py = -200;
+			int bashLevels;
+			RectTransform trf = GetComponent<RectTransform>();
+			// Height counts every comma-separated entry, including skipped ones. "ab,cd," splits
+			// into 3 entries, which gives 360 units for two rows.
+			trf.sizeDelta = new Vector2(trf.sizeDelta.x, 120 * masda.Length);
+			for (bashLevels = (masda.Length - 1); bashLevels > -1; bashLevels--)
+			{
+				if (masda[bashLevels].Length > 1)
+				{
+					Vector3 position = new Vector3(trf.position.x, trf.position.y - py, trf.position.z);
+
+					clonelo = Instantiate(lvl.gameObject);
+					clonelo.transform.position = position;
+
+					clonelo.transform.SetParent(gameObject.transform);
+					clonelo.transform.localScale = new Vector3(1, 1, 1);
+
+					clonelo.GetComponent<ret>().tak = masda[bashLevels];
+
+					string zx = PlayerPrefs.GetString(masda[bashLevels] + "|-capt|" + Screen.width.ToString(), "");
+
+
+					// Thumbnails are kept per screen width. Entry "ab" at width 1080 reads
+					// "ab--capt-1080", and without that file the row keeps its prefab image.
+					string nameK = masda[bashLevels] + "--capt-" + Screen.width.ToString();
+					if (System.IO.File.Exists(Application.persistentDataPath + "/" + nameK))
+					{
+						byte[] fileData;
+						fileData = File.ReadAllBytes(Application.persistentDataPath + "/" + nameK);
+						Texture2D tex = new Texture2D(1, 1);
+						tex.LoadImage(fileData);
+						clonelo.GetComponentInChildren<RawImage>().texture = tex;
+					}
+
+				}
+			}
+		}
+    }
+	/// <summary>
+	/// Returns null for a missing or empty key, or for bytes that are not a loadable image.
+	/// Non-Base64 text makes FromBase64String throw.
+	/// </summary>
+	public static Texture2D ReadTextureFromPlayerPrefs(string tag)
+	{
+		string textureData = PlayerPrefs.GetString(tag, null);
+		if (!string.IsNullOrEmpty(textureData))
+		{
+			byte[] bytes = System.Convert.FromBase64String(textureData);
+			Texture2D tex = new Texture2D(2, 2, TextureFormat.ARGB32, false);
+			if (tex.LoadImage(bytes))
+			{
+				return tex;
+ 			}
+		}
+
+		return null;
+	}
+
+    // Update is called once per frame
+    void Update()         
+    {
+        
+    }
+
+    public void OnMouseUp()
+    {
+    }
+}

@@ -1,0 +1,111 @@
+using System.Collections.Generic;
+using System.Data.SqlTypes;
+using UnityEngine;
+
+/// <summary>
+/// Joins the loose ends of the selected lines. A line's ends are its last two LineRenderer
+/// positions, so every line needs at least two.
+/// </summary>
+public class loinlines : MonoBehaviour
+{
+    public GameObject cam;
+    public GameObject zomb;
+    Vector3 t, z, tz, zz;
+    GameObject hit;
+    GameObject[] respawns;
+    public GameObject piska;
+    public GameObject popka;
+    List<Vector2> m_Points = new List<Vector2>();
+    public List<Vector2> zae, cabi;
+    public Vector3 nos, zad;
+    public List<Vector2> nossi;
+    public List<Vector2> zado;
+    // Start is called before the first frame update
+    void Start()
+    {        
+        gameObject.SetActive(false);
+    }    
+    
+    public void kiki()
+    {        
+        // Both targets are cleared first, so the join below runs only if this call finds both of
+        // them again.
+        piska = null; popka = null;                        
+        nossi.Clear();
+        zado.Clear();
+
+        respawns = GameObject.FindGameObjectsWithTag("line");
+        // nossi collects each selected line's last point and zado its second-to-last point, in
+        // selection order.
+        for (int i = 0; i < zomb.GetComponent<addsel>().selectedUnits.Count; i++)
+        {
+            nossi.Add((Vector2)zomb.GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().GetPosition(zomb.GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().positionCount - 1));
+            zado.Add((Vector2)zomb.GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().GetPosition(zomb.GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().positionCount - 2));            
+        }
+
+        for (int i = 0; i < respawns.Length; i++)
+        {
+            Vector2 my1, my2;
+            my1 = (Vector2)respawns[i].GetComponent<LineRenderer>().GetPosition(respawns[i].GetComponent<LineRenderer>().positionCount - 1);
+            my2 = (Vector2)respawns[i].GetComponent<LineRenderer>().GetPosition(respawns[i].GetComponent<LineRenderer>().positionCount - 2);
+            // A selected end that equals the opposite end of any "line"-tagged object is already
+            // connected, so it is dropped from both lists. Remove deletes only the first equal
+            // entry.
+            for (int y = 0; y < zomb.GetComponent<addsel>().selectedUnits.Count; y++)
+            {
+                Vector2 tachka;                
+                tachka = (Vector2)zomb.GetComponent<addsel>().selectedUnits[y].GetComponent<LineRenderer>().GetPosition(zomb.GetComponent<addsel>().selectedUnits[y].GetComponent<LineRenderer>().positionCount - 1);
+                if (tachka == my2)
+                {
+                    nossi.Remove(tachka);
+                    zado.Remove(tachka);
+                }
+                tachka = (Vector2)zomb.GetComponent<addsel>().selectedUnits[y].GetComponent<LineRenderer>().GetPosition(zomb.GetComponent<addsel>().selectedUnits[y].GetComponent<LineRenderer>().positionCount - 2);
+                if (tachka == my1)
+                {
+                    nossi.Remove(tachka);
+                    zado.Remove(tachka);
+                }
+            }
+        }
+
+        // Only the first remaining entry of each list is used, and both lists must be non-empty
+        // here or the [0] index throws. piska owns the free last point and popka the free
+        // second-to-last point. A later match overwrites an earlier one.
+        for (int i = 0; i < zomb.GetComponent<addsel>().selectedUnits.Count; i++)
+        {
+            Vector2 sou,sud;
+            sou = (Vector2)zomb.GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().GetPosition(zomb.GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().positionCount - 1);
+            sud = (Vector2)zomb.GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().GetPosition(zomb.GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().positionCount - 2);
+            if (nossi[0] == sou) 
+            {
+                piska = zomb.GetComponent<addsel>().selectedUnits[i];
+            }
+            if (zado[0] == sud)
+            {
+                popka = zomb.GetComponent<addsel>().selectedUnits[i];
+            }
+        }
+
+        if (popka != null && piska != null) 
+        {
+            Vector3 piskiska, popkonosa;
+            piskiska = piska.GetComponent<LineRenderer>().GetPosition(popka.GetComponent<LineRenderer>().positionCount - 2);
+            popkonosa = piska.GetComponent<LineRenderer>().GetPosition(popka.GetComponent<LineRenderer>().positionCount - 1);
+            //undo
+            cam.GetComponent<normal>().undoPolygon.Add((Vector2)piskiska);
+            cam.GetComponent<normal>().undoPolygon.Add((Vector2)popkonosa);
+            cam.GetComponent<normal>().undoPolygon.Add(new Vector2(popkonosa.x - cam.GetComponent<normal>().sh, popkonosa.y + cam.GetComponent<normal>().sh));
+            cam.GetComponent<normal>().undoPolygon.Add(new Vector2(piskiska.x + .02f - cam.GetComponent<normal>().sh, piskiska.y + cam.GetComponent<normal>().sh));
+            cam.GetComponent<normal>().alldis.Add(piska);
+            cam.GetComponent<normal>().undcnt.Add(1);
+            cam.GetComponent<normal>().undtype.Add(3);          
+            cam.GetComponent<normal>().undoPoints1.Add(piskiska);
+            cam.GetComponent<normal>().undoPolygonDots.Add(2);
+
+            // Moves piska's last point onto popka's second-to-last point, which closes the gap
+            // between the two lines.
+            piska.GetComponent<LineRenderer>().SetPosition(piska.GetComponent<LineRenderer>().positionCount - 1, popka.GetComponent<LineRenderer>().GetPosition(popka.GetComponent<LineRenderer>().positionCount - 2));
+        }
+    }  
+}

@@ -1,0 +1,26 @@
+using UnityEngine;
+using UnityEngine.UI;
+public class setspeed : MonoBehaviour
+{
+    public Slider speed;
+    public string wn;
+    /// <summary>
+    /// The speed key is per project: the WorldName prefix separates projects.
+    /// </summary>
+    void Start()
+    {
+        wn = PlayerPrefs.GetString("WorldName");
+        s();
+        }
+    public void shkura(){
+        PlayerPrefs.SetString(wn+"-speed", speed.value.ToString());
+        
+    }
+    public void s(){
+        speed.value=6;
+        // A stored value shorter than two characters is ignored and the default 6 stays.
+        if(PlayerPrefs.GetString(wn+"-speed").Length>1){
+            speed.value=float.Parse(PlayerPrefs.GetString(wn+"-speed"));
+        }
+    }
+}

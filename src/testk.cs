@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// Start and Update are empty, so attaching this has no effect.
+/// </summary>
+public class testk : MonoBehaviour
+{
+	void Start ()
+	{
+  
+
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+	}
+}
