@@ -35,7 +35,7 @@ namespace UnityEngine
         static readonly List<Routine> routines = new List<Routine>();
         static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
         static readonly HashSet<(Collider2D, Collider2D)> contacts = new HashSet<(Collider2D, Collider2D)>();
-        static GameObject hover, pressed;
+        static readonly GameObject[] hover = new GameObject[2], pressed = new GameObject[2];
 
         class Routine
         {
@@ -50,7 +50,7 @@ namespace UnityEngine
         {
             foreach (var o in objects) { o.destroyed = true; foreach (var c in o.components) c.destroyed = true; }
             objects.Clear(); behaviours.Clear(); routines.Clear(); pendingDestroy.Clear(); contacts.Clear();
-            hover = pressed = null;
+            hover[0] = hover[1] = pressed[0] = pressed[1] = null;
             RequestedScene = null;
             UnityEngine.EventSystems.EventSystem.current = null;
             loading = true;
@@ -186,39 +186,42 @@ namespace UnityEngine
 
         // ---- input events
 
-        /// <summary>The object whose collider is under the pointer, nearest the main camera first.</summary>
-        public static GameObject Pick(Vector3 screen)
+        /// <summary>
+        /// The objects under the pointer: the nearest 3D collider's and the nearest 2D collider's.
+        /// As in Unity, each gets the mouse events on its own.
+        /// </summary>
+        public static GameObject[] Pick(Vector3 screen)
         {
             var cam = Camera.main;
-            if (cam == null) return null;
+            var hits = new GameObject[2];
+            if (cam == null) return hits;
             var ray = cam.ScreenPointToRay(screen);
-            GameObject best = null;
-            float bestDistance = float.MaxValue;
+            float near3 = float.MaxValue, near2 = float.MaxValue;
             foreach (var go in objects.Where(o => o.activeInHierarchy && o.layer != 2))
-            {
                 foreach (var col in go.components)
                 {
-                    float d;
-                    if (col is Collider c3 && c3.enabled && c3.bounds.ContainsXY(ray.origin)) d = c3.bounds.min.z - ray.origin.z;
-                    else if (col is Collider2D c2 && c2.enabled && c2.OverlapPoint(ray.origin)) d = go.transform.position.z - ray.origin.z - 0.0001f;
-                    else continue;
-                    if (d >= -0.0001f && d < bestDistance) { bestDistance = d; best = go; }
+                    if (col is Collider c3 && c3.enabled && c3.bounds.ContainsXY(ray.origin) && c3.bounds.max.z >= ray.origin.z && c3.bounds.min.z < near3)
+                    { near3 = c3.bounds.min.z; hits[0] = go; }
+                    if (col is Collider2D c2 && c2.enabled && go.transform.position.z >= ray.origin.z && go.transform.position.z < near2 && c2.OverlapPoint(ray.origin))
+                    { near2 = go.transform.position.z; hits[1] = go; }
                 }
-            }
-            return best;
+            return hits;
         }
 
         static void MouseEvents()
         {
             var over = Pick(Input.mousePosition);
-            if (hover != over)
+            for (int i = 0; i < 2; i++)
             {
-                if (hover) SendToObject(hover, "OnMouseExit");
-                if (over) SendToObject(over, "OnMouseEnter");
-                hover = over;
+                if (hover[i] != over[i])
+                {
+                    if (hover[i]) SendToObject(hover[i], "OnMouseExit");
+                    if (over[i]) SendToObject(over[i], "OnMouseEnter");
+                    hover[i] = over[i];
+                }
+                if (Input.GetMouseButtonDown(0)) { pressed[i] = over[i]; if (over[i]) SendToObject(over[i], "OnMouseDown"); }
+                if (Input.GetMouseButtonUp(0)) { if (pressed[i]) SendToObject(pressed[i], "OnMouseUp"); pressed[i] = null; }
             }
-            if (Input.GetMouseButtonDown(0)) { pressed = over; if (over) SendToObject(over, "OnMouseDown"); }
-            if (Input.GetMouseButtonUp(0)) { if (pressed) SendToObject(pressed, "OnMouseUp"); pressed = null; }
         }
 
         static void Contacts()

@@ -60,7 +60,6 @@ namespace UnityEngine
             var a = WorldPaths().Where(p => p.Length > 0).ToList();
             var b = other.WorldPaths().Where(p => p.Length > 0).ToList();
             if (a.Count == 0 || b.Count == 0) return false;
-            var all = a.Concat(b).SelectMany(p => p);
             var ba = Bounds.FromMinMax(Min(a.SelectMany(p => p)), Max(a.SelectMany(p => p)));
             var bb = Bounds.FromMinMax(Min(b.SelectMany(p => p)), Max(b.SelectMany(p => p)));
             if (!ba.OverlapsXY(bb)) return false;
@@ -197,9 +196,10 @@ namespace UnityEngine
 
     public static class Physics2D
     {
+        /// <summary>Of the colliders holding the point, the one with the lowest z.</summary>
         public static Collider2D OverlapPoint(Vector2 point) =>
             Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Collider2D>())
-                .FirstOrDefault(c => c.enabled && c.OverlapPoint(point));
+                .Where(c => c.enabled && c.OverlapPoint(point)).OrderBy(c => c.transform.position.z).FirstOrDefault();
 
         /// <summary>Only the zero-length cast the scripts make: the collider holding the origin.</summary>
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction) => new RaycastHit2D { collider = OverlapPoint(origin) };
