@@ -96,7 +96,7 @@ namespace Host
         static void Click(GameObject go)
         {
             EventSystem.current?.SetSelectedGameObject(go);
-            foreach (var handler in go.GetComponents<IPointerDownHandler>()) handler.OnPointerDown(new PointerEventData(EventSystem.current));
+            foreach (var handler in go.GetComponents<IPointerDownHandler>().Where(h => !(h is Behaviour b) || b.enabled)) handler.OnPointerDown(new PointerEventData(EventSystem.current));
             var button = go.GetComponent<Button>();
             var toggle = go.GetComponent<Toggle>();
             if (button != null && button.interactable) button.onClick.Invoke();

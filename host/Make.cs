@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -41,6 +42,32 @@ namespace Host
             return c;
         }
 
+        /// <summary>A world object at (x, y, z).</summary>
+        public static GameObject World(string name, float x, float y, float z, string tag = null, bool active = true)
+        {
+            var go = Obj(name, null, tag, active);
+            go.transform.position = new Vector3(x, y, z);
+            return go;
+        }
+
+        /// <summary>A 2D probe parked at (x, y): script T, a small 2D box and a body, so it gets 2D contacts.</summary>
+        public static T Probe<T>(string name, float x, float y) where T : Component
+        {
+            var go = World(name, x, y, 0);
+            go.AddComponent<BoxCollider2D>().size = new Vector2(0.1f, 0.1f);
+            go.AddComponent<Rigidbody2D>();
+            return go.AddComponent<T>();
+        }
+
+        /// <summary>A button carrying script T whose tap runs click(T); its inspector values are set by the caller.</summary>
+        public static T Button<T>(string name, GameObject parent, Func<T, UnityAction> click, string tag = null, bool active = true) where T : Component
+        {
+            var go = Button(name, parent, null, tag, active);
+            var c = go.AddComponent<T>();
+            go.GetComponent<Button>().onClick.AddListener(click(c));
+            return c;
+        }
+
         public static GameObject Button(string name, GameObject parent, UnityAction click, string tag = null, bool active = true)
         {
             var go = Ui(name, parent, tag, active);
@@ -75,6 +102,19 @@ namespace Host
         }
 
         public static InputField Field(string name, GameObject parent) => Ui(name, parent).AddComponent<InputField>();
+
+        public static RawImage Raw(string name, GameObject parent, bool active = true) =>
+            Place(new GameObject(name, typeof(RectTransform)), parent, null, active).AddComponent<RawImage>();
+
+        public static Dropdown Dropdown(string name, GameObject parent, params string[] options)
+        {
+            var d = Ui(name, parent).AddComponent<Dropdown>();
+            d.options.AddRange(options.Select(o => new Dropdown.OptionData(o)));
+            return d;
+        }
+
+        /// <summary>n blank sprites, for scripts that step through a list of images.</summary>
+        public static Sprite[] Blanks(int n) => Enumerable.Repeat(Blank, n).ToArray();
 
         /// <summary>A label whose text follows the chosen language (changeLang).</summary>
         public static changeLang Translated(string name, GameObject parent, string en, string ru, string de, string es, string fr, string pt, string jp)

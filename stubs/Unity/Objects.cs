@@ -71,7 +71,7 @@ namespace UnityEngine
                 bool engine = t.Namespace != null && t.Namespace.StartsWith("UnityEngine");
                 var flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly | (engine ? BindingFlags.NonPublic : 0);
                 foreach (var f in t.GetFields(flags))
-                    if (!f.IsDefined(typeof(NonSerializedAttribute)) && !f.IsInitOnly)
+                    if (!f.IsDefined(typeof(NonSerializedAttribute)) && (!f.IsInitOnly || f.GetValue(src) is Events.UnityEventBase))
                         f.SetValue(dst, CopyValue(f.GetValue(src), map));
             }
         }
@@ -79,6 +79,7 @@ namespace UnityEngine
         static object CopyValue(object v, Dictionary<Object, Object> map)
         {
             if (v is Object o) return map.TryGetValue(o, out var m) ? m : v;
+            if (v is Events.UnityEventBase e) return e.Copy(x => map.TryGetValue(x, out var m) ? m : x);
             if (v is Array a)
             {
                 var c = (Array)a.Clone();
@@ -132,7 +133,23 @@ namespace UnityEngine
         {
             c.gameObjectRef = this;
             components.Add(c);
-            if (c is MonoBehaviour mb) Engine.behaviours.Add(mb);
+            if (c is MonoBehaviour mb) { Engine.behaviours.Add(mb); Serialize(mb); }
+        }
+
+        /// <summary>As Unity's serialization does, a script's public strings, arrays and lists start empty, not null.</summary>
+        static void Serialize(MonoBehaviour mb)
+        {
+            if (mb.GetType().Namespace?.StartsWith("UnityEngine") == true) return;
+            foreach (var f in mb.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+            {
+                var t = f.FieldType;
+                bool list = t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>);
+                var item = t.IsArray ? t.GetElementType() : list ? t.GetGenericArguments()[0] : null;
+                if (f.GetValue(mb) != null || f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute)) || item != null && (item.IsArray || item.IsGenericType)) continue;
+                if (t == typeof(string)) f.SetValue(mb, "");
+                else if (t.IsArray) f.SetValue(mb, Array.CreateInstance(item, 0));
+                else if (list) f.SetValue(mb, Activator.CreateInstance(t));
+            }
         }
 
         public T GetComponent<T>() => (T)(object)components.FirstOrDefault(c => c is T && !c.destroyed);

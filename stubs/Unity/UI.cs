@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine.Events;
+using Object = UnityEngine.Object;
 
 namespace UnityEngine
 {
@@ -21,18 +22,31 @@ namespace UnityEngine.Events
     public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
 
-    public class UnityEvent
+    /// <summary>The listeners of an event. Instantiate gives the copy its own event whose listeners on
+    /// objects of the copied tree call their copies, as Unity does with the inspector's bindings.</summary>
+    public abstract class UnityEventBase
     {
-        readonly List<UnityAction> listeners = new List<UnityAction>();
-        public void AddListener(UnityAction call) => listeners.Add(call);
-        public void Invoke() { foreach (var l in listeners.ToList()) l(); }
+        internal readonly List<Delegate> listeners = new List<Delegate>();
+
+        internal UnityEventBase Copy(Func<Object, Object> remap)
+        {
+            var copy = (UnityEventBase)Activator.CreateInstance(GetType());
+            foreach (var l in listeners)
+                copy.listeners.Add(l.Target is Object o && remap(o) != o ? Delegate.CreateDelegate(l.GetType(), remap(o), l.Method) : l);
+            return copy;
+        }
     }
 
-    public class UnityEvent<T0>
+    public class UnityEvent : UnityEventBase
     {
-        readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
+        public void AddListener(UnityAction call) => listeners.Add(call);
+        public void Invoke() { foreach (UnityAction l in listeners.ToList()) l(); }
+    }
+
+    public class UnityEvent<T0> : UnityEventBase
+    {
         public void AddListener(UnityAction<T0> call) => listeners.Add(call);
-        public void Invoke(T0 arg0) { foreach (var l in listeners.ToList()) l(arg0); }
+        public void Invoke(T0 arg0) { foreach (UnityAction<T0> l in listeners.ToList()) l(arg0); }
     }
 }
 
