@@ -67,6 +67,8 @@ namespace Host
             Make.Probe<zalcheck>("HitProbe", -70000, -70000);
             var board = Make.World("Board", 0, 0, 2);
             board.AddComponent<BoxCollider>().size = new Vector3(1000, 1000, 0.1f);
+            // Also a 2D outline, so megazal's check for a 2D collider at the tap keeps a new fill.
+            board.AddComponent<PolygonCollider2D>().points = new[] { new Vector2(-500, -500), new Vector2(500, -500), new Vector2(500, 500), new Vector2(-500, 500) };
             var desk = board.AddComponent<doska>();
             var onion = Make.World("OnionSkin", 0, 0, 0);
             var gryszha = Make.World("Gryszha", 0, 0, -0.5f);

@@ -176,6 +176,13 @@ namespace UnityEngine
         static void DestroyTree(GameObject go)
         {
             if (go.destroyed) return;
+            // Its contacts end while it still exists, as Unity ends them when a collider goes.
+            foreach (var (a, b) in contacts.Where(p => p.Item1.gameObject == go || p.Item2.gameObject == go).ToList())
+            {
+                contacts.Remove((a, b));
+                if (a.gameObject != go) SendToObject(a.gameObject, "OnCollisionExit2D", new Collision2D(go));
+                if (b.gameObject != go) SendToObject(b.gameObject, "OnCollisionExit2D", new Collision2D(go));
+            }
             go.transform.parentT?.children.Remove(go.transform);
             go.transform.parentT = null;
             foreach (var child in go.transform.children.ToList()) DestroyTree(child.gameObject);

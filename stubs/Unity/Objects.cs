@@ -197,7 +197,7 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        [NonSerialized] bool enabledValue = true;
+        bool enabledValue = true;
         public bool enabled
         {
             get => enabledValue;
