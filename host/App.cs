@@ -41,12 +41,13 @@ namespace Host
         {
             var parts = command.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
             string verb = parts.Length > 0 ? parts[0] : "", arg = parts.Length > 1 ? parts[1] : "";
+            Action tap = null;
             try
             {
                 switch (verb)
                 {
-                    case "click": Click(Find(arg)); break;
-                    case "set": Set(arg); break;
+                    case "click": tap = () => Click(Find(arg)); break;
+                    case "set": tap = () => Set(arg); break;
                     case "down": Mouse(arg); Input.PressMouse(); EventSystem.current?.SetSelectedGameObject(null); break;
                     case "drag": Mouse(arg); break;
                     case "up": Mouse(arg); Input.ReleaseMouse(); break;
@@ -60,7 +61,7 @@ namespace Host
                     case "": break;
                     default: output.Add("unknown command: " + verb); return TakeOutput();
                 }
-                Step();
+                Step(tap);
             }
             catch (Exception e) when (!(e is OutOfMemoryException))
             {
@@ -69,9 +70,10 @@ namespace Host
             return TakeOutput();
         }
 
-        void Step()
+        // A tap on a control is taken in the frame, after its pending Starts, as the event system does.
+        void Step(Action tap = null)
         {
-            Engine.Step();
+            Engine.Step(tap);
             if (Engine.RequestedScene != null) Load(Engine.RequestedScene);
         }
 

@@ -171,8 +171,12 @@ namespace Host
             var randBlend = Make.Button<RandBlend>("RandBlendButton", colourPanel, r => r.lapa);
             var randTolst = Make.Button<RandTolst>("RandTolstButton", colourPanel, r => r.lapa);
             var randForm = Make.Button<randforma>("RandFormaButton", colourPanel, r => r.lapa);
-            var gradStart = Make.Button<startColorSet>("GradStart", colourPanel, g => g.setme);
-            var gradEnd = Make.Button<endColorSet>("GradEnd", colourPanel, g => g.setme);
+            // The gradient swatches have their own panel: opening it takes the line's colours.
+            var gradient = Make.Ui("GradientPanel", panels, active: false);
+            Make.Button<openthis>("GradientButton", panels, o => o.bee).pnl = gradient;
+            Make.Button<zakmob>("GradientClose", gradient, z => z.vkl).mypdl = gradient;
+            var gradStart = Make.Button<startColorSet>("GradStart", gradient, g => g.setme);
+            var gradEnd = Make.Button<endColorSet>("GradEnd", gradient, g => g.setme);
             var material = Make.Button<setMat>("MaterialButton", colourPanel, m => m.setmat);
             material.jj = new Material();
             var setBlend = alpha.gameObject.AddComponent<setblend>();
@@ -416,6 +420,8 @@ namespace Host
             desk.endtolst = endWidth.gameObject;
             desk.starttolst = startWidth.gameObject;
             desk.unjoin = ungroupB.gameObject;
+            // A control whose presses keep the selection; unset, every background press would count as one.
+            desk.hndl = zoom.gameObject;
             bg.papa = lines;
             bg.pf = onion;
             bg.cb = canvasQuad;

@@ -63,13 +63,15 @@ namespace UnityEngine
                 if (o.transform.parentT == null && o.activeInHierarchy) Activate(o);
         }
 
-        /// <summary>Runs one frame.</summary>
-        public static void Step()
+        /// <summary>Runs one frame; input (the host's tap on a UI control) is taken after the Starts.</summary>
+        public static void Step(Action input = null)
         {
             FrameCount++;
             Time.time += Time.deltaTime;
             foreach (var mb in behaviours.ToList())
                 if (!mb.started && mb.IsLive) { mb.started = true; Send(mb, "Start"); }
+            try { input?.Invoke(); }
+            catch (Exception e) { Log("error: " + e.Message); }
             Contacts();
             MouseEvents();
             foreach (var mb in behaviours.ToList())
