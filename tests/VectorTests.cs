@@ -69,7 +69,7 @@ public class VectorTests
         Assert.Equal(0.1f, template.startColor.a, 4);
         s.Run("set AlphaSlider 0.5");
         Assert.Equal(0.5f, template.startColor.a, 4);
-        s.Run("click ColourPanelButton", "click MaterialButton");
+        s.Run("click ColourPanelButton", "click MaterialButton", "click CloseColourButton");
         Assert.Equal(0, template.startColor.a);
         float width = s.Normal.tolsti.value;
         s.Run("click BrushPanelButton", "click CapButton", "click BrushSizeVectButton", "set StartWidthSlider 0.3", "set EndWidthSlider 0.4");
@@ -85,7 +85,8 @@ public class VectorTests
         Assert.Equal(Blue, At(400, 300).startColor);
         Assert.NotEqual(Blue, At(400, 500).startColor);
         Assert.Equal(6, s.Normal.undtype[^1]);
-        s.Run("click BrushPanelButton", "set StartWidthSlider 0.2", "set EndWidthSlider 0.25");
+        // A slider drag ends with a release, which lets the next drag record its own undo entry.
+        s.Run("click BrushPanelButton", "up 1000 650", "set StartWidthSlider 0.2", "set EndWidthSlider 0.25");
         Assert.Equal((0.2f, 0.25f), (At(400, 300).startWidth, At(400, 300).endWidth));
         Assert.Equal(new[] { 12, 11 }, s.Normal.undtype.TakeLast(2));
     }
