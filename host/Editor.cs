@@ -416,6 +416,7 @@ namespace Host
             desk.endtolst = endWidth.gameObject;
             desk.starttolst = startWidth.gameObject;
             desk.unjoin = ungroupB.gameObject;
+            desk.hndl = zoom.gameObject;
             bg.papa = lines;
             bg.pf = onion;
             bg.cb = canvasQuad;
