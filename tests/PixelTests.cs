@@ -110,7 +110,7 @@ public class PixelTests
         Assert.Equal(new[] { Color.black, Color.white }, new[] { Px(400, 200), Px(396, 196) });
     }
 
-    [Fact(Skip = "needs normal: PastePix takes no undo snapshot before it pastes, so on a frame opened with empty undo lists Undo drops the paste's only entry and the pasted pixels stay")]
+    [Fact]
     public void CopyAndPasteRectangle()
     {
         using var s = Session.Editor("Dog");

@@ -94,7 +94,7 @@ public sealed class WebTests : IDisposable
         Assert.Equal(new[] { second, first }, cards.Select(c => c.appu));
         Assert.All(cards, c => Assert.Equal(100, c.GetComponent<RawImage>().texture.width));
 
-        s.Run("set ClipartSearch cat", "click ClipartBrowseButton");
+        s.Run("set ClipartSearch cat", "click ClipartBrowseButton", "wait 1");
         Assert.Equal(new[] { first }, Cards(s).Select(c => c.appu));
         s.Run("wait 1", "click ClipartCardTemplate(Clone)");
         Assert.True(s.Shown("ClipLoadingSplash"));
@@ -104,7 +104,8 @@ public sealed class WebTests : IDisposable
         var root = s.Find("LinesRoot").transform;
         var ends = Enumerable.Range(0, root.childCount).Select(i => root.GetChild(i).GetComponent<LineRenderer>()).Select(l => l.GetPosition(l.positionCount - 1));
         Assert.Equal(File.ReadAllText(Served("cliparts.example/clipart/" + first + "/zad.txt")), string.Join("+", ends.Select(p => "(" + p.x + "," + p.y + ",0.0)")));
-        Assert.Equal(3, Assert.Single(s.Normal.GroupsG).Count);
+        // The group of the three strokes and the fill.
+        Assert.Equal(4, Assert.Single(s.Normal.GroupsG).Count);
     }
 
     /// <summary>Frame 1 saved, frames 2 to 9 added, in the editor; then the publish scene.</summary>
@@ -133,9 +134,9 @@ public sealed class WebTests : IDisposable
 
         s.Run("set AuthorInput Ann", "set DescriptionInput A dog");
         // A step a frame: the sheet, the preview, the card.
-        var texts = new[] { "click UploadButton", "wait 1", "wait 1" }.Select(c => { s.Run(c); return s.Text("StatusText"); }).ToArray();
-        Assert.Equal(new[] { "Мультфильм загружен.", "Кадр-превью успешно загружен." }, texts[..2]);
-        Assert.StartsWith("Мультфильм загружен на сервер.", texts[2]);
+        var texts = new[] { "click UploadButton", "wait 1", "wait 1", "wait 1" }.Select(c => { s.Run(c); return s.Text("StatusText"); }).ToArray();
+        Assert.Equal(new[] { "Начинаем загрузку мультика на сервер...", "Мультфильм загружен.", "Кадр-превью успешно загружен." }, texts[..3]);
+        Assert.StartsWith("Мультфильм загружен на сервер.", texts[3]);
         Assert.True(s.Shown("StatusPanel") && s.Shown("OpenPageButton"));
 
         var files = Directory.GetFiles(Served("cartoon-gallery.example/ru/animation")).Select(Path.GetFileName).ToList();
