@@ -63,6 +63,12 @@ public class FrameTests
         s.Run("click VecPixSwitch", "click SettingsButton", "set AutoFrameToggle on", "down 600 400", "drag 620 400", "up 620 400");
         Assert.Equal((3, 3), (s.Normal.nfr, s.Normal.keyNum));
         Assert.True(s.Shown("Frame3") && File.Exists(s.File("Toon--screen-3")));
+
+        // So does a finished edit of a stroke's end.
+        s.Run("click VecPixSwitch", "click EditEndsButton", "down 450 300", "up 450 300", "down 400 300", "drag 420 320", "up 420 320", "wait 12");
+        Assert.Equal((4, 4), (s.Normal.nfr, s.Normal.keyNum));
+        Assert.True(s.Shown("Frame4") && File.Exists(s.File("Toon--screen-4")));
+        Assert.Equal(2, File.ReadAllText(s.File("Toon-zad-4")).Split(',').Length - 1);
     }
 
     [Fact]
