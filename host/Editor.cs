@@ -191,16 +191,20 @@ namespace Host
             Make.Button<CloseSettingsPanel>("CloseSettingsButton", settingsPanel, c => c.VzhopuGoogleEbat2);
             var language = Make.Dropdown("LanguageDropdown", settingsPanel, "English", "Русский", "Deutsche", "Español", "Français", "Português", "日本");
             var chooser = language.gameObject.With<switchLanguage>(s => s.lango = language);
+            language.value = System.Math.Max(0, language.options.FindIndex(o => o.text == PlayerPrefs.GetString("language")));
             language.onValueChanged.AddListener(_ => chooser.kukaLa());
             var autoSave = Make.Toggle("AutoSaveToggle", settingsPanel, true);
             var autoFrame = Make.Toggle("AutoFrameToggle", settingsPanel, false);
             var guard = autoFrame.gameObject.With<ofif>(o => o.cam = cam);
             autoFrame.onValueChanged.AddListener(_ => guard.tobik());
             var correct = Make.Toggle("CorrectToggle", settingsPanel, false);
+            // The settings button starts first: its setspeed.s() runs before setspeed knows the cartoon
+            // and it hides the panel, so setspeed's own Start, when the panel opens, restores the saved
+            // speed instead of storing 6 over it.
+            var settings = Make.Button<hideshowbut>("SettingsButton", panels, h => h.SasakaHujaka, "ButtOnOfSetPan");
             var speed = Make.Slider("SpeedSlider", settingsPanel, 1, 30, 6);
             var setSpeed = speed.gameObject.With<setspeed>(s => s.speed = speed);
             speed.onValueChanged.AddListener(_ => setSpeed.shkura());
-            var settings = Make.Button<hideshowbut>("SettingsButton", panels, h => h.SasakaHujaka, "ButtOnOfSetPan");
             settings.scV = settingsPanel;
             settings.slder = speed.gameObject;
 
@@ -274,6 +278,7 @@ namespace Host
             export.cam = cam;
             export.bu = "sheet";
             var zoom = Make.Slider("ZoomSlider", panels, 2, 10, 5);
+            zoom.onValueChanged.AddListener(v => cam.GetComponent<Camera>().orthographicSize = v);
             var zoomIn = Make.Button<zommidze>("ZoomIn", panels, z => z.gagaga);
             var zoomOut = Make.Button<zommidze>("ZoomOut", panels, z => z.gagaga);
             zoomIn.who = 1;

@@ -74,6 +74,7 @@ public class RotateObj : MonoBehaviour
 				angleOffset = (Mathf.Atan2(transform.right.y, transform.right.x) - Mathf.Atan2(v.y, v.x)) * Mathf.Rad2Deg;
 				relictScale = transform.localScale;
 				relictScaleC = collector.transform.localScale;
+				prevMousePosition = Input.mousePosition;
 			}
 			if (Input.GetMouseButton(0))
 			{

@@ -37,7 +37,6 @@ public class checkRespond : MonoBehaviour
     void Start()
     {
         kaku();
-        textik.GetComponent<Text>().text = "You will get this game object after watching a short advertisement. Continue?";
              // The panel starts hidden even when kaku has just shown it; callers activate it again
              // through kaku.
              gameObject.SetActive(false);

@@ -42,12 +42,12 @@ public class levellist : MonoBehaviour
 
 					clonelo.GetComponent<ret>().tak = masda[bashLevels];
 
-					string zx = PlayerPrefs.GetString(masda[bashLevels] + "|-capt|" + Screen.width.ToString(), "");
+					string zx = PlayerPrefs.GetString(masda[bashLevels] + "|-capt|1", "");
 
 
-					// Thumbnails are kept per screen width. Entry "ab" at width 1080 reads
-					// "ab--capt-1080", and without that file the row keeps its prefab image.
-					string nameK = masda[bashLevels] + "--capt-" + Screen.width.ToString();
+					// The thumbnail is frame 1's capture: entry "ab" reads "ab--capt-1", and
+					// without that file the row keeps its prefab image.
+					string nameK = masda[bashLevels] + "--capt-1";
 					if (System.IO.File.Exists(Application.persistentDataPath + "/" + nameK))
 					{
 						byte[] fileData;

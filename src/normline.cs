@@ -23,6 +23,7 @@ public class normline : MonoBehaviour
         cam.GetComponent<normal>().ono=0;
         cam.GetComponent<normal>().ego=0;
         cam.GetComponent<normal>().odinochi=0;
+        cam.GetComponent<normal>().mode=1;
         pipetka.GetComponent<picker>().a=1;
         // A vectPixel a of 2 is cleared to 0; any other value is left untouched.
         if (trigg.GetComponent<vectPixel>().a==2)

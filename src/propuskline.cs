@@ -2,7 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Resets normal.diblota and sets normal.perepih to this button's inspector value sa.
+/// Resets normal.diblota, sets normal.perepih to this button's inspector value sa and goes back to
+/// drawing (normal.mode 1).
 /// </summary>
 public class propuskline : MonoBehaviour
 {
@@ -20,5 +21,6 @@ public class propuskline : MonoBehaviour
     {
         cam.GetComponent<normal>().diblota = 0;
         cam.GetComponent<normal>().perepih = sa;
+        cam.GetComponent<normal>().mode = 1;
     }
 }

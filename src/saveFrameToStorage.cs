@@ -222,8 +222,8 @@ StartCoroutine(PostRequest("https://animation-service.example/animation/temp/sab
 						float sss = 2f;
 
 
-// A stored speed of one character or less is ignored and the default of 2 is kept.
-if (PlayerPrefs.GetString(wn+"-speed").Length > 1){
+// Without a stored speed the default of 2 is kept.
+if (PlayerPrefs.GetString(wn+"-speed").Length > 0){
 sss = float.Parse(PlayerPrefs.GetString(wn+"-speed"));
 }
 						form.AddField("num", nfr);

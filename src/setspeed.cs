@@ -18,8 +18,8 @@ public class setspeed : MonoBehaviour
     }
     public void s(){
         speed.value=6;
-        // A stored value shorter than two characters is ignored and the default 6 stays.
-        if(PlayerPrefs.GetString(wn+"-speed").Length>1){
+        // Without a stored value the default 6 stays.
+        if(PlayerPrefs.GetString(wn+"-speed").Length>0){
             speed.value=float.Parse(PlayerPrefs.GetString(wn+"-speed"));
         }
     }

@@ -15,6 +15,8 @@ public class EditorTests
         Assert.StartsWith("При обработке запроса произошла ошибка.", s.Text("AdsText"));
         Assert.Contains("OpenURL https://cartoon-gallery.example/ru/gallery/", s.Run("click GalleryButton", "click GalleryLink"));
         Assert.Equal("Мои мультфильмы", s.Text("Title"));
+        s.Run("click BackButton", "click SettingsButton", "set LanguageDropdown English", "click GalleryButton");
+        Assert.Contains("OpenURL https://cartoon-gallery.example/gallery/", s.Run("click GalleryLink"));
     }
 
     [Fact]
@@ -27,6 +29,8 @@ public class EditorTests
             s.Run(command);
             Assert.Equal(size, camera.orthographicSize);
         }
+        s.Run("set ZoomSlider 8");
+        Assert.Equal(8f, camera.orthographicSize);
 
         s.Run("click HideUIButton");
         Assert.False(s.Shown("Panels"));
@@ -90,6 +94,12 @@ public class EditorTests
             Assert.False(s.Shown("SheetLink"));
         }
         Directory.Delete(served, true);
+
+        using (var r = new Session(SystemLanguage.Russian))
+        {
+            r.Run("click AgreeButton", "click RewardButton1");
+            Assert.StartsWith("Вы получите доступ", r.Text("AdsText"));
+        }
 
         using var e = Session.Editor();
         e.Run("click RewardButton1");

@@ -42,6 +42,8 @@ public class LibraryTests
         s.Create("Emu");
         s.Run("click GalleryButton", "wait 1");
         Assert.Equal(new[] { "Emu", "Dog", "Cat" }, Rows(s));
+        var list = s.Find("ListContent").transform;
+        Assert.All(Enumerable.Range(0, list.childCount), i => Assert.NotNull(list.GetChild(i).GetComponentInChildren<RawImage>().texture));
     }
 
     [Fact]

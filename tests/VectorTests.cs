@@ -36,7 +36,8 @@ public class VectorTests
         for (int i = 1; i < chain.Length; i++) Assert.Equal(chain[i - 1].GetPosition(1), chain[i].GetPosition(0));
         Assert.All(chain, l => Assert.Equal((Color.black, 0.1f, "LinesRoot"), (l.startColor, l.startWidth, l.transform.parent.gameObject.name)));
 
-        s.Run("click PropuskButton");
+        s.Run("click SelectButton", "click PropuskButton");
+        Assert.Equal(1, s.Normal.mode);
         foreach (var c in ("down 300 400\n" + Drag(400) + "\nup 520 400").Split('\n')) s.Run(c);
         Assert.InRange(Lines().Length - chain.Length, 1, chain.Length - 1);
 
@@ -50,7 +51,7 @@ public class VectorTests
             Assert.True(single.GetComponent<PolygonCollider2D>().pathCount > 0);
         }
 
-        s.Run("click ColourPanelButton", "click RandColourButton1", "click RandTolstButton", "click PlainLineButton", "down 300 600");
+        s.Run("click ColourPanelButton", "click RandColourButton1", "click RandTolstButton", "click SelectButton", "click PlainLineButton", "down 300 600");
         for (int x = 320; x <= 460; x += 20) s.Run($"drag {x} 600");
         var random = Lines().Where(l => l.GetPosition(0).y == W(0, 600).y).ToList();
         Assert.True(random.Select(l => l.startColor).Distinct().Count() > 1 && random.Select(l => l.startWidth).Distinct().Count() > 1);
@@ -138,7 +139,8 @@ public class VectorTests
         Assert.Equal((W(500, 300) - W(400, 300)).magnitude, (turned.GetPosition(1) - turned.GetPosition(0)).magnitude, 2);
         Select(s, 780, 280, 920, 420);
         s.Run("click ScaleButton", "down 850 350", "drag 860 360", "drag 870 370", "up 870 370", "wait 3");
-        Assert.True((Lines()[2].GetPosition(1) - Lines()[2].GetPosition(0)).magnitude > (W(900, 300) - W(800, 300)).magnitude + 0.5f);
+        var length = (Lines()[2].GetPosition(1) - Lines()[2].GetPosition(0)).magnitude;
+        Assert.InRange(length, (W(900, 300) - W(800, 300)).magnitude + 0.5f, 10 * (W(900, 300) - W(800, 300)).magnitude);
     }
 
     [Fact]

@@ -160,9 +160,9 @@ public sealed class WebTests : IDisposable
     [Fact]
     public void ExportSheetAndGif()
     {
-        // Two frames (frame 1 saved, so it has a capture) at 12 frames a second.
+        // Two frames (frame 1 saved, so it has a capture) at 8 frames a second.
         using var s = Editor();
-        s.Run("click SettingsButton", "set SpeedSlider 12", "click SaveButton", "wait 12", "click AddFrameButton", "click ExportButton");
+        s.Run("click SettingsButton", "set SpeedSlider 8", "click SaveButton", "wait 12", "click AddFrameButton", "click ExportButton");
         // Each button works once: the second press sends nothing.
         s.Run("click SheetButton", "wait 2", "click SheetButton", "wait 2");
         var sheet = Directory.GetFiles(Served("sprites.example/animation/temp")).Single();
@@ -174,10 +174,12 @@ public sealed class WebTests : IDisposable
         var order = Directory.GetDirectories(Served("animation-service.example/animation/temp/gif")).Single();
         var name = Path.GetFileName(order);
         Assert.True(File.Exists(Served("animation-service.example/animation/temp/" + name + ".jpg")));
-        Assert.Equal(new[] { "2", "12", name }, new[] { "num", "speed", "sheetname" }.Select(f => File.ReadAllText(Path.Combine(order, f + ".txt"))));
-        Assert.Contains("OpenURL https://animation-service.example/animation/temp/printGIF.cgi?sheetname=" + name + "&num=2&speed=12\n", s.Run("click GifLink"));
+        Assert.Equal(new[] { "2", "8", name }, new[] { "num", "speed", "sheetname" }.Select(f => File.ReadAllText(Path.Combine(order, f + ".txt"))));
+        Assert.Contains("OpenURL https://animation-service.example/animation/temp/printGIF.cgi?sheetname=" + name + "&num=2&speed=8\n", s.Run("click GifLink"));
         Assert.All(new[] { "SheetButton", "GifButton" }, b => Assert.False(s.Find(b).GetComponent<Button>().interactable));
         Assert.False(s.Shown("SheetLabel") || s.Shown("GifLabel"));
+        s.Run("click BackButton", "click SettingsButton", "wait 1");
+        Assert.Equal(8, s.Find("SpeedSlider").GetComponent<Slider>().value);
 
         using var e = Session.Editor();
         e.Run("click ExportButton", "click SheetButton", "click GifButton", "wait 3");
