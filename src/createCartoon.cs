@@ -20,8 +20,9 @@ public class createCartoon : MonoBehaviour
     /// creates its empty data files and opens the editor.
     /// </summary>
     public void press(){
-        // Names shorter than three characters are rejected before anything is saved.
-        if(namo.text.Length<3){
+        // Names shorter than three characters, or with a character that a file name can't hold,
+        // are rejected before anything is saved.
+        if(namo.text.Length<3 || namo.text.IndexOfAny(Path.GetInvalidFileNameChars())>=0){
             err.SetActive(true);
             return;
         }
@@ -74,8 +75,8 @@ public class createCartoon : MonoBehaviour
         // b is always overwritten with 1, so every file name ends in -1.
         int b = Random.Range(0,9900000);
           b = 1;
-         // The name is part of the file path, so it must be valid in file names. A file that
-         // already exists is overwritten with empty text.
+         // The name is part of the file path; press() took only names valid in file names. A file
+         // that already exists is overwritten with empty text.
          System.IO.File.WriteAllText(Application.persistentDataPath + "/"+WorldName+"-gad-"+b, "");
          System.IO.File.WriteAllText(Application.persistentDataPath + "/"+WorldName+"-zad-"+b, "");
          System.IO.File.WriteAllText(Application.persistentDataPath + "/"+WorldName+"--capt-"+b, "");

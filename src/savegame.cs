@@ -272,9 +272,8 @@ kpidr+=1;
 					for (int j = 0; j < cam.GetComponent<normal>().Zal.Count; j++)
 					{
 							
-							// A null fill object ends the step here, leaving the fill strings
-							// partly built.
-							if (cam.GetComponent<normal>().Zobj[j] == null){return;}
+							// A destroyed fill object is skipped like a hidden one.
+							if (cam.GetComponent<normal>().Zobj[j] == null){continue;}
 							// Hidden fills are skipped but their points are still not written.
 							if (cam.GetComponent<normal>().Zobj[j].activeInHierarchy) {}else{continue;}
 							
@@ -457,6 +456,8 @@ gryszha.SetActive(true);
 	/// </summary>
 	public void qsave() {
 		Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US");
+		dobava="";
+		wn = PlayerPrefs.GetString("WorldName");
 		
 
 		respawns = GameObject.FindGameObjectsWithTag("line");
@@ -474,6 +475,7 @@ gryszha.SetActive(true);
 		tolst = "";
 		tolsti = "";
 		objt = "";
+		bu = "";
 		
 		zpt =   "+";
 		
@@ -496,6 +498,7 @@ gryszha.SetActive(true);
 								
 								for (int k = 0; k < cam.GetComponent<normal>().GroupsG[j].Count; k++)
 								{
+										if (cam.GetComponent<normal>().GroupsG[j][k] != null){
 										if (k == cam.GetComponent<normal>().GroupsG[j].Count - 1){
 												zptga =   "";
 										}
@@ -512,6 +515,7 @@ gryszha.SetActive(true);
 										// This writes groups in a different format from the staged
 										// save: each item is (k2*k1) in Vector2.ToString form.
 										grp = grp  + "("+k2+"*"+k1+")" + zptga;
+										}
 								}
 								grp += zptg;
 						}
@@ -585,8 +589,8 @@ gryszha.SetActive(true);
 				}
 		
 		
-		// Parses the last stroke's end colour; bu holds the colour from the last enabled line.
-		if (respawns.Length != 0){
+		// Parses the last stroke's end colour; bu holds the colour from the last enabled line, if any.
+		if (bu != ""){
 		StringToQuaternion (bu);
 		}
 

@@ -69,6 +69,14 @@ public class FrameTests
         Assert.Equal((4, 4), (s.Normal.nfr, s.Normal.keyNum));
         Assert.True(s.Shown("Frame4") && File.Exists(s.File("Toon--screen-4")));
         Assert.Equal(2, File.ReadAllText(s.File("Toon-zad-4")).Split(',').Length - 1);
+
+        // So does a camera shot, also after grouped strokes were deleted and the frame saved.
+        s.Run("click OdinokkoButton");
+        Stroke(s, 400, 330, 500, 330);
+        s.Run("click SelectButton", "down 380 280", "wait 20", "drag 610 340", "up 610 340", "wait 1", "click GroupButton", "click DeleteSelButton", "click SaveButton", "wait 12");
+        s.Run("click CameraButton", "click ShootButton", "wait 12");
+        Assert.Equal((5, 5), (s.Normal.nfr, s.Normal.keyNum));
+        Assert.True(File.Exists(s.File("Toon-grp-5")));
     }
 
     [Fact]
@@ -179,6 +187,9 @@ public class FrameTests
         s.Run("click FramesTab", "wait 2");
         Assert.Equal((0, 1), (s.Normal.Tthumba, s.Normal.keyNum));
         Assert.True(s.Shown("FramesPanel"));
+        // An auto-frame camera shot there writes the cartoon's next frame, not a draft.
+        s.Run("click SettingsButton", "set AutoFrameToggle on", "click CameraButton", "click ShootButton", "wait 12");
+        Assert.False(File.Exists(s.File("clipart-Tgad-2")));
     }
 
     [Fact]

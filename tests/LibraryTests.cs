@@ -20,6 +20,9 @@ public class LibraryTests
         Assert.True(s.Shown("NameShortLabel"));
         Assert.Equal("", s.Pref("cartoons2"));
         Assert.False(File.Exists(s.File("ab-gad-1")));
+        s.Run("set NameInput a/b", "click CreateButton");
+        Assert.True(s.Shown("NameShortLabel"));
+        Assert.Equal(("", "load"), (s.Pref("cartoons2"), s.App.Scene));
         s.Run("click DiceButton");
         Assert.Matches(@"^Cartoon-\d+$", s.Find("NameInput").GetComponent<InputField>().text);
 
