@@ -82,6 +82,7 @@ public class ScreenCapture : MonoBehaviour
 		// The key passed in is ignored; the file name comes from the world name, dobava and
 		// keyNum.
 		this.WriteTextureToPlayerPrefs(text, texture2D);
+		UnityEngine.Object.Destroy(texture2D);
 		this.printimg();
 		this.cam.SetActive(false);
 		if (this.zanoza == 1)
@@ -158,6 +159,7 @@ public class ScreenCapture : MonoBehaviour
 		this.cam.GetComponent<Camera>().Render();
 		string text = PlayerPrefs.GetString("WorldName") + "|-capt|" + knm;
 		this.WriteTextureToPlayerPrefs(text, texture2D);
+		UnityEngine.Object.Destroy(texture2D);
 		this.printimg();
 		this.cam.SetActive(false);
 	}

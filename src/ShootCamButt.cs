@@ -78,6 +78,7 @@ public class ShootCamButt : MonoBehaviour
         RenderTexture.active = null;
         Destroy(rt);
         bytes = screenShot.EncodeToJPG(90);
+        Destroy(screenShot);
         cam.GetComponent<Camera>().Render();
         // Files are named per project and key frame, so capturing the same frame overwrites it.
         string name = PlayerPrefs.GetString("WorldName") + "--screen-" + Maincam.GetComponent<normal>().keyNum.ToString();

@@ -42,6 +42,9 @@ public class onOffCam : MonoBehaviour
             devices = WebCamTexture.devices;
             if (devices.Length != 0)
             { 
+                // The texture shown so far is stopped, so its device is released before the next one
+                // opens or the view goes off.
+                if (txt is WebCamTexture) ((WebCamTexture)txt).Stop();
                 // cc indexes the next device. With 2 cameras, cc of 0 and 1 show a camera and cc
                 // of 2 turns the view off.
                 if (cc <= devices.Length-1)
@@ -50,8 +53,8 @@ public class onOffCam : MonoBehaviour
                     webcam.SetActive(true);
                     rend = webcam.GetComponentInChildren<Renderer>(); 
                     camName = devices[cc].name; 
-                    // A new texture is made on each switch, and the texture shown before is not
-                    // stopped here.
+                    // A new texture is made on each switch; the texture shown before was stopped
+                    // above.
                     WebCamTexture webcamTexture = new WebCamTexture();
                     webcamTexture.deviceName = camName; 
                     rend.material.mainTexture = webcamTexture; 
@@ -92,6 +95,7 @@ public class onOffCam : MonoBehaviour
             devices = WebCamTexture.devices;
             if (devices.Length != 0)
             { 
+                if (txt is WebCamTexture) ((WebCamTexture)txt).Stop();
                 if (cc <= devices.Length-1)
                 {
                     shootBut.SetActive(true);

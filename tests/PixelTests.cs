@@ -135,7 +135,8 @@ public class PixelTests
         s.Run(Line(100, 100, 300));
         s.Run("click CameraButton");
         Assert.True(s.Shown("WebcamQuad") && s.Shown("ShootButton"));
-        Assert.True(((WebCamTexture)s.Find("WebcamQuad").GetComponent<Renderer>().material.mainTexture).isPlaying);
+        var live = (WebCamTexture)s.Find("WebcamQuad").GetComponent<Renderer>().material.mainTexture;
+        Assert.True(live.isPlaying);
         // The stand-in camera's picture is blank: the shot makes the whole layer white and saves the frame.
         s.Run("click ShootButton", "wait 15");
         Assert.Equal(white, Tex.GetPixels());
@@ -143,6 +144,8 @@ public class PixelTests
         Assert.True(new FileInfo(s.File("Dog--capt-1")).Length > 0);
         s.Run("click CameraButton");
         Assert.False(s.Shown("WebcamQuad") || s.Shown("ShootButton"));
+        // Off releases the device.
+        Assert.False(live.isPlaying);
 
         // With a background shot the clear button is on: it writes a white layer and shows it.
         s.Run(Line(100, 100, 300));
