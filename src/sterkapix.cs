@@ -52,20 +52,20 @@ public class sterkapix : MonoBehaviour
     }
     else
     {
+      aa();
       cam.GetComponent<normal>().pixErace = 0;
       trigg.GetComponent<vectPixel>().a = 0;
       GetComponent<UnityEngine.UI.Image>().sprite = spriteVect;
-      aa();
     }
   }
 
   public void aa() {
     a = 1;
-    cam.GetComponent<normal>().pixErace = 0;
     GetComponent<UnityEngine.UI.Image>().sprite = spriteVect;
-    if(cam.GetComponent<Paint>().relict.GetComponent<LineRenderer>().startColor == Color.white && a == 1) {
+    if(cam.GetComponent<Paint>().relict.GetComponent<LineRenderer>().startColor == Color.white && cam.GetComponent<normal>().pixErace == 1) {
 			cam.GetComponent<Paint>().relict.GetComponent<LineRenderer>().startColor = tosho;
       cam.GetComponent<Paint>().brushNum = bn;
     }
+    cam.GetComponent<normal>().pixErace = 0;
   }
 }

@@ -108,6 +108,12 @@ public class PixelTests
         s.Run(Tap(400, 200));
         // Black again, and brush 8's disc leaves the square's corner.
         Assert.Equal(new[] { Color.black, Color.white }, new[] { Px(400, 200), Px(396, 196) });
+        // White taken with the eyedropper stays the brush colour when the eraser is off.
+        s.Run("click PickerButton");
+        s.Run(Tap(600, 300));
+        s.Run("click PencilButton");
+        s.Run(Path((250, 60), (250, 100), (250, 140)));
+        Assert.Equal(Color.white, Px(250, 100));
     }
 
     [Fact]
