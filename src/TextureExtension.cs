@@ -199,9 +199,9 @@ public static class TextureExtension
     
     float result = (((rs + gs + bs) / 3) * 100);
     
-    // A result equal to tol counts as different, so a tolerance of 0 fails even the seed and fills
-    // nothing.
-    if (result >= tol)
+    // A result above tol counts as different, so a tolerance of 0 fills only the seed's exact
+    // colour.
+    if (result > tol)
       return false;
     else
       return true;

@@ -172,6 +172,7 @@ public class mama : MonoBehaviour
                 undoZalPos.RemoveAt(undoZalPos.Count - 1);
                 undoZalScale.RemoveAt(undoZalScale.Count - 1);
                 undoZalRot.RemoveAt(undoZalRot.Count - 1);                
+                undoZalBlend.RemoveAt(undoZalBlend.Count - 1);
             }
         }
     }

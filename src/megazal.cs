@@ -223,7 +223,7 @@ public class megazal : MonoBehaviour
              go.transform.position = centroid;
             // If the ray hits nothing, the fill is discarded: the line is hidden, the zalupitta
             // marker is parked, and the object is destroyed before anything is recorded.
-            if ((Physics2D.Raycast((Vector2)cam.GetComponent<Camera>().ScreenToWorldPoint(Input.mousePosition).normalized, Vector3.forward)))
+            if ((Physics2D.Raycast((Vector2)cam.GetComponent<Camera>().ScreenToWorldPoint(Input.mousePosition), Vector3.forward)))
             {
                 go.transform.position = pl; 
             }
@@ -234,6 +234,7 @@ public class megazal : MonoBehaviour
                 cam.GetComponent<normal>().zalupitta.transform.localScale = new Vector3(0, 0, 1);
                 cam.GetComponent<normal>().zalupitta.transform.position = new Vector3(-50000, -50000, 1);
                 Destroy(go);
+                Destroy(mesh);
                 return;
             }            
             mesh.RecalculateBounds();
@@ -331,6 +332,7 @@ public class megazal : MonoBehaviour
             // Replaces the fan mesh with one generated from the collider's paths.
             var me = polygon.CreateMesh(true, true);
             meshFilter.mesh = me;          
+            Destroy(mesh);
 
             // Zpos, Zrot, Zblend, Zlev, Zname, Zobj, Zsc and zalCol each get one entry per fill,
             // so they share an index.

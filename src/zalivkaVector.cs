@@ -193,6 +193,7 @@ public class zalivkaVector : MonoBehaviour
         Mesh newMesh = pCollider.CreateMesh(true, true);
         // The fan mesh is replaced by the mesh built from the collider paths.
         new_mesh.mesh = newMesh;
+        Destroy(mesh);
 			
 			 
 			

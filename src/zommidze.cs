@@ -22,9 +22,8 @@ public class zommidze : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Release resets the counter only after more than two frames, so a very short press keeps
-        // counting.
-        if (Input.GetMouseButtonUp(0) && zazhim > 2)
+        // Release resets the counter, however short the press was.
+        if (Input.GetMouseButtonUp(0) && zazhim > 0)
         {
             zazhim = 0;
         }
@@ -32,8 +31,8 @@ public class zommidze : MonoBehaviour
         if (zazhim > 0)
         {
             zazhim = zazhim + 1;
-            // Continuous zoom starts after 20 counted frames, at 0.05 per frame. Unlike gagaga,
-            // this path has no clamp.
+            // Continuous zoom starts after 20 counted frames, at 0.05 per frame. Zooming in stops
+            // at gagaga's lower limit of 0.1.
             if (zazhim > 20)
             {
 
@@ -45,6 +44,10 @@ public class zommidze : MonoBehaviour
                 if (who == 0)
                 {
                     camerun.GetComponent<Camera>().orthographicSize = camerun.GetComponent<Camera>().orthographicSize + 0.05f;
+                }
+                if (camerun.GetComponent<Camera>().orthographicSize < 0.1f)
+                {
+                    camerun.GetComponent<Camera>().orthographicSize = 0.1f;
                 }
             }
         }
