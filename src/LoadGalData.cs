@@ -118,10 +118,11 @@ public class LoadGalData : MonoBehaviour
         UnityWebRequest www = UnityWebRequest.Get(urlo);
         yield return www.SendWebRequest();
 
-		// On a failed request pr and trig stay unchanged, so no further request is sent and the
-		// splash stays shown.
+		// On a failed request pr and trig stay unchanged, so no further request is sent; the
+		// splash closes and a card can be chosen again.
 		if (www.isNetworkError || www.isHttpError)
 		{
+			LoadingSplash.SetActive(false);
 		}
 		else
 		{

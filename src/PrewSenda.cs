@@ -105,6 +105,7 @@ public class PrewSenda : MonoBehaviour
             Texture2D ppop = new Texture2D(1, 1);
             ppop.LoadImage(byter);
             Test.texture = ppop;
+            Destroy(posti.GetComponent<post>().Pbyter);
             posti.GetComponent<post>().Pbyter = ppop;
 
         }

@@ -85,12 +85,12 @@ public class banan : MonoBehaviour
             yield return null;
         }
 
-        // A reply of "0" switches the promotion off; int.Parse throws on any other non-number, but
-        // only after the next step is already started.
+        // A reply of "0" switches the promotion off; int.Parse throws on any other non-number,
+        // before the next step is started.
         if (string.IsNullOrEmpty(www.error) && www.text != "0")
         {
-            StartCoroutine(loadthree(urli));
             c = int.Parse(www.text);
+            StartCoroutine(loadthree(urli));
 
         }
     }

@@ -114,9 +114,9 @@ public class post : MonoBehaviour
 
                 }
 
-                // This is also checked for the missing index that ends the loop, so camshots can
-                // count one file past nfr.
-                if (System.IO.File.Exists(Application.persistentDataPath + "/" + wn + "--screen-" + nfr.ToString()))
+                // Skipped on the probe that ends the loop, whose nfr was stepped back to a frame
+                // already counted.
+                if (loop == 1 && System.IO.File.Exists(Application.persistentDataPath + "/" + wn + "--screen-" + nfr.ToString()))
                 {
                     camshots++;
                 }
@@ -131,12 +131,12 @@ public class post : MonoBehaviour
         int p, ori, caunt, hori;
 
         // Gives the row count, rounded up. For example, 17 frames give p = 3 rows, and the sheet
-        // is 5456x1074.
+        // is 5456x1074. No frames still give one row, as a texture needs a height.
         p = nfr / 8;
 
         ori = 8 * p;
 
-        if (nfr > ori)
+        if (nfr > ori || nfr == 0)
         {
             p++;
         }

@@ -84,15 +84,16 @@ nfr +=1;
 // Step back one because the loop overshoots to the first missing index.
 if (File.Exists (Application.persistentDataPath + "/" + wn +"-gad-"+ nfr)){}else{xa = 0;nfr=nfr-1;}
 
-if (File.Exists (Application.persistentDataPath + "/" + wn +"--screen-"+ nfr)){camshots +=1;}
+if (xa == 1 && File.Exists (Application.persistentDataPath + "/" + wn +"--screen-"+ nfr)){camshots +=1;}
 
 }}
 
 
 // Row count is nfr divided by 8, rounded up: 17 frames give 2 full rows plus 1, so 3 rows.
+// No frames still give one row, as a texture needs a height.
 int bax = nfr/8;
 int nn = (bax*8);
-if(nfr>nn){bax+=1;}
+if(nfr>nn || nfr==0){bax+=1;}
 
 
 	
@@ -121,6 +122,7 @@ ttpx+=1;
 			byter = null;
 			smallTex.Apply(false);
 			aBaseTexturePixels = smallTex.GetPixels();
+			Destroy(smallTex);
 			// Each capture goes into column ttpx-1 of the current row; frame 9 lands in column 0
 			// of the second row from the top.
 			screenShot.SetPixels((682*(ttpx-1)), nmv*358, 682, 358, aBaseTexturePixels);
@@ -168,7 +170,8 @@ StartCoroutine(PostRequest("https://animation-service.example/animation/temp/sab
 	}
 
 		/// <summary>
-		/// Only after the sheet upload succeeds is the create request sent.
+		/// Only after the sheet upload succeeds is the create request sent; a failure of either
+		/// hides the wait text and unlocks the image button again.
 		/// </summary>
 		IEnumerator PostRequest(string url)
 		{
@@ -194,7 +197,12 @@ StartCoroutine(PostRequest("https://animation-service.example/animation/temp/sab
 
 
 
-        }
+        }else{
+			waitText.SetActive(false);
+			textBtn.SetActive(true);
+			imageBtn.GetComponent<Button>().interactable = true;
+			imageBtn.GetComponent<PressHand>().enabled=true;
+		}
 
 
 
@@ -248,7 +256,12 @@ form.AddField("speed",  ""+sss+"");
 					 waitText.SetActive(false);
 			saveBtn.GetComponent<moregames>().adress= sendadress;
 			saveBtn.GetComponent<moregames>().close= 1;
-			} 
+			}else{
+			waitText.SetActive(false);
+			textBtn.SetActive(true);
+			imageBtn.GetComponent<Button>().interactable = true;
+			imageBtn.GetComponent<PressHand>().enabled=true;
+			}
 
 		}
 		

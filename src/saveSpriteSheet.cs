@@ -68,7 +68,7 @@ public class saveSpriteSheet : MonoBehaviour
 		this.nfr = 0;
 		this.camshots = 0;
 		// Frames are counted only when the first "-gad-1" file exists; otherwise nfr stays 0 and
-		// the sheet is zero pixels high.
+		// the sheet is one blank row.
 		if (System.IO.File.Exists(Application.persistentDataPath + "/" + this.wn + "-gad-" + 1.ToString()))
 		{
 			int num = 1;
@@ -89,9 +89,9 @@ public class saveSpriteSheet : MonoBehaviour
 					num = 0;
 					this.nfr--;
 				}
-				// The screen check also runs on the probe that just failed, against the already
-				// decremented index, so that frame's screen file can be counted twice.
-				if (System.IO.File.Exists(string.Concat(new string[]
+				// The screen check is skipped on the probe that just failed, so each frame's screen
+				// file is counted once.
+				if (num == 1 && System.IO.File.Exists(string.Concat(new string[]
 				{
 					Application.persistentDataPath,
 					"/",
@@ -105,10 +105,10 @@ public class saveSpriteSheet : MonoBehaviour
 			}
 		}
 		// Rows needed, rounded up at 8 frames per row: nfr = 17 gives 2 full rows plus a
-		// remainder, so 3 rows.
+		// remainder, so 3 rows. No frames still give one row, as a texture needs a height.
 		int num2 = this.nfr / 8;
 		int num3 = 8 * num2;
-		if (this.nfr > num3)
+		if (this.nfr > num3 || this.nfr == 0)
 		{
 			num2++;
 		}
@@ -130,6 +130,7 @@ public class saveSpriteSheet : MonoBehaviour
 			this.byter = null;
 			texture2D.Apply(false);
 			this.aBaseTexturePixels = texture2D.GetPixels();
+			UnityEngine.Object.Destroy(texture2D);
 			// Fills exactly a 682x358 block; a capture decoded to another size makes SetPixels
 			// fail on the pixel count.
 			this.screenShot.SetPixels(682 * (num4 - 1), num5 * 358, 682, 358, this.aBaseTexturePixels);
@@ -159,8 +160,7 @@ public class saveSpriteSheet : MonoBehaviour
 			base.StartCoroutine(this.PostRequest("https://sprites.example/animation/temp/sabaka.php"));
 		}
 		this.textBtn.SetActive(false);
-		// Locks the image button until the upload finishes; it is not unlocked again in this
-		// class.
+		// Locks the image button until the upload finishes; only a failed upload unlocks it.
 		this.imageBtn.GetComponent<Button>().interactable = false;
 		this.imageBtn.GetComponent<PressHand>().enabled = false;
 	}
@@ -178,8 +178,8 @@ public class saveSpriteSheet : MonoBehaviour
 		WWW www = new WWW(url, wWWForm);
 		base.StartCoroutine(this.WaitForRequest(www));
 		yield return www;
-		// On error nothing resets, so the wait text stays visible and the save button stays
-		// hidden.
+		// On error the wait text goes, the save button stays hidden and the image button works
+		// again.
 		if (www.error == null)
 		{
 			string text = "https://sprites.example/animation/temp/printSpriteSheet.cgi?sheetname=" + this.SheetName;
@@ -187,6 +187,13 @@ public class saveSpriteSheet : MonoBehaviour
 			this.waitText.SetActive(false);
 			this.saveBtn.GetComponent<moregames>().adress = text;
 			this.saveBtn.GetComponent<moregames>().close = 1;
+		}
+		else
+		{
+			this.waitText.SetActive(false);
+			this.textBtn.SetActive(true);
+			this.imageBtn.GetComponent<Button>().interactable = true;
+			this.imageBtn.GetComponent<PressHand>().enabled = true;
 		}
 	}
 	private IEnumerator WaitForRequest(WWW www)

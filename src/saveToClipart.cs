@@ -111,9 +111,10 @@ public class saveToClipart : MonoBehaviour
 		// Sets a flag that Update reads next frame; the serialising and upload run from there, not
 		// here.
 		this.pidr = 1;
-		// The thumbnail is read from the plain "--capt-" name, even when dobava and wn were just
-		// set for the "T" clipart variant.
-		string text = PlayerPrefs.GetString("WorldName") + "--capt-" + this.cam.GetComponent<normal>().keyNum;
+		// The thumbnail is read from the capture of the frame or draft shown ("clipart-T-capt-"
+		// for a draft); without one no thumbnail is sent, not an earlier one.
+		this.texByte = new byte[0];
+		string text = this.wn + "-" + this.dobava + "-capt-" + this.cam.GetComponent<normal>().keyNum;
 		if (File.Exists(Application.persistentDataPath + "/" + text))
 		{
 			this.byter = File.ReadAllBytes(Application.persistentDataPath + "/" + text);
@@ -129,6 +130,9 @@ public class saveToClipart : MonoBehaviour
 			texture2D2.Apply();
 			this.rawImage.texture = texture2D2;
 			this.texByte = texture2D2.EncodeToJPG();
+			RenderTexture.active = null;
+			UnityEngine.Object.Destroy(renderTexture);
+			UnityEngine.Object.Destroy(texture2D);
 		}
 	}
 	private void StringToQuaternion(string sQuaternion)

@@ -70,6 +70,11 @@ public sealed class WebTests : IDisposable
         Assert.Equal(new[] { "Dog-1", "Ann", "cat-drawing" }, new[] { "WorldName", "autName", "tagos" }.Select(f => File.ReadAllText(clip + f + ".txt")));
         var thumb = Image(Convert.FromBase64String(File.ReadAllText(clip + "capt.txt")));
         Assert.Equal((100, 100), (thumb.width, thumb.height));
+
+        // Draft 1, never saved, has no capture: it is sent without a thumbnail, not with frame 1's.
+        s.Run("click ClipartTab", "wait 20", "click Draft1", "wait 3", "click OdinokkoButton", "down 700 300", "drag 800 400", "up 800 400");
+        Share(s, "Bob", "dog-drawing");
+        Assert.Equal(new[] { "Bob", "" }, new[] { "autName", "capt" }.Select(f => File.ReadAllText(clip + f + ".txt")));
     }
 
     [Fact]
@@ -93,6 +98,10 @@ public sealed class WebTests : IDisposable
         var cards = Cards(s);
         Assert.Equal(new[] { second, first }, cards.Select(c => c.appu));
         Assert.All(cards, c => Assert.Equal(100, c.GetComponent<RawImage>().texture.width));
+        // A clipart gone from the server since the list came: the loading splash closes.
+        File.Delete(Served("cliparts.example/clipart/" + second + "/zal.txt"));
+        s.Run("click ClipartCardTemplate(Clone)", "wait 150");
+        Assert.False(s.Shown("ClipLoadingSplash"));
 
         s.Run("set ClipartSearch cat", "click ClipartBrowseButton", "wait 1");
         Assert.Equal(new[] { first }, Cards(s).Select(c => c.appu));
@@ -146,7 +155,7 @@ public sealed class WebTests : IDisposable
         // Frame 9 opens the second row; the rest of that row stays the blank sheet (captures are white).
         Assert.Equal(new[] { true, false, true, true }, new[] { (10, 10), (700, 10), (10, 400), (5000, 400) }.Select(p => sheet.GetPixel(p.Item1, p.Item2).r > 0.9f));
         string Card(string field) => File.ReadAllText(Served("cartoon-gallery.example/ru/animation/cards/1/" + field + ".txt"));
-        Assert.Equal(new[] { "9", "Dog", "Ann", "A dog" }, new[] { "num", "namem", "autorname", "opiso" }.Select(Card));
+        Assert.Equal(new[] { "9", "9", "Dog", "Ann", "A dog" }, new[] { "num", "cameraShotEst", "namem", "autorname", "opiso" }.Select(Card));
         Assert.Equal(files.Select(f => f[..^4]).Order(), new[] { Card("imagy"), Card("tmber") }.Order());
         Assert.Contains("OpenURL https://cartoon-gallery.example/ru/animation/cards/1\n", s.Run("click OpenPageButton"));
 
@@ -158,7 +167,7 @@ public sealed class WebTests : IDisposable
     }
 
     [Fact]
-    public void ExportSheetAndGif()
+    public async Task ExportSheetAndGif()
     {
         // Two frames (frame 1 saved, so it has a capture) at 8 frames a second.
         using var s = Editor();
@@ -181,10 +190,24 @@ public sealed class WebTests : IDisposable
         s.Run("click BackButton", "click SettingsButton", "wait 1");
         Assert.Equal(8, s.Find("SpeedSlider").GetComponent<Slider>().value);
 
+        // No frame saved yet (straight from the consent): a sheet of one blank row.
+        using var n = new Session(web: web.Urls.First());
+        n.Run("click AgreeButton", "click ExportButton", "click SheetButton", "wait 2");
+        Assert.True(n.Shown("SheetLink"));
+
+        // Uploads that fail end the wait; the buttons work again.
         using var e = Session.Editor();
         e.Run("click ExportButton", "click SheetButton", "click GifButton", "wait 3");
-        Assert.True(e.Shown("SheetWait") && e.Shown("GifWait"));
-        Assert.False(e.Shown("SheetLink") || e.Shown("GifLink"));
+        Assert.False(e.Shown("SheetWait") || e.Shown("GifWait") || e.Shown("SheetLink") || e.Shown("GifLink"));
+        Assert.True(e.Shown("SheetLabel") && e.Shown("GifLabel"));
+        Assert.All(new[] { "SheetButton", "GifButton" }, b => Assert.True(e.Find(b).GetComponent<Button>().interactable));
+        // The sheet is sent, then the connection drops before the GIF order.
+        using var d = Editor();
+        d.Run("click ExportButton", "click GifButton");
+        await web.StopAsync();
+        d.Run("wait 3");
+        Assert.False(d.Shown("GifWait") || d.Shown("GifLink"));
+        Assert.True(d.Find("GifButton").GetComponent<Button>().interactable);
     }
 
     [Fact]
