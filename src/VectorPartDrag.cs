@@ -137,10 +137,10 @@ public class VectorPartDrag : MonoBehaviour
 				yoz.Add (WeAre [i].GetComponent<PolygonCollider2D> ().points.ToArray () [x].y * WeAre [i].transform.localScale.y);
 			}
 			if (WeAre [i].gameObject.GetComponent<mama> () != null) {
-				xo.Add (WeAre [i].transform.position.x - (xoz.Max () - xoz.Min () / 2));
-				yo.Add (WeAre [i].transform.position.y - (yoz.Max () - yoz.Min () / 2));
-				xo.Add (WeAre [i].transform.position.x + (xoz.Max () - xoz.Min () / 2));
-				yo.Add (WeAre [i].transform.position.y + (yoz.Max () - yoz.Min () / 2));
+				xo.Add (WeAre [i].transform.position.x - ((xoz.Max () - xoz.Min ()) / 2));
+				yo.Add (WeAre [i].transform.position.y - ((yoz.Max () - yoz.Min ()) / 2));
+				xo.Add (WeAre [i].transform.position.x + ((xoz.Max () - xoz.Min ()) / 2));
+				yo.Add (WeAre [i].transform.position.y + ((yoz.Max () - yoz.Min ()) / 2));
 				WeAre [i].gameObject.GetComponent<mama> ().StartSel ();
 				WeAre [i].gameObject.GetComponent<mama> ().collector = cam.GetComponent<normal> ().selector;
 			}

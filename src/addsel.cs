@@ -141,9 +141,13 @@ public class addsel : MonoBehaviour
                     {
                         if (selectedUnits[i] == null)
                         {
-                            // A destroyed original stops the whole apply; the cleanup below does
-                            // not run and both lists keep their contents.
-                            return;
+                            // A destroyed original is dropped with its copy, so the others are
+                            // still applied, counted and cleaned up below.
+                            Destroy(naeb[i]);
+                            selectedUnits.RemoveAt(i);
+                            naeb.RemoveAt(i);
+                            i--;
+                            continue;
                         }
                         if (naeb[i].GetComponent<mama>() != null)
                         {
@@ -467,16 +471,16 @@ public class addsel : MonoBehaviour
         {
             return;
         }
-        // While the dragger's abu is 1, objects leaving the area stay selected.
-        if (collector.GetComponent<dragger>().abu != 1)
+        // While the dragger's abu is 1, or the copies of a drag are out (their originals hidden),
+        // objects leaving the area stay selected.
+        if (collector.GetComponent<dragger>().abu != 1 && naeb.Count < 1)
         {
-            // The count is checked before the removal, so the button only hides on a leave that
-            // happens once the selection is already empty.
-            if (selectedUnits.Count == 0 && naeb.Count < 1 && trig.GetComponent<vectPixel>().a == 1)
+            selectedUnits.Remove(col.gameObject);
+            // Join needs two strokes, so the button hides once fewer are left.
+            if (selectedUnits.Count < 2 && naeb.Count < 1 && trig.GetComponent<vectPixel>().a == 1)
             {
                 joinbtn.SetActive(false);
             }
-            selectedUnits.Remove(col.gameObject);
             col.gameObject.GetComponent<PolygonCollider2D>().enabled = true;
             if (col.gameObject.GetComponent<mama>() != null)
             {

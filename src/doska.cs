@@ -49,21 +49,14 @@ public class doska : MonoBehaviour
         if (Input.GetMouseButtonDown(0) && this.gavno == 0)
         {
 
-            // Any UI element still selected by the event system means the click belongs to that
-            // control, so the canvas ignores the press entirely.
-            GameObject selectedObject = EventSystem.current.currentSelectedGameObject;
-            if (selectedObject != null)
-            {
-                return;
-            }
-
             cam.GetComponent<normal>().tt = 1;
             cam.GetComponent<normal>().resetdraw();
             cam.GetComponent<normal>().m = Input.mousePosition;
             cam.GetComponent<normal>().m.z = 10f;
             this.asti = 0;
             // A destroyed unit left in the selection list compares equal to null; one such entry
-            // is enough to drop the whole list and reset through drmo.
+            // is enough to drop the whole list and reset through drmo, unless the copies of a drag
+            // are out: then the put-down below applies the others and shows them again.
             if (this.selector.GetComponent<addsel>().selectedUnits.Count > 0)
             {
                 for (int i = 0; i < this.selector.GetComponent<addsel>().selectedUnits.Count; i++)
@@ -74,7 +67,7 @@ public class doska : MonoBehaviour
                     }
                 }
             }
-            if (this.asti == 1)
+            if (this.asti == 1 && this.selector.GetComponent<addsel>().naeb.Count < 1)
             {
                 this.selector.GetComponent<addsel>().selectedUnits.Clear();
                 this.drmo();
@@ -89,8 +82,7 @@ public class doska : MonoBehaviour
                 EventSystem.current.currentSelectedGameObject != this.seett && EventSystem.current.currentSelectedGameObject != this.obja && EventSystem.current.currentSelectedGameObject != this.hndl)
             {
 
-                // This branch only runs when nothing is selected in the event system, since a
-                // selected object already returned above.
+                // Only when nothing is selected in the event system.
                 if (!EventSystem.current.currentSelectedGameObject && cam.GetComponent<normal>().mode == 1 && cam.GetComponent<normal>().automatico.isOn)
                 {
                     cam.GetComponent<normal>().resetdraw();

@@ -40,9 +40,8 @@ public class group : MonoBehaviour {
 				pookie=0;
 			
 				for(int r=0;r<cam.GetComponent<normal>().GroupsG.Count;r++){
-				// == compares list references, not contents, so this matches only a stored list
-				// that is the very same object.
-				if(cam.GetComponent<normal>().GroupsG[r]==zomb.GetComponent<addsel>().selectedUnits){
+				// A stored group with the same strokes as the selection is not added again.
+				if(cam.GetComponent<normal>().GroupsG[r].Count==zomb.GetComponent<addsel>().selectedUnits.Count && zomb.GetComponent<addsel>().selectedUnits.TrueForAll(cam.GetComponent<normal>().GroupsG[r].Contains)){
 					pookie=1;
 				}
 			}

@@ -120,6 +120,12 @@ public class VectorTests
         Assert.NotNull(At(800, 300).GetComponent<Rigidbody2D>());
         s.Run("down 1000 600", "up 1000 600", "click PickStrokeButton", "down 850 300", "up 850 300", "click IsolateButton");
         Assert.False(At(800, 300).GetComponent<PolygonCollider2D>().enabled);
+
+        // The copy button lifts the selection as a press on it does; put down, the stroke stays.
+        Stroke(s, 400, 500, 500, 500);
+        Select(s, 380, 480, 520, 520);
+        s.Run("click CopyButton", "wait 2", "down 450 500", "drag 450 550", "up 450 550", "down 1000 600", "up 1000 600");
+        Near(W(400, 550), Lines()[^1].GetPosition(0));
     }
 
     [Fact]
@@ -166,10 +172,12 @@ public class VectorTests
         Assert.Equal(W(560, 340), Lines()[0].GetPosition(1));
         Assert.Equal(W(540, 330), Lines()[1].GetPosition(0));
 
-        // Join closes the gap between the loose ends of two selected strokes.
+        // Join closes the gap between the loose ends of two selected strokes; undo opens it again.
         Select(s, 380, 280, 580, 420);
         s.Run("click JoinLinesButton");
         Assert.Equal(Lines()[0].GetPosition(1), Lines()[1].GetPosition(0));
+        s.Run("click UndoButton");
+        Assert.Equal(W(560, 340), Lines()[0].GetPosition(1));
     }
 
     [Fact]
@@ -206,8 +214,11 @@ public class VectorTests
         s.Run("click ColourPanelButton", "click RedSwatch", "click VecFillModeButton", "down 500 380", "up 500 380", "wait 2");
         Assert.Equal(Red, fill.material.color);
         Assert.Equal(8, s.Normal.undtype[^1]);
+        // The pick tool puts the selector around a tapped fill, one unit larger than the fill.
+        s.Run("click PickStrokeButton", "down 500 380", "up 500 380");
+        Assert.Equal((W(600, 450) - W(400, 300)).x + 1, s.Normal.selector.transform.localScale.x, 3);
 
-        s.Run("click PickStrokeButton", "down 400 400", "up 400 400", "click FillContourButton", "wait 2");
+        s.Run("down 1000 600", "up 1000 600", "click PickStrokeButton", "down 400 400", "up 400 400", "click FillContourButton", "wait 2");
         Assert.Equal(2, GameObject.FindGameObjectsWithTag("zal").Length);
     }
 
@@ -255,6 +266,15 @@ public class VectorTests
         Stroke(s, 400, 450, 400, 300);
         s.Run("click VecFillModeButton", "down 500 450", "up 500 450", "wait 2", "click UndoButton");
         Assert.Empty(GameObject.FindGameObjectsWithTag("zal"));
+
+        // An undo while a moved selection is held takes back the newest stroke; the other one is
+        // put down moved, and the next undo takes the move back.
+        Select(s, 380, 430, 420, 470);
+        s.Run("down 410 440", "drag 410 490", "up 410 490", "click UndoButton", "down 1000 600", "up 1000 600");
+        Assert.Equal(3, Lines().Length);
+        Near(W(600, 500), Lines()[^1].GetPosition(0));
+        s.Run("click UndoButton");
+        Near(W(600, 450), Lines()[^1].GetPosition(0));
 
         var paint = Camera.main.GetComponent<Paint>();
         s.Run("click VecPixSwitch", "click PencilButton", "down 900 500", "up 900 500");
