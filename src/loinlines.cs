@@ -90,8 +90,8 @@ public class loinlines : MonoBehaviour
         if (popka != null && piska != null) 
         {
             Vector3 piskiska, popkonosa;
-            piskiska = piska.GetComponent<LineRenderer>().GetPosition(popka.GetComponent<LineRenderer>().positionCount - 2);
-            popkonosa = piska.GetComponent<LineRenderer>().GetPosition(popka.GetComponent<LineRenderer>().positionCount - 1);
+            piskiska = piska.GetComponent<LineRenderer>().GetPosition(piska.GetComponent<LineRenderer>().positionCount - 2);
+            popkonosa = piska.GetComponent<LineRenderer>().GetPosition(piska.GetComponent<LineRenderer>().positionCount - 1);
             //undo
             cam.GetComponent<normal>().undoPolygon.Add((Vector2)piskiska);
             cam.GetComponent<normal>().undoPolygon.Add((Vector2)popkonosa);
@@ -100,8 +100,9 @@ public class loinlines : MonoBehaviour
             cam.GetComponent<normal>().alldis.Add(piska);
             cam.GetComponent<normal>().undcnt.Add(1);
             cam.GetComponent<normal>().undtype.Add(3);          
-            cam.GetComponent<normal>().undoPoints1.Add(piskiska);
-            cam.GetComponent<normal>().undoPolygonDots.Add(2);
+            // The last point (1 from the end) is the one that moves, so undo puts it back.
+            cam.GetComponent<normal>().undoPoints1.Add(popkonosa);
+            cam.GetComponent<normal>().undoPolygonDots.Add(1);
 
             // Moves piska's last point onto popka's second-to-last point, which closes the gap
             // between the two lines.
