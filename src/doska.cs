@@ -49,6 +49,14 @@ public class doska : MonoBehaviour
         if (Input.GetMouseButtonDown(0) && this.gavno == 0)
         {
 
+            // Any UI element still selected by the event system means the click belongs to that
+            // control, so the canvas ignores the press entirely.
+            GameObject selectedObject = EventSystem.current.currentSelectedGameObject;
+            if (selectedObject != null)
+            {
+                return;
+            }
+
             cam.GetComponent<normal>().tt = 1;
             cam.GetComponent<normal>().resetdraw();
             cam.GetComponent<normal>().m = Input.mousePosition;
@@ -82,7 +90,8 @@ public class doska : MonoBehaviour
                 EventSystem.current.currentSelectedGameObject != this.seett && EventSystem.current.currentSelectedGameObject != this.obja && EventSystem.current.currentSelectedGameObject != this.hndl)
             {
 
-                // Only when nothing is selected in the event system.
+                // This branch only runs when nothing is selected in the event system, since a
+                // selected object already returned above.
                 if (!EventSystem.current.currentSelectedGameObject && cam.GetComponent<normal>().mode == 1 && cam.GetComponent<normal>().automatico.isOn)
                 {
                     cam.GetComponent<normal>().resetdraw();
