@@ -63,7 +63,8 @@ public class doska : MonoBehaviour
             cam.GetComponent<normal>().m.z = 10f;
             this.asti = 0;
             // A destroyed unit left in the selection list compares equal to null; one such entry
-            // is enough to drop the whole list and reset through drmo.
+            // is enough to drop the whole list and reset through drmo, unless the copies of a drag
+            // are out: then the put-down below applies the others and shows them again.
             if (this.selector.GetComponent<addsel>().selectedUnits.Count > 0)
             {
                 for (int i = 0; i < this.selector.GetComponent<addsel>().selectedUnits.Count; i++)
@@ -74,7 +75,7 @@ public class doska : MonoBehaviour
                     }
                 }
             }
-            if (this.asti == 1)
+            if (this.asti == 1 && this.selector.GetComponent<addsel>().naeb.Count < 1)
             {
                 this.selector.GetComponent<addsel>().selectedUnits.Clear();
                 this.drmo();
