@@ -37,7 +37,7 @@ public class BGADD : MonoBehaviour
 	}
 
 
-	public void drmo(string nm)
+	public void SavePixelLayer(string nm)
 	{
 		bytes = Maincam.GetComponent<Paint>().tex.EncodeToPNG();
 		File.WriteAllBytes(Application.persistentDataPath + "/" + nm, bytes);
@@ -64,7 +64,7 @@ public class BGADD : MonoBehaviour
     /// Loads a saved background into the board material and Paint, always with point filtering and
     /// mirrored wrapping.
     /// </summary>
-    public void Vzhopu(string nm)
+    public void LoadBackground(string nm)
     {
         byter = File.ReadAllBytes(Application.persistentDataPath + "/" + nm);
         Texture2D tex = new Texture2D(1, 1);
@@ -81,7 +81,7 @@ public class BGADD : MonoBehaviour
 
     }
     /// <summary>
-    /// Deletes the frame's background file, then SratVUho writes a white one under the same name.
+    /// Deletes the frame's background file, then WriteWhiteBackground writes a white one under the same name.
     /// </summary>
     public void SratVGovno()
     {
@@ -90,9 +90,9 @@ public class BGADD : MonoBehaviour
         Maincam.GetComponent<normal>().NextFramePrint = 1;
         Maincam.GetComponent<normal>().NFopType = 6;
         cb.GetComponent<Renderer>().material.mainTexture = null;
-        SratVUho();
+        WriteWhiteBackground();
     }
-    public void SratVRot()
+    public void CaptureBackground()
     {
 
         // pf is hidden during the capture so it is not in the image, and shown again afterwards.
@@ -128,9 +128,9 @@ public class BGADD : MonoBehaviour
 
             // The file is loaded again after TakeHiResShot, so the board ends up showing the saved
             // capture.
-            Vzhopu(loadedSnapshotName);
+            LoadBackground(loadedSnapshotName);
             Maincam.GetComponent<ScreenCapture>().TakeHiResShot();
-            Vzhopu(loadedSnapshotName);
+            LoadBackground(loadedSnapshotName);
             Maincam.GetComponent<normal>().dabu = 1;
 
 
@@ -146,7 +146,7 @@ public class BGADD : MonoBehaviour
         }
 
     }
-    public void SratVUho()
+    public void WriteWhiteBackground()
     {
         papa.SetActive(false);
         if (pf.activeInHierarchy)
@@ -173,7 +173,7 @@ public class BGADD : MonoBehaviour
         bytes = screenShot.EncodeToPNG();
         var zalupa = PlayerPrefs.GetString("WorldName") + "--screen-" + Maincam.GetComponent<normal>().keyNum;
         File.WriteAllBytes(Application.persistentDataPath + "/" + zalupa, bytes);
-        Vzhopu(zalupa);
+        LoadBackground(zalupa);
 
 
 
@@ -194,7 +194,7 @@ public class BGADD : MonoBehaviour
     /// <summary>
     /// Puts a white background on the board in memory only; no file is written.
     /// </summary>
-    public void SratVPupok()
+    public void ShowWhiteBackground()
     {
 
         papa.SetActive(false);

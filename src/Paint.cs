@@ -68,17 +68,17 @@ public class Paint : MonoBehaviour
     {
         if(File.Exists(Application.persistentDataPath + "/" + PlayerPrefs.GetString("WorldName") + "--screen-" + GetComponent<normal>().keyNum.ToString()))
         {
-            vaza.GetComponent<BGADD>().Vzhopu(PlayerPrefs.GetString("WorldName") + "--screen-" + GetComponent<normal>().keyNum.ToString());
+            vaza.GetComponent<BGADD>().LoadBackground(PlayerPrefs.GetString("WorldName") + "--screen-" + GetComponent<normal>().keyNum.ToString());
         }
         else
         {
-            vaza.GetComponent<BGADD>().SratVUho();
+            vaza.GetComponent<BGADD>().WriteWhiteBackground();
         }
 
         // Retries the load when no texture is set yet.
         if(tex==null)
         {
-            vaza.GetComponent<BGADD>().Vzhopu(PlayerPrefs.GetString("WorldName") + "--screen-" + GetComponent<normal>().keyNum.ToString());
+            vaza.GetComponent<BGADD>().LoadBackground(PlayerPrefs.GetString("WorldName") + "--screen-" + GetComponent<normal>().keyNum.ToString());
         }
 
         // Only re-assigns when the material shows a different texture, so an already shown frame
@@ -1007,7 +1007,7 @@ public class Paint : MonoBehaviour
 						GetComponent<normal>().nfr=tt;
 						GetComponent<normal>().keyNum=tt;
 						GetComponent<normal>().deb=68;	
-						vaza.GetComponent<BGADD>().drmo(PlayerPrefs.GetString("WorldName")+"--screen-"+GetComponent<normal>().nfr.ToString());
+						vaza.GetComponent<BGADD>().SavePixelLayer(PlayerPrefs.GetString("WorldName")+"--screen-"+GetComponent<normal>().nfr.ToString());
 						// Each file is created empty, or emptied if it exists, so the new frame
 						// starts with no leftover data.
 						File.WriteAllText(Application.persistentDataPath+"/"+PlayerPrefs.GetString("WorldName") +"-gad-"+ tt.ToString()  ,"" );

@@ -48,7 +48,7 @@ public class ShootCamButt : MonoBehaviour
         if (Maincam.GetComponent<normal>().Tthumba == 0)
         {
                 kozlik = 1;
-                bgdd.GetComponent<BGADD>().SratVRot();
+                bgdd.GetComponent<BGADD>().CaptureBackground();
 
         }
     }

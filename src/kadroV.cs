@@ -75,7 +75,7 @@ public class kadroV : MonoBehaviour
 		kadrovka.SetActive(false);
 		zapisa.SetActive(true);
 		cam.GetComponent<normal>().Tthumba = 1;
-		bgdd.GetComponent<BGADD>().SratVPupok();
+		bgdd.GetComponent<BGADD>().ShowWhiteBackground();
 		cam.GetComponent<normal>().allremove();
 		if (mtrig.GetComponent<vectPixel>().a == 0)
 		{
@@ -94,7 +94,7 @@ public class kadroV : MonoBehaviour
         kadrovka.SetActive(true);
 		zapisa.SetActive(false);
 		cam.GetComponent<normal>().Tthumba = 0;
-		bgdd.GetComponent<BGADD>().SratVPupok();
+		bgdd.GetComponent<BGADD>().ShowWhiteBackground();
         cam.GetComponent<normal>().keyNum = pio;
         cam.GetComponent<normal>().io = pio;
 		cam.GetComponent<normal>().allremove();
