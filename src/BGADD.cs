@@ -85,8 +85,8 @@ public class BGADD : MonoBehaviour
     /// </summary>
     public void SratVGovno()
     {
-        string efil = PlayerPrefs.GetString("WorldName") + "--screen-" + Maincam.GetComponent<normal>().keyNum;
-        File.Delete(Application.persistentDataPath + "/" + efil);
+        string backgroundName = PlayerPrefs.GetString("WorldName") + "--screen-" + Maincam.GetComponent<normal>().keyNum;
+        File.Delete(Application.persistentDataPath + "/" + backgroundName);
         Maincam.GetComponent<normal>().NextFramePrint = 1;
         Maincam.GetComponent<normal>().NFopType = 6;
         cb.GetComponent<Renderer>().material.mainTexture = null;
@@ -155,25 +155,25 @@ public class BGADD : MonoBehaviour
             zandi = 1;
         }
         screenShot = new Texture2D(resWidth, resHeight, TextureFormat.RGB24, false);
-        // The array is filled with white in spite of its name; index x + y*width gives one row
+        // The array is filled with white; index x + y*width gives one row
         // after another, for example (1,1) is 683.
-        Color[] blackPixels = new Color[screenShot.GetPixels().Length];
+        Color[] whitePixels = new Color[screenShot.GetPixels().Length];
 
         for (int x = 0; x < screenShot.width; x++)
         {
             for (int y = 0; y < screenShot.height; y++)
             {
-                blackPixels[x + (y * screenShot.width)] = Color.white;
+                whitePixels[x + (y * screenShot.width)] = Color.white;
             }
         }
-        screenShot.SetPixels(blackPixels);
+        screenShot.SetPixels(whitePixels);
         screenShot.Apply();
 
 
         bytes = screenShot.EncodeToPNG();
-        var zalupa = PlayerPrefs.GetString("WorldName") + "--screen-" + Maincam.GetComponent<normal>().keyNum;
-        File.WriteAllBytes(Application.persistentDataPath + "/" + zalupa, bytes);
-        LoadBackground(zalupa);
+        var backgroundName = PlayerPrefs.GetString("WorldName") + "--screen-" + Maincam.GetComponent<normal>().keyNum;
+        File.WriteAllBytes(Application.persistentDataPath + "/" + backgroundName, bytes);
+        LoadBackground(backgroundName);
 
 
 
@@ -204,16 +204,16 @@ public class BGADD : MonoBehaviour
             zandi = 1;
         }
         screenShot = new Texture2D(resWidth, resHeight, TextureFormat.RGB24, false);
-        Color[] blackPixels = new Color[screenShot.GetPixels().Length];
+        Color[] whitePixels = new Color[screenShot.GetPixels().Length];
 
         for (int x = 0; x < screenShot.width; x++)
         {
             for (int y = 0; y < screenShot.height; y++)
             {
-                blackPixels[x + (y * screenShot.width)] = Color.white;
+                whitePixels[x + (y * screenShot.width)] = Color.white;
             }
         }
-        screenShot.SetPixels(blackPixels);
+        screenShot.SetPixels(whitePixels);
         screenShot.Apply();
 
         cb.GetComponent<Renderer>().material.mainTexture = screenShot;
