@@ -64,7 +64,7 @@ public class Paint : MonoBehaviour
     /// Loads this frame's saved image if its file exists, or a blank one otherwise, and puts it on
     /// the canvas material with point filtering and clamped edges so pixels stay sharp.
     /// </summary>
-    public void baa()
+    public void LoadPixelLayer()
     {
         if(File.Exists(Application.persistentDataPath + "/" + PlayerPrefs.GetString("WorldName") + "--screen-" + GetComponent<normal>().keyNum.ToString()))
         {
@@ -114,7 +114,7 @@ public class Paint : MonoBehaviour
 		xz=8000;
 		yz=8000;
 
-		 baa();
+		 LoadPixelLayer();
     }
 		
     public void OnMouseUp()
@@ -146,7 +146,7 @@ public class Paint : MonoBehaviour
 	/// Draws only the two diagonals through (x, y), where |dx| equals |dy|, giving an X of size
 	/// 2*radius+1.
 	/// </summary>
-	public void DrawCircles(Texture2D tex, Color color, int x, int y, int radius)
+	public void DrawCross(Texture2D tex, Color color, int x, int y, int radius)
     {
         for (int u = x - radius; u < x + radius + 1; u++)
             for (int v = y - radius; v < y + radius + 1; v++)
@@ -159,7 +159,7 @@ public class Paint : MonoBehaviour
 	/// Stamps one brush dab centred on (xq, yq). The loops reuse the x and y fields as counters, so
 	/// those fields hold loop values after any call.
 	/// </summary>
-	void lala(int xq, int yq,int sideLength) {
+	void StampBrush(int xq, int yq,int sideLength) {
 				
 		
 		if(brushNum==8)
@@ -169,7 +169,7 @@ public class Paint : MonoBehaviour
 		}
 		if(brushNum==10)
 		{
-		DrawCircles(tex,bzr,xq,yq,sideLength);
+		DrawCross(tex,bzr,xq,yq,sideLength);
 		return;
 		}
 		
@@ -348,10 +348,10 @@ public class Paint : MonoBehaviour
 
     /// <summary>
     /// Writes the current frame as PNG to
-    /// persistentDataPath/&lt;WorldName&gt;--screen-&lt;keyNum&gt;, the same path baa and Start
+    /// persistentDataPath/&lt;WorldName&gt;--screen-&lt;keyNum&gt;, the same path LoadPixelLayer and Start
     /// read. With no texture nothing is written.
     /// </summary>
-    public void aa()
+    public void SavePixelLayer()
     {
         if (tex!=null)
         {
@@ -365,7 +365,7 @@ public class Paint : MonoBehaviour
     /// Puts the stroke back into the "no point yet" state so the next sample starts fresh and does
     /// not join to the old one.
     /// </summary>
-    public void bb()
+    public void ResetStrokePoints()
     {
 		xp=8000;
 		yp=8000;
@@ -399,7 +399,7 @@ public class Paint : MonoBehaviour
                }
                x0 += stepx;
                fraction += dy;
-               lala(x0,y0,(int)(zub *tval));
+               StampBrush(x0,y0,(int)(zub *tval));
            }
            return;
        }
@@ -411,7 +411,7 @@ public class Paint : MonoBehaviour
            }
            y0 += stepy;
            fraction += dx;
-           lala(x0,y0,(int)(zub *tval));
+           StampBrush(x0,y0,(int)(zub *tval));
        }
    }
 	
@@ -461,15 +461,15 @@ public class Paint : MonoBehaviour
 	
 	/// <summary>
 	/// Records the selection start. The ends are set to 8000 first, so a press that misses pdl
-	/// leaves stx at 8000, which endZZ treats as no selection.
+	/// leaves stx at 8000, which EndPixelSelection treats as no selection.
 	/// </summary>
-	public void startZZ()
+	public void StartPixelSelection()
 	{
 		etx=8000;
 		ety=8000;
 		stx=8000;
 		sty=8000;
-		// The press position is kept so endZZ casts its ray from the same screen point.
+		// The press position is kept so EndPixelSelection casts its ray from the same screen point.
 		mpx=(int)Input.mousePosition.x;
 		mpy=(int)Input.mousePosition.y;
 		tex = vcam.GetComponent<Renderer>().material.mainTexture as Texture2D;
@@ -497,7 +497,7 @@ public class Paint : MonoBehaviour
 	/// size to normal. The corner is the smaller of each pair, clamped when the start lies outside
 	/// the image.
 	/// </summary>
-	public void endZZ()
+	public void EndPixelSelection()
 	{
 		ray = GetComponent<Camera>().ScreenPointToRay(new Vector3(mpx,mpy,0));
 		if(Physics.Raycast(ray,out hit,Mathf.Infinity))
@@ -573,7 +573,7 @@ public class Paint : MonoBehaviour
     /// Samples the colour under the pointer into the swatch and the line colour, then makes it the
     /// brush colour.
     /// </summary>
-    public void picker() 
+    public void PickColor() 
 	   {
 			tex=vcam.GetComponent<Renderer>().material.mainTexture as Texture2D;
 			
@@ -669,13 +669,13 @@ public class Paint : MonoBehaviour
 				{
 						if(Input.GetTouch(0).phase == TouchPhase.Began)
 						{
-							picker();
+							PickColor();
 						}
 				}
 
                 if (Input.GetMouseButtonDown(0))
                 {
-					picker();
+					PickColor();
 
                 }
 			} 
@@ -742,7 +742,7 @@ public class Paint : MonoBehaviour
 			
 			
 			// Runs a two-frame sequence after a selection release. On the first frame the marker
-			// is hidden and endZZ measures the selection. On the second the marker and colliders
+			// is hidden and EndPixelSelection measures the selection. On the second the marker and colliders
 			// come back, or the marker is parked off screen when there was no selection.
 			if(abu!=0 )
 			{
@@ -752,7 +752,7 @@ public class Paint : MonoBehaviour
 				if(abuza<2)
 				{
 						zmb.SetActive(false);
-						endZZ();
+						EndPixelSelection();
 				}
 				if(abuza==2)
 				{
@@ -779,7 +779,7 @@ public class Paint : MonoBehaviour
                 {
                         if(Input.GetTouch(0).phase == TouchPhase.Began)
                         {
-                            startZZ();
+                            StartPixelSelection();
                         }
                 }
 
@@ -787,7 +787,7 @@ public class Paint : MonoBehaviour
                 {
                     if(EventSystem.current.currentSelectedGameObject==null)
                     {
-                        startZZ();
+                        StartPixelSelection();
                     }
                 }
 
@@ -961,7 +961,7 @@ public class Paint : MonoBehaviour
                                 // the image. Near the edges only the joining line paints.
                                 if (xp + zub * tval <= tex.width && xp >= zub * tval && yp + zub * tval <= tex.height && yp >= zub * tval)
                                 {
-                                    lala(xp, yp, (int)(zub * tval));
+                                    StampBrush(xp, yp, (int)(zub * tval));
                                 }
                                 // Lines are skipped while either point still holds 8000, and
                                 // always for brush 1.
@@ -982,7 +982,7 @@ public class Paint : MonoBehaviour
 				if(GetComponent<normal>().automatico.isOn && !EventSystem.current.currentSelectedGameObject && Input.GetMouseButtonUp(0))
 				{
 					// With auto mode on, each finished stroke moves on to a new frame.
-					zaruba();
+					AddNextFrame();
 				}
 			}
         }
@@ -994,7 +994,7 @@ public class Paint : MonoBehaviour
 	/// image, and writes an empty data file for each per-frame field. It then takes a screenshot
 	/// and refreshes that frame's thumbnail.
 	/// </summary>
-	public void zaruba()
+	public void AddNextFrame()
 	{	
 					// Hides the preview panel first so it does not stay over the new frame.
 					if(GetComponent<normal>().prewb.GetComponent<prewFrame>().trig==1)

@@ -78,7 +78,7 @@ string dba = PlayerPrefs.GetString("WorldName")+"-"+dobava+"-screen-"+cam.GetCom
 
 
 if(System.IO.File.Exists(Application.persistentDataPath+"/"+dba)){
-				cam.GetComponent<Paint>().aa();
+				cam.GetComponent<Paint>().SavePixelLayer();
 				cam.GetComponent<normal>().webcam.SetActive(true);
 				cam.GetComponent<normal>().byterz = System.IO.File.ReadAllBytes(Application.persistentDataPath+"/"+dba);
 				cam.GetComponent<normal>().load_s01_texturea.LoadImage(cam.GetComponent<normal>().byterz);	

@@ -47,9 +47,9 @@ using System.IO;
     // exists in persistentDataPath.
     GameObject btt = GameObject.FindGameObjectWithTag("vgavno");
     cam.GetComponent<Paint>().treset = 1;
-    cam.GetComponent<Paint>().bb();
+    cam.GetComponent<Paint>().ResetStrokePoints();
     cam.GetComponent<Paint>().tex = null;
-    cam.GetComponent<Paint>().baa();
+    cam.GetComponent<Paint>().LoadPixelLayer();
 
     if (btt != null)
     {
