@@ -338,8 +338,8 @@ public class Paint : MonoBehaviour
 						// the square gets a random colour.
 						if(Random.Range(0,100)>80)
 						{
-							Color ikk=new Color(Random.Range(0f,1f),Random.Range(0f,1f),Random.Range(0f,1f));
-							tex.SetPixel(xq-x, yq-y, ikk);
+							Color randomColor=new Color(Random.Range(0f,1f),Random.Range(0f,1f),Random.Range(0f,1f));
+							tex.SetPixel(xq-x, yq-y, randomColor);
 						}
 					}
 				}
@@ -430,10 +430,10 @@ public class Paint : MonoBehaviour
 	public void expressundo()
 	{
 		tex = vcam.GetComponent<Renderer>().material.mainTexture as Texture2D;
-		Texture2D qq=new Texture2D(682,358);
-		qq.SetPixels(tex.GetPixels());
-		qq.Apply();
-		GetComponent<normal>().undotex.Add(qq);
+		Texture2D snapshot=new Texture2D(682,358);
+		snapshot.SetPixels(tex.GetPixels());
+		snapshot.Apply();
+		GetComponent<normal>().undotex.Add(snapshot);
 		// Type 10 marks a full-frame snapshot. The draw code checks it to avoid pushing a second
 		// copy before a stroke.
 		GetComponent<normal>().undcnt.Add(1);
@@ -447,10 +447,10 @@ public class Paint : MonoBehaviour
 	public void toundo()
 	{   if(trigg.GetComponent<vectPixel>().a==0 )
 	{
-		Texture2D qq=new Texture2D(tex.width,tex.height);
-		qq.SetPixels(tex.GetPixels());
-		qq.Apply();
-		GetComponent<normal>().undotex.Add(qq);
+		Texture2D snapshot=new Texture2D(tex.width,tex.height);
+		snapshot.SetPixels(tex.GetPixels());
+		snapshot.Apply();
+		GetComponent<normal>().undotex.Add(snapshot);
 		GetComponent<normal>().undcnt.Add(1);
 		GetComponent<normal>().undtype.Add(10);
 	Resources.UnloadUnusedAssets();
@@ -553,12 +553,12 @@ public class Paint : MonoBehaviour
 							fty=0;
 						}
 					
-					Texture2D tg=new Texture2D(Mathf.Abs(etx-stx),Mathf.Abs(ety-sty));
+					Texture2D selected=new Texture2D(Mathf.Abs(etx-stx),Mathf.Abs(ety-sty));
 					// GetPixels reads from one pixel below and left of the corner. The whole
 					// rectangle must lie inside the texture and have non-zero width and height.
-					tg.SetPixels(tex.GetPixels(ftx-1,fty-1,Mathf.Abs(etx-stx),Mathf.Abs(ety-sty)));
-					tg.Apply();
-					zxc=tg;
+					selected.SetPixels(tex.GetPixels(ftx-1,fty-1,Mathf.Abs(etx-stx),Mathf.Abs(ety-sty)));
+					selected.Apply();
+					zxc=selected;
 					GetComponent<normal>().ftx=ftx;
 					GetComponent<normal>().fty=fty;
 					GetComponent<normal>().ftxA=Mathf.Abs(etx-stx);

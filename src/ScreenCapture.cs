@@ -116,12 +116,12 @@ public class ScreenCapture : MonoBehaviour
 	{
 		// Reads a PlayerPrefs key that this class never writes, so the preview only updates if
 		// another class stored that string.
-		string @string = PlayerPrefs.GetString(PlayerPrefs.GetString("WorldName") + "|-capt|" + base.GetComponent<normal>().keyNum, "");
-		if (!(@string != "") || string.IsNullOrEmpty(@string))
+		string encoded = PlayerPrefs.GetString(PlayerPrefs.GetString("WorldName") + "|-capt|" + base.GetComponent<normal>().keyNum, "");
+		if (!(encoded != "") || string.IsNullOrEmpty(encoded))
 		{
 			return;
 		}
-		byte[] array = Convert.FromBase64String(@string);
+		byte[] array = Convert.FromBase64String(encoded);
 		Texture2D texture2D = new Texture2D(2, 2, TextureFormat.ARGB32, false);
 		if (texture2D.LoadImage(array))
 		{
@@ -130,10 +130,10 @@ public class ScreenCapture : MonoBehaviour
 	}
 	public static Texture2D ReadTextureFromPlayerPrefs(string tag)
 	{
-		string @string = PlayerPrefs.GetString(tag, null);
-		if (!string.IsNullOrEmpty(@string))
+		string encoded = PlayerPrefs.GetString(tag, null);
+		if (!string.IsNullOrEmpty(encoded))
 		{
-			byte[] data = Convert.FromBase64String(@string);
+			byte[] data = Convert.FromBase64String(encoded);
 			Texture2D texture2D = new Texture2D(2, 2, TextureFormat.ARGB32, false);
 			if (texture2D.LoadImage(data))
 			{
@@ -142,7 +142,7 @@ public class ScreenCapture : MonoBehaviour
 		}
 		return null;
 	}
-	public void TakeShot(int knm)
+	public void TakeShot(int frameNum)
 	{
 		this.cam.SetActive(true);
 		RenderTexture renderTexture = new RenderTexture(this.resWidth, this.resHeight, 24);
@@ -157,7 +157,7 @@ public class ScreenCapture : MonoBehaviour
 		texture2D.EncodeToJPG();
 		ScreenCapture.ScreenShotName(this.resWidth, this.resHeight);
 		this.cam.GetComponent<Camera>().Render();
-		string text = PlayerPrefs.GetString("WorldName") + "|-capt|" + knm;
+		string text = PlayerPrefs.GetString("WorldName") + "|-capt|" + frameNum;
 		this.WriteTextureToPlayerPrefs(text, texture2D);
 		UnityEngine.Object.Destroy(texture2D);
 		this.printimg();

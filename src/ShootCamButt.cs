@@ -33,9 +33,9 @@ public class ShootCamButt : MonoBehaviour
                 Maincam.GetComponent<normal>().deb = 68;
                 Maincam.GetComponent<normal>().saveScript.GetComponent<savegame>().qsave();
                 dou();
-                int vvv = Maincam.GetComponent<normal>().nfr;
+                int frameNum = Maincam.GetComponent<normal>().nfr;
                 Maincam.GetComponent<Paint>().treset = 0;
-                Maincam.GetComponent<normal>().setPixthumb(vvv);
+                Maincam.GetComponent<normal>().setPixthumb(frameNum);
             }
             else
             {
