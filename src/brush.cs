@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Picks a brush for Paint and lets the eraser control update through aa.
+/// Picks a brush for Paint and lets the eraser control update through ResetEraser.
 /// </summary>
 public class brush : MonoBehaviour
 {
@@ -19,7 +19,7 @@ public class brush : MonoBehaviour
     public void setbrush()
     {
         cam.GetComponent<Paint>().brushNum = brushNum;
-        // Runs after brushNum is set, so aa already sees the new brush.
-        eraser.GetComponent<sterkapix>().aa();
+        // Runs after brushNum is set, so ResetEraser already sees the new brush.
+        eraser.GetComponent<sterkapix>().ResetEraser();
     }
 }

@@ -26,7 +26,7 @@ public class onoffill : MonoBehaviour
         // These three resets run on every press, before the toggle changes.
         cam.GetComponent<normal>().Draw();
         panc.GetComponent<normline>().Sasaka();
-        eraser.GetComponent<sterkapix>().aa();
+        eraser.GetComponent<sterkapix>().ResetEraser();
         a++;
         // a only moves 0 to 1 and 1 to 2, so this branch alternates with the else branch on each
         // press.
@@ -52,7 +52,7 @@ public class onoffill : MonoBehaviour
     /// <summary>
     /// Forces the vect state without running the resets in zlpa.
     /// </summary>
-    public void aa()
+    public void ResetFill()
     {
         a = 1;
         gameObject.GetComponent<Image>().sprite = spriteVect;     

@@ -32,10 +32,10 @@ public class penpix : MonoBehaviour
     /// </summary>
     public void kaka()
     {
-      eraser.GetComponent<sterkapix>().aa();
+      eraser.GetComponent<sterkapix>().ResetEraser();
         pipetka.GetComponent<Image>().sprite=  pipetka.GetComponent<picker>().spriteVect;
         
-        zalivka.GetComponent<onoffill>().aa(); 
+        zalivka.GetComponent<onoffill>().ResetFill(); 
         a++;
         if (a >= 2)
         {

@@ -32,7 +32,7 @@ public class picker : MonoBehaviour
     /// </summary>
     public void kaka()
     {
-        eraser.GetComponent<sterkapix>().aa();
+        eraser.GetComponent<sterkapix>().ResetEraser();
 
 
         a++;
@@ -44,7 +44,7 @@ public class picker : MonoBehaviour
           panc.GetComponent<normline>().Sasaka();
             a = 0;
             trigg.GetComponent<vectPixel>().a = 2;
-            zalivka.GetComponent<onoffill>().aa();
+            zalivka.GetComponent<onoffill>().ResetFill();
             GetComponent<Image>().sprite = spritePix;
             pan.GetComponent<penpix>().a = 1; 
                 pan.GetComponent<UnityEngine.UI.Image>().sprite = pan.GetComponent<penpix>().spriteVect;

@@ -30,6 +30,6 @@ public class setBrushFormPix : MonoBehaviour
         brushGhost.GetComponent<Image>().sprite = Brushes[switcherBF];
         cam.GetComponent<Paint>().brushNum=switcherBF;
         // The eraser is refreshed after each brush change so it follows the new shape.
-        eraser.GetComponent<sterkapix>().aa();
+        eraser.GetComponent<sterkapix>().ResetEraser();
     }
 }

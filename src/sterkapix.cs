@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Eraser toggle. Start sets a to 1, so the first press makes a 2 and enters pixel erase; the next
-/// press wraps a to 1 and goes back to vector mode through aa().
+/// press wraps a to 1 and goes back to vector mode through ResetEraser().
 /// </summary>
 public class sterkapix : MonoBehaviour
 {
@@ -27,7 +27,7 @@ public class sterkapix : MonoBehaviour
 
 	public void kaka(){
     pipetka.GetComponent<UnityEngine.UI.Image> ().sprite = pipetka.GetComponent<picker> ().spriteVect;
-    zalivka.GetComponent<onoffill> ().aa ();
+    zalivka.GetComponent<onoffill> ().ResetFill ();
     a++;
     if (a >= 2)
     {
@@ -37,7 +37,7 @@ public class sterkapix : MonoBehaviour
       panc.GetComponent<normline> ().Sasaka();
       salo = cam.GetComponent<normal> ().tolsti.value;
       bn = cam.GetComponent<Paint>().brushNum;
-      // The brush colour and number are saved here. aa() restores them only while the line colour
+      // The brush colour and number are saved here. ResetEraser() restores them only while the line colour
       // is still the white set on the next line.
       tosho = cam.GetComponent<Paint> ().relict.GetComponent<LineRenderer> ().startColor;
       cam.GetComponent<Paint>().relict.GetComponent<LineRenderer>().startColor = Color.white;
@@ -52,14 +52,14 @@ public class sterkapix : MonoBehaviour
     }
     else
     {
-      aa();
+      ResetEraser();
       cam.GetComponent<normal>().pixErace = 0;
       trigg.GetComponent<vectPixel>().a = 0;
       GetComponent<UnityEngine.UI.Image>().sprite = spriteVect;
     }
   }
 
-  public void aa() {
+  public void ResetEraser() {
     a = 1;
     GetComponent<UnityEngine.UI.Image>().sprite = spriteVect;
     if(cam.GetComponent<Paint>().relict.GetComponent<LineRenderer>().startColor == Color.white && cam.GetComponent<normal>().pixErace == 1) {

@@ -22,7 +22,7 @@ public class vectPixel : MonoBehaviour
     a = 1;
     GetComponent<UnityEngine.UI.Image> ().sprite = spriteVect;
         fillb.GetComponent<onoffill>().a = 1;
-        fillb.GetComponent<onoffill>().aa();
+        fillb.GetComponent<onoffill>().ResetFill();
         fillb.SetActive(false);
         for (int i = 0; i < pixvsbl.Length; i++)
         {
@@ -64,7 +64,7 @@ public class vectPixel : MonoBehaviour
   {
         bp.SetActive(false);
         // The eraser leaves erase mode and gets its saved colour back before either mode is shown.
-        eraser.GetComponent<sterkapix>().aa();
+        eraser.GetComponent<sterkapix>().ResetEraser();
 		a++;
         if (a >= 2)
         {
@@ -80,8 +80,8 @@ public class vectPixel : MonoBehaviour
             GetComponent<UnityEngine.UI.Image>().sprite = spriteVect;
             textVect.SetActive(true);
             textPix.SetActive(false);
-            // The fill tool is reset through aa() before its button is hidden.
-            fillb.GetComponent<onoffill>().aa();
+            // The fill tool is reset through ResetFill() before its button is hidden.
+            fillb.GetComponent<onoffill>().ResetFill();
             fillb.SetActive(false);
             showVect();
         }
