@@ -81,7 +81,7 @@ public class ScreenCapture : MonoBehaviour
 		string text = PlayerPrefs.GetString("WorldName") + "|-capt|" + base.GetComponent<normal>().keyNum;
 		// The key passed in is ignored; the file name comes from the world name, dobava and
 		// keyNum.
-		this.WriteTextureToPlayerPrefs(text, texture2D);
+		this.WriteTextureToFile(text, texture2D);
 		UnityEngine.Object.Destroy(texture2D);
 		this.printimg();
 		this.cam.SetActive(false);
@@ -91,7 +91,7 @@ public class ScreenCapture : MonoBehaviour
 			this.prew.SetActive(true);
 		}
 	}
-	public void WriteTextureToPlayerPrefs(string tag, Texture2D tex)
+	public void WriteTextureToFile(string tag, Texture2D tex)
 	{
 		byte[] array = tex.EncodeToJPG();
 		Convert.ToBase64String(array);
@@ -158,7 +158,7 @@ public class ScreenCapture : MonoBehaviour
 		ScreenCapture.ScreenShotName(this.resWidth, this.resHeight);
 		this.cam.GetComponent<Camera>().Render();
 		string text = PlayerPrefs.GetString("WorldName") + "|-capt|" + frameNum;
-		this.WriteTextureToPlayerPrefs(text, texture2D);
+		this.WriteTextureToFile(text, texture2D);
 		UnityEngine.Object.Destroy(texture2D);
 		this.printimg();
 		this.cam.SetActive(false);

@@ -18,7 +18,7 @@ public class SelectionSquare : MonoBehaviour
     /// Re-anchors the drag start unless the collector's dragger reports abu == 1; the square and
     /// colliders are parked off-screen first so a stale rectangle never lingers.
     /// </summary>
-    public void b()
+    public void ResetSquare()
     {
         if (collector.GetComponent<dragger>().abu != 1)
         {

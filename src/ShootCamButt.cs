@@ -32,14 +32,14 @@ public class ShootCamButt : MonoBehaviour
                 Maincam.GetComponent<normal>().io = Maincam.GetComponent<normal>().nfr;
                 Maincam.GetComponent<normal>().deb = 68;
                 Maincam.GetComponent<normal>().saveScript.GetComponent<savegame>().qsave();
-                dou();
+                CapturePhoto();
                 int frameNum = Maincam.GetComponent<normal>().nfr;
                 Maincam.GetComponent<Paint>().treset = 0;
                 Maincam.GetComponent<normal>().setPixthumb(frameNum);
             }
             else
             {
-                dou();
+                CapturePhoto();
             }
         }
     }
@@ -56,7 +56,7 @@ public class ShootCamButt : MonoBehaviour
     /// Renders cam offscreen at resWidth x resHeight to a JPG in persistentDataPath, with "zal"
     /// meshes hidden so they stay out of the image.
     /// </summary>
-    public void dou()
+    public void CapturePhoto()
     {
         papa.SetActive(false);
         cam.SetActive(true);

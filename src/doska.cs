@@ -39,7 +39,7 @@ public class doska : MonoBehaviour
     {
         this.poa.transform.position = new Vector3(-500f, -500f, 5f);
         this.pob.transform.position = new Vector3(-500f, -500f, 5f);
-        cam.GetComponent<SelectionSquare>().b();
+        cam.GetComponent<SelectionSquare>().ResetSquare();
     }
 
     private void Update()
@@ -321,7 +321,7 @@ public class doska : MonoBehaviour
                 {
                     cam.GetComponent<normal>().mode = 14;
                 }
-                cam.GetComponent<SelectionSquare>().b();
+                cam.GetComponent<SelectionSquare>().ResetSquare();
                 // Moving the handles far off screen hides them; this is skipped while kabuzzha is
                 // not 0.
                 if (cam.GetComponent<normal>().kabuzzha == 0)
@@ -351,7 +351,7 @@ public class doska : MonoBehaviour
             {
                 cam.GetComponent<normal>().mode = 4;
             }
-            cam.GetComponent<SelectionSquare>().b();
+            cam.GetComponent<SelectionSquare>().ResetSquare();
             this.poa.transform.position = new Vector3(-500f, -500f, 5f);
             this.pob.transform.position = new Vector3(-500f, -500f, 5f);
         }
