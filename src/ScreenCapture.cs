@@ -67,7 +67,7 @@ public class ScreenCapture : MonoBehaviour
 		Texture2D texture2D = new Texture2D(this.resWidth, this.resHeight, TextureFormat.RGB24, false);
 		this.cam.GetComponent<Camera>().Render();
 		RenderTexture.active = renderTexture;
-		texture2D.ReadPixels(new Rect(0f, 0f, (float)this.resWidth, (float)this.resHeight), 0, 0);
+		texture2D.ReadPixels(new Rect(0f, 0f, this.resWidth, this.resHeight), 0, 0);
 		this.cam.GetComponent<Camera>().targetTexture = null;
 		RenderTexture.active = null;
 		// The target and active texture are cleared before Destroy, so nothing still points at the
@@ -150,7 +150,7 @@ public class ScreenCapture : MonoBehaviour
 		Texture2D texture2D = new Texture2D(this.resWidth, this.resHeight, TextureFormat.RGB24, false);
 		this.cam.GetComponent<Camera>().Render();
 		RenderTexture.active = renderTexture;
-		texture2D.ReadPixels(new Rect(0f, 0f, (float)this.resWidth, (float)this.resHeight), 0, 0);
+		texture2D.ReadPixels(new Rect(0f, 0f, this.resWidth, this.resHeight), 0, 0);
 		this.cam.GetComponent<Camera>().targetTexture = null;
 		RenderTexture.active = null;
 		UnityEngine.Object.Destroy(renderTexture);

@@ -193,9 +193,9 @@ public static class TextureExtension
     float gD = Mathf.Abs (c1.g - c2.g);
     float bD = Mathf.Abs (c1.b - c2.b);
 
-    float rs = (float)rD / 255;
-    float gs = (float)gD / 255;
-    float bs = (float)bD / 255;
+    float rs = rD / 255;
+    float gs = gD / 255;
+    float bs = bD / 255;
     
     float result = (((rs + gs + bs) / 3) * 100);
     
