@@ -61,10 +61,10 @@ public class ShootCamButt : MonoBehaviour
         papa.SetActive(false);
         cam.SetActive(true);
 
-        GameObject[] brushes1 = GameObject.FindGameObjectsWithTag("zal");
-        for (int i = 0; i < brushes1.Length; i++)
+        GameObject[] fills = GameObject.FindGameObjectsWithTag("zal");
+        for (int i = 0; i < fills.Length; i++)
         {
-            brushes1[i].GetComponent<MeshRenderer>().enabled = false;
+            fills[i].GetComponent<MeshRenderer>().enabled = false;
         }
         RenderTexture rt = new RenderTexture(resWidth, resHeight, 24);
         cam.GetComponent<Camera>().targetTexture = rt;
@@ -93,9 +93,9 @@ public class ShootCamButt : MonoBehaviour
         // Restores visibility and clears kozlik so the capture runs only once per press.
         papa.SetActive(true);
         cam.SetActive(true);
-        for (int i = 0; i < brushes1.Length; i++)
+        for (int i = 0; i < fills.Length; i++)
         {
-            brushes1[i].GetComponent<MeshRenderer>().enabled = true;
+            fills[i].GetComponent<MeshRenderer>().enabled = true;
         }
         kozlik = 0;
     }

@@ -34,14 +34,14 @@ public class setcolor : MonoBehaviour
             {
                 selector.GetComponent<addsel>().selectedUnits[q].GetComponent<LineRenderer>().SetColors(tra, tra);
             }
-            GameObject[] brushes = GameObject.FindGameObjectsWithTag("zal");
-            for (int i = 0; i < brushes.Length; i++)
+            GameObject[] fills = GameObject.FindGameObjectsWithTag("zal");
+            for (int i = 0; i < fills.Length; i++)
             {
-                if (brushes[i].GetComponent<mama>().imSelected == 1)
+                if (fills[i].GetComponent<mama>().imSelected == 1)
                 {
-                    Color gg = brushes[i].GetComponent<MeshRenderer>().material.color;
-                    gg = tra;
-                    brushes[i].GetComponent<MeshRenderer>().material.color = gg;
+                    Color fillColor = fills[i].GetComponent<MeshRenderer>().material.color;
+                    fillColor = tra;
+                    fills[i].GetComponent<MeshRenderer>().material.color = fillColor;
                 }
             }
         }
