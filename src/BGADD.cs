@@ -37,7 +37,7 @@ public class BGADD : MonoBehaviour
 	}
 
 
-	public void drmo(string nm)
+	public void SavePixelLayer(string nm)
 	{
 		bytes = Maincam.GetComponent<Paint>().tex.EncodeToPNG();
 		File.WriteAllBytes(Application.persistentDataPath + "/" + nm, bytes);
@@ -64,7 +64,7 @@ public class BGADD : MonoBehaviour
     /// Loads a saved background into the board material and Paint, always with point filtering and
     /// mirrored wrapping.
     /// </summary>
-    public void Vzhopu(string nm)
+    public void LoadBackground(string nm)
     {
         byter = File.ReadAllBytes(Application.persistentDataPath + "/" + nm);
         Texture2D tex = new Texture2D(1, 1);
@@ -81,18 +81,18 @@ public class BGADD : MonoBehaviour
 
     }
     /// <summary>
-    /// Deletes the frame's background file, then SratVUho writes a white one under the same name.
+    /// Deletes the frame's background file, then WriteWhiteBackground writes a white one under the same name.
     /// </summary>
     public void SratVGovno()
     {
-        string efil = PlayerPrefs.GetString("WorldName") + "--screen-" + Maincam.GetComponent<normal>().keyNum;
-        File.Delete(Application.persistentDataPath + "/" + efil);
+        string backgroundName = PlayerPrefs.GetString("WorldName") + "--screen-" + Maincam.GetComponent<normal>().keyNum;
+        File.Delete(Application.persistentDataPath + "/" + backgroundName);
         Maincam.GetComponent<normal>().NextFramePrint = 1;
         Maincam.GetComponent<normal>().NFopType = 6;
         cb.GetComponent<Renderer>().material.mainTexture = null;
-        SratVUho();
+        WriteWhiteBackground();
     }
-    public void SratVRot()
+    public void CaptureBackground()
     {
 
         // pf is hidden during the capture so it is not in the image, and shown again afterwards.
@@ -128,9 +128,9 @@ public class BGADD : MonoBehaviour
 
             // The file is loaded again after TakeHiResShot, so the board ends up showing the saved
             // capture.
-            Vzhopu(loadedSnapshotName);
+            LoadBackground(loadedSnapshotName);
             Maincam.GetComponent<ScreenCapture>().TakeHiResShot();
-            Vzhopu(loadedSnapshotName);
+            LoadBackground(loadedSnapshotName);
             Maincam.GetComponent<normal>().dabu = 1;
 
 
@@ -146,7 +146,7 @@ public class BGADD : MonoBehaviour
         }
 
     }
-    public void SratVUho()
+    public void WriteWhiteBackground()
     {
         papa.SetActive(false);
         if (pf.activeInHierarchy)
@@ -155,25 +155,25 @@ public class BGADD : MonoBehaviour
             zandi = 1;
         }
         screenShot = new Texture2D(resWidth, resHeight, TextureFormat.RGB24, false);
-        // The array is filled with white in spite of its name; index x + y*width gives one row
+        // The array is filled with white; index x + y*width gives one row
         // after another, for example (1,1) is 683.
-        Color[] blackPixels = new Color[screenShot.GetPixels().Length];
+        Color[] whitePixels = new Color[screenShot.GetPixels().Length];
 
         for (int x = 0; x < screenShot.width; x++)
         {
             for (int y = 0; y < screenShot.height; y++)
             {
-                blackPixels[x + (y * screenShot.width)] = Color.white;
+                whitePixels[x + (y * screenShot.width)] = Color.white;
             }
         }
-        screenShot.SetPixels(blackPixels);
+        screenShot.SetPixels(whitePixels);
         screenShot.Apply();
 
 
         bytes = screenShot.EncodeToPNG();
-        var zalupa = PlayerPrefs.GetString("WorldName") + "--screen-" + Maincam.GetComponent<normal>().keyNum;
-        File.WriteAllBytes(Application.persistentDataPath + "/" + zalupa, bytes);
-        Vzhopu(zalupa);
+        var backgroundName = PlayerPrefs.GetString("WorldName") + "--screen-" + Maincam.GetComponent<normal>().keyNum;
+        File.WriteAllBytes(Application.persistentDataPath + "/" + backgroundName, bytes);
+        LoadBackground(backgroundName);
 
 
 
@@ -194,7 +194,7 @@ public class BGADD : MonoBehaviour
     /// <summary>
     /// Puts a white background on the board in memory only; no file is written.
     /// </summary>
-    public void SratVPupok()
+    public void ShowWhiteBackground()
     {
 
         papa.SetActive(false);
@@ -204,16 +204,16 @@ public class BGADD : MonoBehaviour
             zandi = 1;
         }
         screenShot = new Texture2D(resWidth, resHeight, TextureFormat.RGB24, false);
-        Color[] blackPixels = new Color[screenShot.GetPixels().Length];
+        Color[] whitePixels = new Color[screenShot.GetPixels().Length];
 
         for (int x = 0; x < screenShot.width; x++)
         {
             for (int y = 0; y < screenShot.height; y++)
             {
-                blackPixels[x + (y * screenShot.width)] = Color.white;
+                whitePixels[x + (y * screenShot.width)] = Color.white;
             }
         }
-        screenShot.SetPixels(blackPixels);
+        screenShot.SetPixels(whitePixels);
         screenShot.Apply();
 
         cb.GetComponent<Renderer>().material.mainTexture = screenShot;

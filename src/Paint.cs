@@ -64,21 +64,21 @@ public class Paint : MonoBehaviour
     /// Loads this frame's saved image if its file exists, or a blank one otherwise, and puts it on
     /// the canvas material with point filtering and clamped edges so pixels stay sharp.
     /// </summary>
-    public void baa()
+    public void LoadPixelLayer()
     {
         if(File.Exists(Application.persistentDataPath + "/" + PlayerPrefs.GetString("WorldName") + "--screen-" + GetComponent<normal>().keyNum.ToString()))
         {
-            vaza.GetComponent<BGADD>().Vzhopu(PlayerPrefs.GetString("WorldName") + "--screen-" + GetComponent<normal>().keyNum.ToString());
+            vaza.GetComponent<BGADD>().LoadBackground(PlayerPrefs.GetString("WorldName") + "--screen-" + GetComponent<normal>().keyNum.ToString());
         }
         else
         {
-            vaza.GetComponent<BGADD>().SratVUho();
+            vaza.GetComponent<BGADD>().WriteWhiteBackground();
         }
 
         // Retries the load when no texture is set yet.
         if(tex==null)
         {
-            vaza.GetComponent<BGADD>().Vzhopu(PlayerPrefs.GetString("WorldName") + "--screen-" + GetComponent<normal>().keyNum.ToString());
+            vaza.GetComponent<BGADD>().LoadBackground(PlayerPrefs.GetString("WorldName") + "--screen-" + GetComponent<normal>().keyNum.ToString());
         }
 
         // Only re-assigns when the material shows a different texture, so an already shown frame
@@ -114,7 +114,7 @@ public class Paint : MonoBehaviour
 		xz=8000;
 		yz=8000;
 
-		 baa();
+		 LoadPixelLayer();
     }
 		
     public void OnMouseUp()
@@ -146,7 +146,7 @@ public class Paint : MonoBehaviour
 	/// Draws only the two diagonals through (x, y), where |dx| equals |dy|, giving an X of size
 	/// 2*radius+1.
 	/// </summary>
-	public void DrawCircles(Texture2D tex, Color color, int x, int y, int radius)
+	public void DrawCross(Texture2D tex, Color color, int x, int y, int radius)
     {
         for (int u = x - radius; u < x + radius + 1; u++)
             for (int v = y - radius; v < y + radius + 1; v++)
@@ -159,7 +159,7 @@ public class Paint : MonoBehaviour
 	/// Stamps one brush dab centred on (xq, yq). The loops reuse the x and y fields as counters, so
 	/// those fields hold loop values after any call.
 	/// </summary>
-	void lala(int xq, int yq,int sideLength) {
+	void StampBrush(int xq, int yq,int sideLength) {
 				
 		
 		if(brushNum==8)
@@ -169,7 +169,7 @@ public class Paint : MonoBehaviour
 		}
 		if(brushNum==10)
 		{
-		DrawCircles(tex,bzr,xq,yq,sideLength);
+		DrawCross(tex,bzr,xq,yq,sideLength);
 		return;
 		}
 		
@@ -338,8 +338,8 @@ public class Paint : MonoBehaviour
 						// the square gets a random colour.
 						if(Random.Range(0,100)>80)
 						{
-							Color ikk=new Color(Random.Range(0f,1f),Random.Range(0f,1f),Random.Range(0f,1f));
-							tex.SetPixel(xq-x, yq-y, ikk);
+							Color randomColor=new Color(Random.Range(0f,1f),Random.Range(0f,1f),Random.Range(0f,1f));
+							tex.SetPixel(xq-x, yq-y, randomColor);
 						}
 					}
 				}
@@ -348,10 +348,10 @@ public class Paint : MonoBehaviour
 
     /// <summary>
     /// Writes the current frame as PNG to
-    /// persistentDataPath/&lt;WorldName&gt;--screen-&lt;keyNum&gt;, the same path baa and Start
+    /// persistentDataPath/&lt;WorldName&gt;--screen-&lt;keyNum&gt;, the same path LoadPixelLayer and Start
     /// read. With no texture nothing is written.
     /// </summary>
-    public void aa()
+    public void SavePixelLayer()
     {
         if (tex!=null)
         {
@@ -365,7 +365,7 @@ public class Paint : MonoBehaviour
     /// Puts the stroke back into the "no point yet" state so the next sample starts fresh and does
     /// not join to the old one.
     /// </summary>
-    public void bb()
+    public void ResetStrokePoints()
     {
 		xp=8000;
 		yp=8000;
@@ -399,7 +399,7 @@ public class Paint : MonoBehaviour
                }
                x0 += stepx;
                fraction += dy;
-               lala(x0,y0,(int)(zub *tval));
+               StampBrush(x0,y0,(int)(zub *tval));
            }
            return;
        }
@@ -411,7 +411,7 @@ public class Paint : MonoBehaviour
            }
            y0 += stepy;
            fraction += dx;
-           lala(x0,y0,(int)(zub *tval));
+           StampBrush(x0,y0,(int)(zub *tval));
        }
    }
 	
@@ -430,10 +430,10 @@ public class Paint : MonoBehaviour
 	public void expressundo()
 	{
 		tex = vcam.GetComponent<Renderer>().material.mainTexture as Texture2D;
-		Texture2D qq=new Texture2D(682,358);
-		qq.SetPixels(tex.GetPixels());
-		qq.Apply();
-		GetComponent<normal>().undotex.Add(qq);
+		Texture2D snapshot=new Texture2D(682,358);
+		snapshot.SetPixels(tex.GetPixels());
+		snapshot.Apply();
+		GetComponent<normal>().undotex.Add(snapshot);
 		// Type 10 marks a full-frame snapshot. The draw code checks it to avoid pushing a second
 		// copy before a stroke.
 		GetComponent<normal>().undcnt.Add(1);
@@ -447,10 +447,10 @@ public class Paint : MonoBehaviour
 	public void toundo()
 	{   if(trigg.GetComponent<vectPixel>().a==0 )
 	{
-		Texture2D qq=new Texture2D(tex.width,tex.height);
-		qq.SetPixels(tex.GetPixels());
-		qq.Apply();
-		GetComponent<normal>().undotex.Add(qq);
+		Texture2D snapshot=new Texture2D(tex.width,tex.height);
+		snapshot.SetPixels(tex.GetPixels());
+		snapshot.Apply();
+		GetComponent<normal>().undotex.Add(snapshot);
 		GetComponent<normal>().undcnt.Add(1);
 		GetComponent<normal>().undtype.Add(10);
 	Resources.UnloadUnusedAssets();
@@ -461,15 +461,15 @@ public class Paint : MonoBehaviour
 	
 	/// <summary>
 	/// Records the selection start. The ends are set to 8000 first, so a press that misses pdl
-	/// leaves stx at 8000, which endZZ treats as no selection.
+	/// leaves stx at 8000, which EndPixelSelection treats as no selection.
 	/// </summary>
-	public void startZZ()
+	public void StartPixelSelection()
 	{
 		etx=8000;
 		ety=8000;
 		stx=8000;
 		sty=8000;
-		// The press position is kept so endZZ casts its ray from the same screen point.
+		// The press position is kept so EndPixelSelection casts its ray from the same screen point.
 		mpx=(int)Input.mousePosition.x;
 		mpy=(int)Input.mousePosition.y;
 		tex = vcam.GetComponent<Renderer>().material.mainTexture as Texture2D;
@@ -497,7 +497,7 @@ public class Paint : MonoBehaviour
 	/// size to normal. The corner is the smaller of each pair, clamped when the start lies outside
 	/// the image.
 	/// </summary>
-	public void endZZ()
+	public void EndPixelSelection()
 	{
 		ray = GetComponent<Camera>().ScreenPointToRay(new Vector3(mpx,mpy,0));
 		if(Physics.Raycast(ray,out hit,Mathf.Infinity))
@@ -553,12 +553,12 @@ public class Paint : MonoBehaviour
 							fty=0;
 						}
 					
-					Texture2D tg=new Texture2D(Mathf.Abs(etx-stx),Mathf.Abs(ety-sty));
+					Texture2D selected=new Texture2D(Mathf.Abs(etx-stx),Mathf.Abs(ety-sty));
 					// GetPixels reads from one pixel below and left of the corner. The whole
 					// rectangle must lie inside the texture and have non-zero width and height.
-					tg.SetPixels(tex.GetPixels(ftx-1,fty-1,Mathf.Abs(etx-stx),Mathf.Abs(ety-sty)));
-					tg.Apply();
-					zxc=tg;
+					selected.SetPixels(tex.GetPixels(ftx-1,fty-1,Mathf.Abs(etx-stx),Mathf.Abs(ety-sty)));
+					selected.Apply();
+					zxc=selected;
 					GetComponent<normal>().ftx=ftx;
 					GetComponent<normal>().fty=fty;
 					GetComponent<normal>().ftxA=Mathf.Abs(etx-stx);
@@ -573,7 +573,7 @@ public class Paint : MonoBehaviour
     /// Samples the colour under the pointer into the swatch and the line colour, then makes it the
     /// brush colour.
     /// </summary>
-    public void picker() 
+    public void PickColor() 
 	   {
 			tex=vcam.GetComponent<Renderer>().material.mainTexture as Texture2D;
 			
@@ -669,13 +669,13 @@ public class Paint : MonoBehaviour
 				{
 						if(Input.GetTouch(0).phase == TouchPhase.Began)
 						{
-							picker();
+							PickColor();
 						}
 				}
 
                 if (Input.GetMouseButtonDown(0))
                 {
-					picker();
+					PickColor();
 
                 }
 			} 
@@ -742,7 +742,7 @@ public class Paint : MonoBehaviour
 			
 			
 			// Runs a two-frame sequence after a selection release. On the first frame the marker
-			// is hidden and endZZ measures the selection. On the second the marker and colliders
+			// is hidden and EndPixelSelection measures the selection. On the second the marker and colliders
 			// come back, or the marker is parked off screen when there was no selection.
 			if(abu!=0 )
 			{
@@ -752,7 +752,7 @@ public class Paint : MonoBehaviour
 				if(abuza<2)
 				{
 						zmb.SetActive(false);
-						endZZ();
+						EndPixelSelection();
 				}
 				if(abuza==2)
 				{
@@ -779,7 +779,7 @@ public class Paint : MonoBehaviour
                 {
                         if(Input.GetTouch(0).phase == TouchPhase.Began)
                         {
-                            startZZ();
+                            StartPixelSelection();
                         }
                 }
 
@@ -787,7 +787,7 @@ public class Paint : MonoBehaviour
                 {
                     if(EventSystem.current.currentSelectedGameObject==null)
                     {
-                        startZZ();
+                        StartPixelSelection();
                     }
                 }
 
@@ -961,7 +961,7 @@ public class Paint : MonoBehaviour
                                 // the image. Near the edges only the joining line paints.
                                 if (xp + zub * tval <= tex.width && xp >= zub * tval && yp + zub * tval <= tex.height && yp >= zub * tval)
                                 {
-                                    lala(xp, yp, (int)(zub * tval));
+                                    StampBrush(xp, yp, (int)(zub * tval));
                                 }
                                 // Lines are skipped while either point still holds 8000, and
                                 // always for brush 1.
@@ -982,7 +982,7 @@ public class Paint : MonoBehaviour
 				if(GetComponent<normal>().automatico.isOn && !EventSystem.current.currentSelectedGameObject && Input.GetMouseButtonUp(0))
 				{
 					// With auto mode on, each finished stroke moves on to a new frame.
-					zaruba();
+					AddNextFrame();
 				}
 			}
         }
@@ -994,7 +994,7 @@ public class Paint : MonoBehaviour
 	/// image, and writes an empty data file for each per-frame field. It then takes a screenshot
 	/// and refreshes that frame's thumbnail.
 	/// </summary>
-	public void zaruba()
+	public void AddNextFrame()
 	{	
 					// Hides the preview panel first so it does not stay over the new frame.
 					if(GetComponent<normal>().prewb.GetComponent<prewFrame>().trig==1)
@@ -1007,7 +1007,7 @@ public class Paint : MonoBehaviour
 						GetComponent<normal>().nfr=tt;
 						GetComponent<normal>().keyNum=tt;
 						GetComponent<normal>().deb=68;	
-						vaza.GetComponent<BGADD>().drmo(PlayerPrefs.GetString("WorldName")+"--screen-"+GetComponent<normal>().nfr.ToString());
+						vaza.GetComponent<BGADD>().SavePixelLayer(PlayerPrefs.GetString("WorldName")+"--screen-"+GetComponent<normal>().nfr.ToString());
 						// Each file is created empty, or emptied if it exists, so the new frame
 						// starts with no leftover data.
 						File.WriteAllText(Application.persistentDataPath+"/"+PlayerPrefs.GetString("WorldName") +"-gad-"+ tt.ToString()  ,"" );

@@ -67,7 +67,7 @@ public class ScreenCapture : MonoBehaviour
 		Texture2D texture2D = new Texture2D(this.resWidth, this.resHeight, TextureFormat.RGB24, false);
 		this.cam.GetComponent<Camera>().Render();
 		RenderTexture.active = renderTexture;
-		texture2D.ReadPixels(new Rect(0f, 0f, (float)this.resWidth, (float)this.resHeight), 0, 0);
+		texture2D.ReadPixels(new Rect(0f, 0f, this.resWidth, this.resHeight), 0, 0);
 		this.cam.GetComponent<Camera>().targetTexture = null;
 		RenderTexture.active = null;
 		// The target and active texture are cleared before Destroy, so nothing still points at the
@@ -81,7 +81,7 @@ public class ScreenCapture : MonoBehaviour
 		string text = PlayerPrefs.GetString("WorldName") + "|-capt|" + base.GetComponent<normal>().keyNum;
 		// The key passed in is ignored; the file name comes from the world name, dobava and
 		// keyNum.
-		this.WriteTextureToPlayerPrefs(text, texture2D);
+		this.WriteTextureToFile(text, texture2D);
 		UnityEngine.Object.Destroy(texture2D);
 		this.printimg();
 		this.cam.SetActive(false);
@@ -91,7 +91,7 @@ public class ScreenCapture : MonoBehaviour
 			this.prew.SetActive(true);
 		}
 	}
-	public void WriteTextureToPlayerPrefs(string tag, Texture2D tex)
+	public void WriteTextureToFile(string tag, Texture2D tex)
 	{
 		byte[] array = tex.EncodeToJPG();
 		Convert.ToBase64String(array);
@@ -116,12 +116,12 @@ public class ScreenCapture : MonoBehaviour
 	{
 		// Reads a PlayerPrefs key that this class never writes, so the preview only updates if
 		// another class stored that string.
-		string @string = PlayerPrefs.GetString(PlayerPrefs.GetString("WorldName") + "|-capt|" + base.GetComponent<normal>().keyNum, "");
-		if (!(@string != "") || string.IsNullOrEmpty(@string))
+		string encoded = PlayerPrefs.GetString(PlayerPrefs.GetString("WorldName") + "|-capt|" + base.GetComponent<normal>().keyNum, "");
+		if (!(encoded != "") || string.IsNullOrEmpty(encoded))
 		{
 			return;
 		}
-		byte[] array = Convert.FromBase64String(@string);
+		byte[] array = Convert.FromBase64String(encoded);
 		Texture2D texture2D = new Texture2D(2, 2, TextureFormat.ARGB32, false);
 		if (texture2D.LoadImage(array))
 		{
@@ -130,10 +130,10 @@ public class ScreenCapture : MonoBehaviour
 	}
 	public static Texture2D ReadTextureFromPlayerPrefs(string tag)
 	{
-		string @string = PlayerPrefs.GetString(tag, null);
-		if (!string.IsNullOrEmpty(@string))
+		string encoded = PlayerPrefs.GetString(tag, null);
+		if (!string.IsNullOrEmpty(encoded))
 		{
-			byte[] data = Convert.FromBase64String(@string);
+			byte[] data = Convert.FromBase64String(encoded);
 			Texture2D texture2D = new Texture2D(2, 2, TextureFormat.ARGB32, false);
 			if (texture2D.LoadImage(data))
 			{
@@ -142,7 +142,7 @@ public class ScreenCapture : MonoBehaviour
 		}
 		return null;
 	}
-	public void TakeShot(int knm)
+	public void TakeShot(int frameNum)
 	{
 		this.cam.SetActive(true);
 		RenderTexture renderTexture = new RenderTexture(this.resWidth, this.resHeight, 24);
@@ -150,15 +150,15 @@ public class ScreenCapture : MonoBehaviour
 		Texture2D texture2D = new Texture2D(this.resWidth, this.resHeight, TextureFormat.RGB24, false);
 		this.cam.GetComponent<Camera>().Render();
 		RenderTexture.active = renderTexture;
-		texture2D.ReadPixels(new Rect(0f, 0f, (float)this.resWidth, (float)this.resHeight), 0, 0);
+		texture2D.ReadPixels(new Rect(0f, 0f, this.resWidth, this.resHeight), 0, 0);
 		this.cam.GetComponent<Camera>().targetTexture = null;
 		RenderTexture.active = null;
 		UnityEngine.Object.Destroy(renderTexture);
 		texture2D.EncodeToJPG();
 		ScreenCapture.ScreenShotName(this.resWidth, this.resHeight);
 		this.cam.GetComponent<Camera>().Render();
-		string text = PlayerPrefs.GetString("WorldName") + "|-capt|" + knm;
-		this.WriteTextureToPlayerPrefs(text, texture2D);
+		string text = PlayerPrefs.GetString("WorldName") + "|-capt|" + frameNum;
+		this.WriteTextureToFile(text, texture2D);
 		UnityEngine.Object.Destroy(texture2D);
 		this.printimg();
 		this.cam.SetActive(false);

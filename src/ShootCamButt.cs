@@ -32,14 +32,14 @@ public class ShootCamButt : MonoBehaviour
                 Maincam.GetComponent<normal>().io = Maincam.GetComponent<normal>().nfr;
                 Maincam.GetComponent<normal>().deb = 68;
                 Maincam.GetComponent<normal>().saveScript.GetComponent<savegame>().qsave();
-                dou();
-                int vvv = Maincam.GetComponent<normal>().nfr;
+                CapturePhoto();
+                int frameNum = Maincam.GetComponent<normal>().nfr;
                 Maincam.GetComponent<Paint>().treset = 0;
-                Maincam.GetComponent<normal>().setPixthumb(vvv);
+                Maincam.GetComponent<normal>().setPixthumb(frameNum);
             }
             else
             {
-                dou();
+                CapturePhoto();
             }
         }
     }
@@ -48,7 +48,7 @@ public class ShootCamButt : MonoBehaviour
         if (Maincam.GetComponent<normal>().Tthumba == 0)
         {
                 kozlik = 1;
-                bgdd.GetComponent<BGADD>().SratVRot();
+                bgdd.GetComponent<BGADD>().CaptureBackground();
 
         }
     }
@@ -56,15 +56,15 @@ public class ShootCamButt : MonoBehaviour
     /// Renders cam offscreen at resWidth x resHeight to a JPG in persistentDataPath, with "zal"
     /// meshes hidden so they stay out of the image.
     /// </summary>
-    public void dou()
+    public void CapturePhoto()
     {
         papa.SetActive(false);
         cam.SetActive(true);
 
-        GameObject[] brushes1 = GameObject.FindGameObjectsWithTag("zal");
-        for (int i = 0; i < brushes1.Length; i++)
+        GameObject[] fills = GameObject.FindGameObjectsWithTag("zal");
+        for (int i = 0; i < fills.Length; i++)
         {
-            brushes1[i].GetComponent<MeshRenderer>().enabled = false;
+            fills[i].GetComponent<MeshRenderer>().enabled = false;
         }
         RenderTexture rt = new RenderTexture(resWidth, resHeight, 24);
         cam.GetComponent<Camera>().targetTexture = rt;
@@ -93,9 +93,9 @@ public class ShootCamButt : MonoBehaviour
         // Restores visibility and clears kozlik so the capture runs only once per press.
         papa.SetActive(true);
         cam.SetActive(true);
-        for (int i = 0; i < brushes1.Length; i++)
+        for (int i = 0; i < fills.Length; i++)
         {
-            brushes1[i].GetComponent<MeshRenderer>().enabled = true;
+            fills[i].GetComponent<MeshRenderer>().enabled = true;
         }
         kozlik = 0;
     }
