@@ -374,7 +374,7 @@ public class RotateObj : MonoBehaviour
 			}
 		}
 	}
-	public void kino()
+	public void SaveAndNextFrame()
 	{
         GetComponent<Renderer>().enabled = false;
         // When Tthumba is 1, only the renderer is hidden and nothing is saved.

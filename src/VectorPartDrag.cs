@@ -26,7 +26,7 @@ public class VectorPartDrag : MonoBehaviour
 	{
 	}
 
-        public void doit ()
+        public void PickClicked ()
 	{
         // A selected UI object cancels the pick, except in mode 5.
         if (UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject != null && cam.GetComponent<normal>().mode != 5) {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Gives every selected stroke an enabled collider and a Rigidbody2D, runs the board's drmo, then
+/// Gives every selected stroke an enabled collider and a Rigidbody2D, runs the board's DropSelection, then
 /// makes sure the colliders are on again.
 /// </summary>
 public class addrgbody : MonoBehaviour
@@ -31,9 +31,9 @@ public class addrgbody : MonoBehaviour
             WeAre.Add(zomb.GetComponent<addsel>().selectedUnits[i]);
         }
 
-        doska.GetComponent<doska>().drmo();
-        // Colliders are enabled again after drmo, so they are on when this method returns whatever
-        // drmo did to them.
+        doska.GetComponent<doska>().DropSelection();
+        // Colliders are enabled again after DropSelection, so they are on when this method returns whatever
+        // DropSelection did to them.
         for (int i = 0; i < WeAre.Count; i++)
         {
            

@@ -72,7 +72,7 @@ public class addsel : MonoBehaviour
         {
             // Mode 400 exits before the drop, so nothing is applied.
             if (norma.GetComponent<normal>().mode == 400) { return; }
-            tango();
+            ApplyDrag();
             this.GetComponent<Renderer>().enabled = false;
             if (norma.GetComponent<normal>().Tthumba == 1) { return; }
             norma.GetComponent<normal>().prewG.SetActive(false);
@@ -103,7 +103,7 @@ public class addsel : MonoBehaviour
     /// Applies the dragged copies back onto the original strokes, rebuilds their colliders, records
     /// undo data and removes the copies.
     /// </summary>
-    public void tango()
+    public void ApplyDrag()
     {
         if (selectedUnits.Count > 0)
         {

@@ -63,7 +63,7 @@ public class doska : MonoBehaviour
             cam.GetComponent<normal>().m.z = 10f;
             this.asti = 0;
             // A destroyed unit left in the selection list compares equal to null; one such entry
-            // is enough to drop the whole list and reset through drmo, unless the copies of a drag
+            // is enough to drop the whole list and reset through DropSelection, unless the copies of a drag
             // are out: then the put-down below applies the others and shows them again.
             if (this.selector.GetComponent<addsel>().selectedUnits.Count > 0)
             {
@@ -78,7 +78,7 @@ public class doska : MonoBehaviour
             if (this.asti == 1 && this.selector.GetComponent<addsel>().naeb.Count < 1)
             {
                 this.selector.GetComponent<addsel>().selectedUnits.Clear();
-                this.drmo();
+                this.DropSelection();
             }
             // Presses on any of the edit controls keep the current selection; only a press
             // elsewhere clears it. scalebutt and selector are each tested twice, which has no
@@ -96,8 +96,8 @@ public class doska : MonoBehaviour
                 {
                     cam.GetComponent<normal>().resetdraw();
                 }
-                this.gvno();
-                // Set after gvno so the release handler below knows this press was taken as a
+                this.DeselectUnlessToolPressed();
+                // Set after DeselectUnlessToolPressed so the release handler below knows this press was taken as a
                 // background click.
                 this.gavno = 1;
                 cam.GetComponent<normal>().backmode();
@@ -122,7 +122,7 @@ public class doska : MonoBehaviour
         {
 
 
-            // The rotate tool's kino runs only when klopik was set during this press, automatic
+            // The rotate tool's SaveAndNextFrame runs only when klopik was set during this press, automatic
             // mode is on and mode is 400.
             if (this.selector.GetComponent<RotateObj>().klopik == 1 && cam.GetComponent<normal>().automatico.isOn && cam.GetComponent<normal>().mode == 400)
             {
@@ -133,7 +133,7 @@ public class doska : MonoBehaviour
                     EventSystem.current.currentSelectedGameObject != this.seett && EventSystem.current.currentSelectedGameObject != this.obja && EventSystem.current.currentSelectedGameObject != this.hndl
                     && !EventSystem.current.currentSelectedGameObject)
                 {
-                    this.selector.GetComponent<RotateObj>().kino();
+                    this.selector.GetComponent<RotateObj>().SaveAndNextFrame();
                 }
 
             }
@@ -268,7 +268,7 @@ public class doska : MonoBehaviour
     /// Clears the selection unless the selected control is one of the tools that must keep it:
     /// selector, copy, delete, width, color buttons, zina items, blend or join.
     /// </summary>
-    public void gvno()
+    public void DeselectUnlessToolPressed()
     {
         if (EventSystem.current.currentSelectedGameObject != null)
         {
@@ -276,18 +276,18 @@ public class doska : MonoBehaviour
                 && EventSystem.current.currentSelectedGameObject != this.delsel && EventSystem.current.currentSelectedGameObject != this.tolst && EventSystem.current.currentSelectedGameObject.GetComponent<setcolor>() == null &&
                 EventSystem.current.currentSelectedGameObject != this.blendamed && EventSystem.current.currentSelectedGameObject.GetComponent<zina>() == null && EventSystem.current.currentSelectedGameObject != this.join)
             {
-                this.som();
+                this.Deselect();
             }
         }
         else
         {
-            this.som();
+            this.Deselect();
         }
     }
     /// <summary>
     /// Does nothing while play mode is 1 or while the dragger is busy, which is abu == 1.
     /// </summary>
-    public void som()
+    public void Deselect()
     {
         if (cam.GetComponent<normal>().playM != 1)
         {
@@ -306,7 +306,7 @@ public class doska : MonoBehaviour
                 // destroyed. Destroy takes effect at frame end, so the handles disappear after
                 // this call.
                 cam.GetComponent<normal>().PastePix();
-                this.selector.GetComponent<addsel>().tango();
+                this.selector.GetComponent<addsel>().ApplyDrag();
                 foreach (GameObject gameObject in GameObject.FindGameObjectsWithTag("dog"))
                 {
                     UnityEngine.Object.Destroy((UnityEngine.Object)gameObject);
@@ -338,11 +338,11 @@ public class doska : MonoBehaviour
     /// A lighter reset used when the selection held destroyed units. It always goes back to mode 4
     /// and hides the handles regardless of kabuzzha.
     /// </summary>
-    public void drmo()
+    public void DropSelection()
     {
         if (this.dragger.GetComponent<dragger>().abu != 1)
         {
-            this.selector.GetComponent<addsel>().tango();
+            this.selector.GetComponent<addsel>().ApplyDrag();
             foreach (GameObject gameObject in GameObject.FindGameObjectsWithTag("dog"))
             {
                 UnityEngine.Object.Destroy((UnityEngine.Object)gameObject);

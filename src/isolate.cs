@@ -20,14 +20,14 @@ public class isolate : MonoBehaviour
 
     public void isolater()
     {
-        // The selection is copied into WeAre before drmo runs, so the colliders disabled
+        // The selection is copied into WeAre before DropSelection runs, so the colliders disabled
         // afterwards belong to the objects selected at call time.
         WeAre.Clear();
         for (int a = 0; a < zomb.GetComponent<addsel>().selectedUnits.Count; a++)
         {
             WeAre.Add(zomb.GetComponent<addsel>().selectedUnits[a]);
         }
-        doska.GetComponent<doska>().drmo();
+        doska.GetComponent<doska>().DropSelection();
         for (int b = 0; b < WeAre.Count; b++)
         {
             // Each copied object needs a PolygonCollider2D. One without it throws here and stops

@@ -85,7 +85,7 @@ public class mama : MonoBehaviour
             {                
                 cam.GetComponent<normal>().kabuzzha = 1;
                     btnDrag.GetComponent<VectorPartDrag>().clicked = gameObject;
-                btnDrag.GetComponent<VectorPartDrag>().doit();
+                btnDrag.GetComponent<VectorPartDrag>().PickClicked();
             }
         }
     }

@@ -79,7 +79,7 @@ public class myLine : MonoBehaviour
         if (norma.GetComponent<normal>().mode == 14 || norma.GetComponent<normal>().mode == 400 || norma.GetComponent<normal>().mode == 4)
         {
             btnDrag.GetComponent<VectorPartDrag>().clicked = this.gameObject;
-            btnDrag.GetComponent<VectorPartDrag>().doit();
+            btnDrag.GetComponent<VectorPartDrag>().PickClicked();
         }
 
     }

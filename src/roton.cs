@@ -10,10 +10,10 @@ public class roton : MonoBehaviour
     }
     public void onn()
     {
-        // In mode 5, som runs before switching to mode 400.
+        // In mode 5, Deselect runs before switching to mode 400.
         if (myCam.GetComponent<normal>().mode == 5)
         {
-            doska.GetComponent<doska>().som();
+            doska.GetComponent<doska>().Deselect();
         }
             myCam.GetComponent<normal>().mode = 400;
         // Resets the handle to rotation rather than scaling.

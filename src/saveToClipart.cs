@@ -100,7 +100,7 @@ public class saveToClipart : MonoBehaviour
 			this.alerto.SetActive(true);
 			return;
 		}
-		this.doska.GetComponent<doska>().drmo();
+		this.doska.GetComponent<doska>().DropSelection();
 		this.dobava = "";
 		this.wn = PlayerPrefs.GetString("WorldName");
 		if (this.cam.GetComponent<normal>().Tthumba == 1)

@@ -64,7 +64,7 @@ private Vector3 razn;
 	public void save(){
 gryszha.SetActive(false);		
 		cana = 0;
-doska.GetComponent<doska>().drmo();
+doska.GetComponent<doska>().DropSelection();
 		dobava="";
 		wn = PlayerPrefs.GetString("WorldName");
 

@@ -15,10 +15,10 @@ public class scaleon : MonoBehaviour
 	}
 	public void onn()
 	{
-		// Leaving mode 5 first calls doska.som so that mode's state is closed before switching.
+		// Leaving mode 5 first calls doska.Deselect so that mode's state is closed before switching.
 		if (this.myCam.GetComponent<normal>().mode == 5)
 		{
-			this.doska.GetComponent<doska>().som();
+			this.doska.GetComponent<doska>().Deselect();
 		}
 		// 400 is the mode value read by the camera script.
 		this.myCam.GetComponent<normal>().mode = 400;
