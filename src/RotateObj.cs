@@ -108,24 +108,24 @@ public class RotateObj : MonoBehaviour
                                     // Two markers per line, one at each of the last two points,
                                     // are parented to collector so they follow its rotation and
                                     // scale; their positions are read back on release.
-                                    GameObject bara = Instantiate(totta);
-                                    bara.transform.parent = collector.transform;
-                                    bara.gameObject.tag = "mina";
-                                    bara.transform.position = GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().GetPosition(GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().positionCount - 1);
-                                    govno.Add(bara);
-                                    GameObject eara = Instantiate(totta);
-                                    eara.transform.parent = collector.transform;
-                                    eara.gameObject.tag = "minaa";
-                                    eara.transform.position = GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().GetPosition(GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().positionCount - 2);
-                                    govnoa.Add(eara);
-                                    Vector3 Dept = GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().GetPosition(GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().positionCount - 2);
-                                    Vector3 Dept1 = GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().GetPosition(GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().positionCount - 1);
+                                    GameObject lastMarker = Instantiate(totta);
+                                    lastMarker.transform.parent = collector.transform;
+                                    lastMarker.gameObject.tag = "mina";
+                                    lastMarker.transform.position = GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().GetPosition(GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().positionCount - 1);
+                                    govno.Add(lastMarker);
+                                    GameObject prevMarker = Instantiate(totta);
+                                    prevMarker.transform.parent = collector.transform;
+                                    prevMarker.gameObject.tag = "minaa";
+                                    prevMarker.transform.position = GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().GetPosition(GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().positionCount - 2);
+                                    govnoa.Add(prevMarker);
+                                    Vector3 prevPoint = GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().GetPosition(GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().positionCount - 2);
+                                    Vector3 lastPoint = GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().GetPosition(GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().positionCount - 1);
                                     // Four corners per line, offset by half the width, give a box
                                     // around the old segment for undo.
-                                    myCam.GetComponent<normal>().undoPolygon.Add(new Vector2(Dept.x - GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().startWidth / 2, Dept.y - GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().startWidth / 2));
-                                    myCam.GetComponent<normal>().undoPolygon.Add(new Vector2(Dept1.x + GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().startWidth / 2, Dept1.y - GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().startWidth / 2));
-                                    myCam.GetComponent<normal>().undoPolygon.Add(new Vector2(Dept1.x + GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().endWidth / 2, Dept1.y + GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().endWidth / 2));
-                                    myCam.GetComponent<normal>().undoPolygon.Add(new Vector2(Dept.x - GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().endWidth / 2, Dept.y + GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().endWidth / 2));
+                                    myCam.GetComponent<normal>().undoPolygon.Add(new Vector2(prevPoint.x - GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().startWidth / 2, prevPoint.y - GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().startWidth / 2));
+                                    myCam.GetComponent<normal>().undoPolygon.Add(new Vector2(lastPoint.x + GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().startWidth / 2, lastPoint.y - GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().startWidth / 2));
+                                    myCam.GetComponent<normal>().undoPolygon.Add(new Vector2(lastPoint.x + GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().endWidth / 2, lastPoint.y + GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().endWidth / 2));
+                                    myCam.GetComponent<normal>().undoPolygon.Add(new Vector2(prevPoint.x - GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().endWidth / 2, prevPoint.y + GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().endWidth / 2));
 
                                 }
                                 once = 1;
@@ -185,12 +185,12 @@ public class RotateObj : MonoBehaviour
 					{
 						Destroy(item);
 					}
-					GameObject[] oo = GameObject.FindGameObjectsWithTag("zal");
-					for(int i = 0;i<oo.Length;i++)
+					GameObject[] fills = GameObject.FindGameObjectsWithTag("zal");
+					for(int i = 0;i<fills.Length;i++)
 					{
-						if(oo[i].GetComponent<mama>().imSelected == 1)
+						if(fills[i].GetComponent<mama>().imSelected == 1)
 						{
-						oo[i].GetComponent<mama>().ExitSel();
+						fills[i].GetComponent<mama>().ExitSel();
 						}
 					}
 
@@ -216,15 +216,15 @@ public class RotateObj : MonoBehaviour
                             GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().SetPosition(GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().positionCount - 2, govnoa[i].transform.position);
                         }
 
-						Vector3 bura = GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().GetPosition(GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().positionCount - 2);
-						Vector3 bura1 = GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().GetPosition(GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().positionCount - 1);
+						Vector3 prevPoint = GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().GetPosition(GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().positionCount - 2);
+						Vector3 lastPoint = GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().GetPosition(GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().positionCount - 1);
 
 						m_Pointz.Clear();
 
-						m_Pointz.Add(new Vector2(bura.x - GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().startWidth / 2, bura.y - GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().startWidth / 2));
-						m_Pointz.Add(new Vector2(bura1.x + GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().startWidth / 2, bura1.y - GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().startWidth / 2));
-						m_Pointz.Add(new Vector2(bura1.x + GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().endWidth / 2, bura1.y + GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().endWidth / 2));
-						m_Pointz.Add(new Vector2(bura.x - GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().endWidth / 2, bura.y + GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().endWidth / 2));
+						m_Pointz.Add(new Vector2(prevPoint.x - GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().startWidth / 2, prevPoint.y - GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().startWidth / 2));
+						m_Pointz.Add(new Vector2(lastPoint.x + GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().startWidth / 2, lastPoint.y - GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().startWidth / 2));
+						m_Pointz.Add(new Vector2(lastPoint.x + GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().endWidth / 2, lastPoint.y + GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().endWidth / 2));
+						m_Pointz.Add(new Vector2(prevPoint.x - GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().endWidth / 2, prevPoint.y + GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().endWidth / 2));
 						var lostPolygon = GetComponent<addsel>().selectedUnits[i].GetComponent<PolygonCollider2D>();
                         if (GetComponent<addsel>().selectedUnits[i].GetComponent<mama>() == null) // если обычная линия
                         {
@@ -240,15 +240,15 @@ public class RotateObj : MonoBehaviour
 
                         // Points are reread after both endpoints move so the second box uses the
                         // new segment.
-                        bura = GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().GetPosition(GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().positionCount - 2);
-						bura1 = GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().GetPosition(GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().positionCount - 1);
+                        prevPoint = GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().GetPosition(GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().positionCount - 2);
+						lastPoint = GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().GetPosition(GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().positionCount - 1);
 
 						m_Pointz.Clear();
 
-						m_Pointz.Add(new Vector2(bura.x - GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().startWidth / 2, bura.y - GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().startWidth / 2));
-						m_Pointz.Add(new Vector2(bura1.x + GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().startWidth / 2, bura1.y - GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().startWidth / 2));
-						m_Pointz.Add(new Vector2(bura1.x + GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().endWidth / 2, bura1.y + GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().endWidth / 2));
-						m_Pointz.Add(new Vector2(bura.x - GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().endWidth / 2, bura.y + GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().endWidth / 2));
+						m_Pointz.Add(new Vector2(prevPoint.x - GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().startWidth / 2, prevPoint.y - GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().startWidth / 2));
+						m_Pointz.Add(new Vector2(lastPoint.x + GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().startWidth / 2, lastPoint.y - GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().startWidth / 2));
+						m_Pointz.Add(new Vector2(lastPoint.x + GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().endWidth / 2, lastPoint.y + GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().endWidth / 2));
+						m_Pointz.Add(new Vector2(prevPoint.x - GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().endWidth / 2, prevPoint.y + GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().endWidth / 2));
 						var lostPolygon1 = GetComponent<addsel>().selectedUnits[i].GetComponent<PolygonCollider2D>();
                         if (GetComponent<addsel>().selectedUnits[i].GetComponent<mama>() == null) // если обычная линия
                         {
@@ -257,16 +257,16 @@ public class RotateObj : MonoBehaviour
 						m_Pointz.Clear();
                         if (GetComponent<addsel>().selectedUnits[i].GetComponent<mama>() == null) // если обычная линия
                         {
-                            GameObject piipi = GameObject.FindGameObjectWithTag("pipi");
+                            GameObject meshHolder = GameObject.FindGameObjectWithTag("pipi");
                             Mesh msh = new Mesh();
                             // The baked mesh outline replaces the simple box set just above.
                             GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().BakeMesh(msh, Camera.main);
-                            piipi.GetComponent<MeshCollider>().sharedMesh = msh;
+                            meshHolder.GetComponent<MeshCollider>().sharedMesh = msh;
                             var vertices2D = msh.vertices;
                             var tris = msh.triangles;
                             var vertices3D = msh.vertices;
 
-                            var shit = new Dictionary<string, KeyValuePair<int, int>>();
+                            var edges = new Dictionary<string, KeyValuePair<int, int>>();
                             for (var i2 = 0; i2 < tris.Length; i2 += 3)
                             {
                                 for (int i1 = 0; i1 < 3; i1++)
@@ -286,14 +286,14 @@ public class RotateObj : MonoBehaviour
                                     string key = $"{index1}:{index2}"; //same as "index1.ToString() + ":" + index2.ToString();
                                     // An edge seen twice is interior and is dropped; edges seen
                                     // once form the mesh outline.
-                                    if (shit.ContainsKey(key))
-                                        shit.Remove(key);
+                                    if (edges.ContainsKey(key))
+                                        edges.Remove(key);
                                     else
-                                        shit.Add(key, new KeyValuePair<int, int>(tris[i2 + i1], tris[i2 + i1 + 1 > i2 + 2 ? i2 : i2 + i1 + 1]));
+                                        edges.Add(key, new KeyValuePair<int, int>(tris[i2 + i1], tris[i2 + i1 + 1 > i2 + 2 ? i2 : i2 + i1 + 1]));
                                 }
                             }
                             var dictionary = new Dictionary<int, int>();
-                            foreach (var kvp in shit.Values)
+                            foreach (var kvp in edges.Values)
                             {
                                 // Only the first edge leaving a vertex is kept; a vertex that
                                 // starts two outline edges loses the second.
@@ -334,15 +334,15 @@ public class RotateObj : MonoBehaviour
 					once = 0;
 					// Markers are unparented before Destroy, which runs at frame end, so they stop
 					// following collector at once.
-					foreach(GameObject bara in GameObject.FindGameObjectsWithTag("mina"))
+					foreach(GameObject lastMarker in GameObject.FindGameObjectsWithTag("mina"))
 					{
-						bara.transform.parent = null;
-						Destroy(bara);
+						lastMarker.transform.parent = null;
+						Destroy(lastMarker);
 					}
-					foreach(GameObject eara in GameObject.FindGameObjectsWithTag("minaa"))
+					foreach(GameObject prevMarker in GameObject.FindGameObjectsWithTag("minaa"))
 					{
-						eara.transform.parent = null;
-						Destroy(eara);
+						prevMarker.transform.parent = null;
+						Destroy(prevMarker);
 					}
                 	govno.Clear();
                     govnoa.Clear();
@@ -357,12 +357,12 @@ public class RotateObj : MonoBehaviour
                     {
                         if (GetComponent<addsel>().klicked == 1)
                         {
-                            GameObject[] nu = GameObject.FindGameObjectsWithTag("zal");
-                            for (int i = 0; i < nu.Length; i++)
+                            GameObject[] fills = GameObject.FindGameObjectsWithTag("zal");
+                            for (int i = 0; i < fills.Length; i++)
                             {
-                                if (nu[i].GetComponent<mama>().imSelected == 1)
+                                if (fills[i].GetComponent<mama>().imSelected == 1)
                                 {
-                                    nu[i].GetComponent<mama>().ExitSel();
+                                    fills[i].GetComponent<mama>().ExitSel();
                                 }
                             }
                             transform.eulerAngles = new Vector3(0f, 0f, 0f);
@@ -390,8 +390,8 @@ public class RotateObj : MonoBehaviour
 		if(System.IO.File.Exists(Application.persistentDataPath + "/" + PlayerPrefs.GetString("WorldName")+"--screen-"+myCam.GetComponent<normal>().keyNum.ToString()))
         {
             myCam.GetComponent<normal>().byter = System.IO.File.ReadAllBytes(Application.persistentDataPath + "/" + PlayerPrefs.GetString("WorldName")+"--screen-" + myCam.GetComponent<normal>().keyNum.ToString());
-            int hop = myCam.GetComponent<normal>().nfr + 1;
-            System.IO.File.WriteAllBytes(Application.persistentDataPath + "/" + PlayerPrefs.GetString("WorldName")+"--screen-" + hop.ToString(), myCam.GetComponent<normal>().byter);
+            int nextFrame = myCam.GetComponent<normal>().nfr + 1;
+            System.IO.File.WriteAllBytes(Application.persistentDataPath + "/" + PlayerPrefs.GetString("WorldName")+"--screen-" + nextFrame.ToString(), myCam.GetComponent<normal>().byter);
         }
         myCam.GetComponent<normal>().nfr = myCam.GetComponent<normal>().nfr + 1;
         myCam.GetComponent<normal>().keyNum = myCam.GetComponent<normal>().nfr;
