@@ -67,17 +67,17 @@ public class VectorPartDrag : MonoBehaviour
                 // positions.
                 Vector2 eg1 = (Vector2)WeAre[x].GetComponent<LineRenderer>().GetPosition(WeAre[x].GetComponent<LineRenderer>().positionCount - 1);
                 Vector2 eg2 = (Vector2)WeAre[x].GetComponent<LineRenderer>().GetPosition(WeAre[x].GetComponent<LineRenderer>().positionCount - 2);
-                int roc = 0;
+                int singleFill = 0;
                 // The neighbour search is skipped when the single selected unit has a mama
                 // component.
                 if (cam.GetComponent<normal>().selector.GetComponent<addsel>().selectedUnits.Count == 1)
                 {
                     if (cam.GetComponent<normal>().selector.GetComponent<addsel>().selectedUnits[0].GetComponent<mama>() != null)
                     {
-                        roc++;
+                        singleFill++;
                     }
                 }
-                if (roc == 0)
+                if (singleFill == 0)
                 {
                     for (int i = 0; i < respawns.Length; i++)
                     {
@@ -119,10 +119,10 @@ public class VectorPartDrag : MonoBehaviour
 					if (WeAre[i].GetComponent<mama>() == null) {
 			// Each stroke is baked into the shared "pipi" mesh collider; its vertices give the
 			// bounds.
-			GameObject newSib = GameObject.FindGameObjectWithTag("pipi");
+			GameObject meshHolder = GameObject.FindGameObjectWithTag("pipi");
 			Mesh newCol = new Mesh ();
 			WeAre[i].GetComponent<LineRenderer> ().BakeMesh (newCol, Camera.main, false);
-			newSib.GetComponent<MeshCollider> ().sharedMesh = newCol;
+			meshHolder.GetComponent<MeshCollider> ().sharedMesh = newCol;
             Vector3[] des = newCol.vertices;
 			for (int x = 0; x < des.Length; x++) {
 						xo.Add (des[x].x);

@@ -208,15 +208,15 @@ public class addsel : MonoBehaviour
                                 neue.GetComponent<PolygonCollider2D>().points = m_Points.ToArray();
                                 m_Points.Clear();
 
-                                GameObject zalZal = GameObject.FindGameObjectWithTag("pipi");
+                                GameObject meshHolder = GameObject.FindGameObjectWithTag("pipi");
 
                                 Mesh m = new Mesh();
                                 // The outline comes from the baked line mesh, so the hit area
                                 // follows the drawn stroke and its width.
                                 neue.GetComponent<LineRenderer>().BakeMesh(m, Camera.main, false);
-                                zalZal.GetComponent<MeshCollider>().sharedMesh = m;
+                                meshHolder.GetComponent<MeshCollider>().sharedMesh = m;
                                 int[] triangles = m.triangles;
-                                Vector3[] traingles_3 = m.vertices;
+                                Vector3[] vertices = m.vertices;
                                 var identifiedEdges = new Dictionary<string, KeyValuePair<int, int>>();
 
                                 // An edge shared by two triangles cancels out; only edges used
@@ -266,7 +266,7 @@ public class addsel : MonoBehaviour
                                 {
                                     // leave out z value to create Vector2
                                    
-                                    border.Add(traingles_3[currentVertex]);
+                                    border.Add(vertices[currentVertex]);
                                    
                                     // get the vertex this vertex is connected to.
                                     currentVertex = vertexConnectionDictionary[currentVertex];
@@ -357,9 +357,9 @@ public class addsel : MonoBehaviour
             return;
         }
 
-        int azaza = 0;
+        int fillMoved = 0;
 
-        GameObject[] zalzal = GameObject.FindGameObjectsWithTag("zal");
+        GameObject[] fills = GameObject.FindGameObjectsWithTag("zal");
 
         if (selectedUnits.Count > 0 && naeb.Count < 1 && trig.GetComponent<vectPixel>().a == 1)
         {
@@ -368,15 +368,15 @@ public class addsel : MonoBehaviour
             norma.GetComponent<normal>().synhroUndi++;
         }
 
-        for (int i = 0; i < zalzal.Length; i++)
+        for (int i = 0; i < fills.Length; i++)
         {
 
-            if (zalzal[i].GetComponent<mama>().imSelected == 1)
+            if (fills[i].GetComponent<mama>().imSelected == 1)
             {
-                if (zalzal[i].GetComponent<mama>().UnderSel == 0)
+                if (fills[i].GetComponent<mama>().UnderSel == 0)
                 {
-                    azaza = 1;
-                    zalzal[i].GetComponent<mama>().Manipulate();
+                    fillMoved = 1;
+                    fills[i].GetComponent<mama>().Manipulate();
                 }
             }
 
@@ -419,7 +419,7 @@ public class addsel : MonoBehaviour
         }
         // When only mama items were moved with no stroke selected, this still stores the drag
         // start.
-        if (azaza == 1 && selectedUnits.Count <= 0 && naeb.Count < 1 && trig.GetComponent<vectPixel>().a == 1)
+        if (fillMoved == 1 && selectedUnits.Count <= 0 && naeb.Count < 1 && trig.GetComponent<vectPixel>().a == 1)
         {
             norma.GetComponent<normal>().dragSel();
             str = transform.position;

@@ -152,13 +152,13 @@ public class drag1 : MonoBehaviour
         linni.GetComponent<PolygonCollider2D>().points = m_Points.ToArray();
         m_Points.Clear();
 
-        GameObject Planet = GameObject.FindGameObjectWithTag("pipi");
+        GameObject meshHolder = GameObject.FindGameObjectWithTag("pipi");
 
         Mesh mesh = new Mesh();
         // The line is baked into a mesh so its true outline, caps and joins included, can become
-        // the 2D collider. The "pipi" object must exist or Planet is null.
+        // the 2D collider. The "pipi" object must exist or meshHolder is null.
         linni.GetComponent<LineRenderer>().BakeMesh(mesh, Camera.main, false);
-        Planet.GetComponent<MeshCollider>().sharedMesh = mesh;
+        meshHolder.GetComponent<MeshCollider>().sharedMesh = mesh;
         var vertices = mesh.vertices;
         var triangles = mesh.triangles;
         var vertices2D = mesh.vertices;
@@ -251,10 +251,10 @@ public class drag1 : MonoBehaviour
                 twin[j].GetComponent<PolygonCollider2D>().points = m_Points.ToArray();
                 m_Points.Clear();
 
-                GameObject Planet2 = GameObject.FindGameObjectWithTag("pipi");
+                GameObject twinMeshHolder = GameObject.FindGameObjectWithTag("pipi");
 
                 twin[j].GetComponent<LineRenderer>().BakeMesh(mesh, Camera.main, false);
-                Planet2.GetComponent<MeshCollider>().sharedMesh = mesh;
+                twinMeshHolder.GetComponent<MeshCollider>().sharedMesh = mesh;
                 var vertices4 = mesh.vertices;
                 triangles = mesh.triangles;
                 vertices2D = mesh.vertices;

@@ -148,13 +148,13 @@ public class drag2 : MonoBehaviour
 			
 			
 			
-			GameObject lino = GameObject.FindGameObjectWithTag("pipi");
+			GameObject meshHolder = GameObject.FindGameObjectWithTag("pipi");
 			
 			// The baked mesh is also given to the "pipi" MeshCollider, and the same mesh object is
 			// baked again for each twin below.
 			Mesh m = new Mesh();
 			linni.GetComponent<LineRenderer>().BakeMesh(m, Camera.main, false);
-			lino.GetComponent<MeshCollider>().sharedMesh = m;
+			meshHolder.GetComponent<MeshCollider>().sharedMesh = m;
         Vector3[] vertices = m.vertices;  
         int[] triangles = m.triangles;  
         Vector3[] verticesB = m.vertices;  
@@ -252,10 +252,10 @@ public class drag2 : MonoBehaviour
 			
 			
 			
-				GameObject lino2 = GameObject.FindGameObjectWithTag("pipi");
+				GameObject twinMeshHolder = GameObject.FindGameObjectWithTag("pipi");
 			
 				twin[i].GetComponent<LineRenderer>().BakeMesh(m, Camera.main, false);
-				lino2.GetComponent<MeshCollider>().sharedMesh = m;
+				twinMeshHolder.GetComponent<MeshCollider>().sharedMesh = m;
 				 vertices = m.vertices;  
 				 triangles = m.triangles;  
 				 verticesB = m.vertices;  

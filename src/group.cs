@@ -47,11 +47,11 @@ public class group : MonoBehaviour {
 			}
 				if(pookie==0){
 			
-			List<Vector2> sigmeta = new List<Vector2>();
-			List<GameObject> sigmetag = new List<GameObject>();
+			List<Vector2> groupPoints = new List<Vector2>();
+			List<GameObject> groupStrokes = new List<GameObject>();
 			
-			cam.GetComponent<normal>().Groups.Add(sigmeta);
-			cam.GetComponent<normal>().GroupsG.Add(sigmetag);
+			cam.GetComponent<normal>().Groups.Add(groupPoints);
+			cam.GetComponent<normal>().GroupsG.Add(groupStrokes);
 			
 			
 			

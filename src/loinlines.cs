@@ -45,26 +45,26 @@ public class loinlines : MonoBehaviour
 
         for (int i = 0; i < respawns.Length; i++)
         {
-            Vector2 my1, my2;
-            my1 = (Vector2)respawns[i].GetComponent<LineRenderer>().GetPosition(respawns[i].GetComponent<LineRenderer>().positionCount - 1);
-            my2 = (Vector2)respawns[i].GetComponent<LineRenderer>().GetPosition(respawns[i].GetComponent<LineRenderer>().positionCount - 2);
+            Vector2 lineLast, linePrev;
+            lineLast = (Vector2)respawns[i].GetComponent<LineRenderer>().GetPosition(respawns[i].GetComponent<LineRenderer>().positionCount - 1);
+            linePrev = (Vector2)respawns[i].GetComponent<LineRenderer>().GetPosition(respawns[i].GetComponent<LineRenderer>().positionCount - 2);
             // A selected end that equals the opposite end of any "line"-tagged object is already
             // connected, so it is dropped from both lists. Remove deletes only the first equal
             // entry.
             for (int y = 0; y < zomb.GetComponent<addsel>().selectedUnits.Count; y++)
             {
-                Vector2 tachka;                
-                tachka = (Vector2)zomb.GetComponent<addsel>().selectedUnits[y].GetComponent<LineRenderer>().GetPosition(zomb.GetComponent<addsel>().selectedUnits[y].GetComponent<LineRenderer>().positionCount - 1);
-                if (tachka == my2)
+                Vector2 end;                
+                end = (Vector2)zomb.GetComponent<addsel>().selectedUnits[y].GetComponent<LineRenderer>().GetPosition(zomb.GetComponent<addsel>().selectedUnits[y].GetComponent<LineRenderer>().positionCount - 1);
+                if (end == linePrev)
                 {
-                    nossi.Remove(tachka);
-                    zado.Remove(tachka);
+                    nossi.Remove(end);
+                    zado.Remove(end);
                 }
-                tachka = (Vector2)zomb.GetComponent<addsel>().selectedUnits[y].GetComponent<LineRenderer>().GetPosition(zomb.GetComponent<addsel>().selectedUnits[y].GetComponent<LineRenderer>().positionCount - 2);
-                if (tachka == my1)
+                end = (Vector2)zomb.GetComponent<addsel>().selectedUnits[y].GetComponent<LineRenderer>().GetPosition(zomb.GetComponent<addsel>().selectedUnits[y].GetComponent<LineRenderer>().positionCount - 2);
+                if (end == lineLast)
                 {
-                    nossi.Remove(tachka);
-                    zado.Remove(tachka);
+                    nossi.Remove(end);
+                    zado.Remove(end);
                 }
             }
         }
@@ -74,14 +74,14 @@ public class loinlines : MonoBehaviour
         // second-to-last point. A later match overwrites an earlier one.
         for (int i = 0; i < zomb.GetComponent<addsel>().selectedUnits.Count; i++)
         {
-            Vector2 sou,sud;
-            sou = (Vector2)zomb.GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().GetPosition(zomb.GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().positionCount - 1);
-            sud = (Vector2)zomb.GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().GetPosition(zomb.GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().positionCount - 2);
-            if (nossi[0] == sou) 
+            Vector2 lastPoint,prevPoint;
+            lastPoint = (Vector2)zomb.GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().GetPosition(zomb.GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().positionCount - 1);
+            prevPoint = (Vector2)zomb.GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().GetPosition(zomb.GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().positionCount - 2);
+            if (nossi[0] == lastPoint) 
             {
                 piska = zomb.GetComponent<addsel>().selectedUnits[i];
             }
-            if (zado[0] == sud)
+            if (zado[0] == prevPoint)
             {
                 popka = zomb.GetComponent<addsel>().selectedUnits[i];
             }
@@ -89,19 +89,19 @@ public class loinlines : MonoBehaviour
 
         if (popka != null && piska != null) 
         {
-            Vector3 piskiska, popkonosa;
-            piskiska = piska.GetComponent<LineRenderer>().GetPosition(piska.GetComponent<LineRenderer>().positionCount - 2);
-            popkonosa = piska.GetComponent<LineRenderer>().GetPosition(piska.GetComponent<LineRenderer>().positionCount - 1);
+            Vector3 prevPoint, lastPoint;
+            prevPoint = piska.GetComponent<LineRenderer>().GetPosition(piska.GetComponent<LineRenderer>().positionCount - 2);
+            lastPoint = piska.GetComponent<LineRenderer>().GetPosition(piska.GetComponent<LineRenderer>().positionCount - 1);
             //undo
-            cam.GetComponent<normal>().undoPolygon.Add((Vector2)piskiska);
-            cam.GetComponent<normal>().undoPolygon.Add((Vector2)popkonosa);
-            cam.GetComponent<normal>().undoPolygon.Add(new Vector2(popkonosa.x - cam.GetComponent<normal>().sh, popkonosa.y + cam.GetComponent<normal>().sh));
-            cam.GetComponent<normal>().undoPolygon.Add(new Vector2(piskiska.x + .02f - cam.GetComponent<normal>().sh, piskiska.y + cam.GetComponent<normal>().sh));
+            cam.GetComponent<normal>().undoPolygon.Add((Vector2)prevPoint);
+            cam.GetComponent<normal>().undoPolygon.Add((Vector2)lastPoint);
+            cam.GetComponent<normal>().undoPolygon.Add(new Vector2(lastPoint.x - cam.GetComponent<normal>().sh, lastPoint.y + cam.GetComponent<normal>().sh));
+            cam.GetComponent<normal>().undoPolygon.Add(new Vector2(prevPoint.x + .02f - cam.GetComponent<normal>().sh, prevPoint.y + cam.GetComponent<normal>().sh));
             cam.GetComponent<normal>().alldis.Add(piska);
             cam.GetComponent<normal>().undcnt.Add(1);
             cam.GetComponent<normal>().undtype.Add(3);          
             // The last point (1 from the end) is the one that moves, so undo puts it back.
-            cam.GetComponent<normal>().undoPoints1.Add(popkonosa);
+            cam.GetComponent<normal>().undoPoints1.Add(lastPoint);
             cam.GetComponent<normal>().undoPolygonDots.Add(1);
 
             // Moves piska's last point onto popka's second-to-last point, which closes the gap
