@@ -111,7 +111,7 @@ public class VectorPartDrag : MonoBehaviour
         // Max and Min below throw on empty lists, so xo and yo must get at least one value.
         if (WeAre.Count > 0) {
             // Sorted by LineRenderer sortingOrder so the selection follows draw order.
-            WeAre.Sort((IComparer<GameObject>)new sort());
+            WeAre.Sort(new sort());
 			xo.Clear();
 			yo.Clear();
         cam.GetComponent<normal>().selector.GetComponent<addsel>().selectedUnits.Clear();

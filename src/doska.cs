@@ -227,9 +227,7 @@ public class doska : MonoBehaviour
 
                     if (num2 == num1)
                     {
-                        PolygonCollider2D polygonCollider2D1 = polygonCollider2D;
-                        int pathCount = polygonCollider2D1.pathCount;
-                        polygonCollider2D1.pathCount = pathCount + 1;
+                        polygonCollider2D.pathCount = polygonCollider2D.pathCount + 1;
                         polygonCollider2D.SetPath(polygonCollider2D.pathCount - 1, vector2List.ToArray());
                         vector2List.Clear();
                         if (!dictionary1.ContainsKey(num3 + 1))
@@ -242,7 +240,7 @@ public class doska : MonoBehaviour
                     }
                 }
                 // The finished line is released so a later release cannot rebuild its colliders.
-                cam.GetComponent<normal>().carline = (GameObject)null;
+                cam.GetComponent<normal>().carline = null;
                 cam.GetComponent<normal>().odinochi = 3;
             }
         }
@@ -309,7 +307,7 @@ public class doska : MonoBehaviour
                 this.selector.GetComponent<addsel>().ApplyDrag();
                 foreach (GameObject gameObject in GameObject.FindGameObjectsWithTag("dog"))
                 {
-                    UnityEngine.Object.Destroy((UnityEngine.Object)gameObject);
+                    UnityEngine.Object.Destroy(gameObject);
                 }
                 // When leaving mode 5, tripuga decides the mode to go back to: 1 returns to 4, and
                 // 2 returns to 14.
@@ -345,7 +343,7 @@ public class doska : MonoBehaviour
             this.selector.GetComponent<addsel>().ApplyDrag();
             foreach (GameObject gameObject in GameObject.FindGameObjectsWithTag("dog"))
             {
-                UnityEngine.Object.Destroy((UnityEngine.Object)gameObject);
+                UnityEngine.Object.Destroy(gameObject);
             }
             if (cam.GetComponent<normal>().mode == 5)
             {
