@@ -152,91 +152,91 @@ public class doska : MonoBehaviour
             {
                 // Uses the last two line points, so the line needs at least two positions or
                 // GetPosition gets a negative index.
-                Vector3 vector3_1 = cam.GetComponent<normal>().carline.GetComponent<LineRenderer>().GetPosition(cam.GetComponent<normal>().carline.GetComponent<LineRenderer>().positionCount - 2);
-                Vector3 vector3_2 = cam.GetComponent<normal>().carline.GetComponent<LineRenderer>().GetPosition(cam.GetComponent<normal>().carline.GetComponent<LineRenderer>().positionCount - 1);
+                Vector3 prevPoint = cam.GetComponent<normal>().carline.GetComponent<LineRenderer>().GetPosition(cam.GetComponent<normal>().carline.GetComponent<LineRenderer>().positionCount - 2);
+                Vector3 lastPoint = cam.GetComponent<normal>().carline.GetComponent<LineRenderer>().GetPosition(cam.GetComponent<normal>().carline.GetComponent<LineRenderer>().positionCount - 1);
                 cam.GetComponent<normal>().m_Pointz.Clear();
                 // Four corners around the last segment, offset by half the start or end width. For
                 // points (0,0) and (2,0) with width 1 this gives (-0.5,-0.5), (2.5,-0.5),
                 // (2.5,0.5), (-0.5,0.5). These points are replaced by the traced paths when
                 // pathCount is reset below.
-                cam.GetComponent<normal>().m_Pointz.Add(new Vector2(vector3_1.x - cam.GetComponent<normal>().carline.GetComponent<LineRenderer>().startWidth / 2.0f, vector3_1.y - cam.GetComponent<normal>().carline.GetComponent<LineRenderer>().startWidth / 2.0f));
-                cam.GetComponent<normal>().m_Pointz.Add(new Vector2(vector3_2.x + cam.GetComponent<normal>().carline.GetComponent<LineRenderer>().startWidth / 2.0f, vector3_2.y - cam.GetComponent<normal>().carline.GetComponent<LineRenderer>().startWidth / 2.0f));
-                cam.GetComponent<normal>().m_Pointz.Add(new Vector2(vector3_2.x + cam.GetComponent<normal>().carline.GetComponent<LineRenderer>().endWidth / 2.0f, vector3_2.y + cam.GetComponent<normal>().carline.GetComponent<LineRenderer>().endWidth / 2.0f));
-                cam.GetComponent<normal>().m_Pointz.Add(new Vector2(vector3_1.x - cam.GetComponent<normal>().carline.GetComponent<LineRenderer>().endWidth / 2.0f, vector3_1.y + cam.GetComponent<normal>().carline.GetComponent<LineRenderer>().endWidth / 2.0f));
+                cam.GetComponent<normal>().m_Pointz.Add(new Vector2(prevPoint.x - cam.GetComponent<normal>().carline.GetComponent<LineRenderer>().startWidth / 2.0f, prevPoint.y - cam.GetComponent<normal>().carline.GetComponent<LineRenderer>().startWidth / 2.0f));
+                cam.GetComponent<normal>().m_Pointz.Add(new Vector2(lastPoint.x + cam.GetComponent<normal>().carline.GetComponent<LineRenderer>().startWidth / 2.0f, lastPoint.y - cam.GetComponent<normal>().carline.GetComponent<LineRenderer>().startWidth / 2.0f));
+                cam.GetComponent<normal>().m_Pointz.Add(new Vector2(lastPoint.x + cam.GetComponent<normal>().carline.GetComponent<LineRenderer>().endWidth / 2.0f, lastPoint.y + cam.GetComponent<normal>().carline.GetComponent<LineRenderer>().endWidth / 2.0f));
+                cam.GetComponent<normal>().m_Pointz.Add(new Vector2(prevPoint.x - cam.GetComponent<normal>().carline.GetComponent<LineRenderer>().endWidth / 2.0f, prevPoint.y + cam.GetComponent<normal>().carline.GetComponent<LineRenderer>().endWidth / 2.0f));
                 PolygonCollider2D component2 = cam.GetComponent<normal>().carline.GetComponent<PolygonCollider2D>();
                 cam.GetComponent<normal>().carline.GetComponent<PolygonCollider2D>().points = cam.GetComponent<normal>().m_Pointz.ToArray();
-                GameObject gameObject = GameObject.FindGameObjectWithTag("pipi");
+                GameObject meshHolder = GameObject.FindGameObjectWithTag("pipi");
                 Mesh mesh = new Mesh();
                 // The baked mesh is shared with the object tagged "pipi" as its MeshCollider, and
                 // its triangles are traced into the outline below. FindGameObjectWithTag returns
                 // null if no such object exists.
                 cam.GetComponent<normal>().carline.GetComponent<LineRenderer>().BakeMesh(mesh, Camera.main, false);
-                gameObject.GetComponent<MeshCollider>().sharedMesh = mesh;
+                meshHolder.GetComponent<MeshCollider>().sharedMesh = mesh;
                 Vector3[] vertices = mesh.vertices;
                 int[] triangles = mesh.triangles;
                 Vector3[] vector3Array = mesh.vertices;
-                Dictionary<string, KeyValuePair<int, int>> dictionary = new Dictionary<string, KeyValuePair<int, int>>();
+                Dictionary<string, KeyValuePair<int, int>> edges = new Dictionary<string, KeyValuePair<int, int>>();
                 // Each triangle edge is keyed by its sorted index pair, "min:max". An edge seen
                 // twice is shared by two triangles and is removed, so only boundary edges remain.
                 for (int index1 = 0; index1 < triangles.Length; index1 += 3)
                 {
                     for (int index2 = 0; index2 < 3; ++index2)
                     {
-                        int index3 = triangles[index1 + index2];
+                        int vert1 = triangles[index1 + index2];
                         // The wrap-around picks the next corner in the triangle: offsets 0→1, 1→2,
                         // 2→0.
-                        int index4 = triangles[index1 + index2 + 1 > index1 + 2 ? index1 : index1 + index2 + 1];
-                        string str = Mathf.Min(index3, index4).ToString() + ":" + Mathf.Max(index3, index4).ToString();
-                        if (dictionary.ContainsKey(str))
+                        int vert2 = triangles[index1 + index2 + 1 > index1 + 2 ? index1 : index1 + index2 + 1];
+                        string str = Mathf.Min(vert1, vert2).ToString() + ":" + Mathf.Max(vert1, vert2).ToString();
+                        if (edges.ContainsKey(str))
                         {
-                            dictionary.Remove(str);
+                            edges.Remove(str);
                         }
                         else
-                            dictionary.Add(str, new KeyValuePair<int, int>(index3, index4));
+                            edges.Add(str, new KeyValuePair<int, int>(vert1, vert2));
                     }
                 }
                 // Maps each boundary vertex to the next one. If a vertex starts more than one
                 // boundary edge, only the first is kept.
-                Dictionary<int, int> dictionary1 = new Dictionary<int, int>();
-                foreach (KeyValuePair<int, int> keyValuePair in dictionary.Values)
+                Dictionary<int, int> vertPairs = new Dictionary<int, int>();
+                foreach (KeyValuePair<int, int> keyValuePair in edges.Values)
                 {
-                    if (!dictionary1.ContainsKey(keyValuePair.Key))
+                    if (!vertPairs.ContainsKey(keyValuePair.Key))
                     {
-                        dictionary1.Add(keyValuePair.Key, keyValuePair.Value);
+                        vertPairs.Add(keyValuePair.Key, keyValuePair.Value);
                     }
                 }
                 PolygonCollider2D polygonCollider2D = cam.GetComponent<normal>().carline.GetComponent<PolygonCollider2D>();
                 polygonCollider2D.pathCount = 0;
-                int num1 = 0;
-                int num2 = num1;
-                int num3 = num1;
+                int startVert = 0;
+                int nextVert = startVert;
+                int highestVert = startVert;
                 List<Vector2> vector2List = new List<Vector2>();
-                // Follows next links from num1 until the walk returns to it, giving one closed
-                // path. num3 tracks the largest index seen, and the next loop starts at num3+1.
+                // Follows next links from startVert until the walk returns to it, giving one closed
+                // path. highestVert tracks the largest index seen, and the next loop starts at highestVert+1.
                 // This assumes each loop uses a contiguous block of vertex indices starting at its
                 // lowest one. A missing link throws KeyNotFoundException, and a chain that never
                 // returns to its start would loop forever.
                 while (true)
                 {
-                    vector2List.Add((Vector2)vector3Array[num2]);
-                    num2 = dictionary1[num2];
-                    if (num2 > num3)
+                    vector2List.Add((Vector2)vector3Array[nextVert]);
+                    nextVert = vertPairs[nextVert];
+                    if (nextVert > highestVert)
                     {
-                        num3 = num2;
+                        highestVert = nextVert;
                     }
 
-                    if (num2 == num1)
+                    if (nextVert == startVert)
                     {
                         polygonCollider2D.pathCount = polygonCollider2D.pathCount + 1;
                         polygonCollider2D.SetPath(polygonCollider2D.pathCount - 1, vector2List.ToArray());
                         vector2List.Clear();
-                        if (!dictionary1.ContainsKey(num3 + 1))
+                        if (!vertPairs.ContainsKey(highestVert + 1))
                         {
                             break;
                         }
 
-                        num1 = num3 + 1;
-                        num2 = num1;
+                        startVert = highestVert + 1;
+                        nextVert = startVert;
                     }
                 }
                 // The finished line is released so a later release cannot rebuild its colliders.
@@ -291,12 +291,12 @@ public class doska : MonoBehaviour
         {
             if (this.dragger.GetComponent<dragger>().abu != 1)
             {
-                GameObject[] gameObjectArray = GameObject.FindGameObjectsWithTag("zal");
-                for (int index = 0; index < gameObjectArray.Length; ++index)
+                GameObject[] fills = GameObject.FindGameObjectsWithTag("zal");
+                for (int index = 0; index < fills.Length; ++index)
                 {
-                    if (gameObjectArray[index].GetComponent<mama>().imSelected == 1)
+                    if (fills[index].GetComponent<mama>().imSelected == 1)
                     {
-                        gameObjectArray[index].GetComponent<mama>().ExitSel();
+                        fills[index].GetComponent<mama>().ExitSel();
                     }
                 }
                 cam.GetComponent<normal>().butti = 0;
@@ -305,9 +305,9 @@ public class doska : MonoBehaviour
                 // this call.
                 cam.GetComponent<normal>().PastePix();
                 this.selector.GetComponent<addsel>().ApplyDrag();
-                foreach (GameObject gameObject in GameObject.FindGameObjectsWithTag("dog"))
+                foreach (GameObject dragCopy in GameObject.FindGameObjectsWithTag("dog"))
                 {
-                    UnityEngine.Object.Destroy(gameObject);
+                    UnityEngine.Object.Destroy(dragCopy);
                 }
                 // When leaving mode 5, tripuga decides the mode to go back to: 1 returns to 4, and
                 // 2 returns to 14.
@@ -341,9 +341,9 @@ public class doska : MonoBehaviour
         if (this.dragger.GetComponent<dragger>().abu != 1)
         {
             this.selector.GetComponent<addsel>().ApplyDrag();
-            foreach (GameObject gameObject in GameObject.FindGameObjectsWithTag("dog"))
+            foreach (GameObject dragCopy in GameObject.FindGameObjectsWithTag("dog"))
             {
-                UnityEngine.Object.Destroy(gameObject);
+                UnityEngine.Object.Destroy(dragCopy);
             }
             if (cam.GetComponent<normal>().mode == 5)
             {
