@@ -65,8 +65,8 @@ public class VectorPartDrag : MonoBehaviour
 			for (int x = 0; x < WeAre.Count; x++) {
                 // Uses the last two points of each stroke, so each LineRenderer needs at least two
                 // positions.
-                Vector2 eg1 = (Vector2)WeAre[x].GetComponent<LineRenderer>().GetPosition(WeAre[x].GetComponent<LineRenderer>().positionCount - 1);
-                Vector2 eg2 = (Vector2)WeAre[x].GetComponent<LineRenderer>().GetPosition(WeAre[x].GetComponent<LineRenderer>().positionCount - 2);
+                Vector2 pickedLast = (Vector2)WeAre[x].GetComponent<LineRenderer>().GetPosition(WeAre[x].GetComponent<LineRenderer>().positionCount - 1);
+                Vector2 pickedPrev = (Vector2)WeAre[x].GetComponent<LineRenderer>().GetPosition(WeAre[x].GetComponent<LineRenderer>().positionCount - 2);
                 int singleFill = 0;
                 // The neighbour search is skipped when the single selected unit has a mama
                 // component.
@@ -83,23 +83,23 @@ public class VectorPartDrag : MonoBehaviour
                     {
                         if (WeAre.IndexOf(respawns[i]) < 0)
                         {
-                            Vector2 eg3 = (Vector2)respawns[i].GetComponent<LineRenderer>().GetPosition(respawns[i].GetComponent<LineRenderer>().positionCount - 1);
-                            Vector2 eg4 = (Vector2)respawns[i].GetComponent<LineRenderer>().GetPosition(respawns[i].GetComponent<LineRenderer>().positionCount - 2);
+                            Vector2 lineLast = (Vector2)respawns[i].GetComponent<LineRenderer>().GetPosition(respawns[i].GetComponent<LineRenderer>().positionCount - 1);
+                            Vector2 linePrev = (Vector2)respawns[i].GetComponent<LineRenderer>().GetPosition(respawns[i].GetComponent<LineRenderer>().positionCount - 2);
                             // Matches use exact float equality. A stroke matching more than one
                             // end pair is added more than once.
-                            if (eg1.x == eg4.x && eg1.y == eg4.y)
+                            if (pickedLast.x == linePrev.x && pickedLast.y == linePrev.y)
                             {
                                 WeAre.Add(respawns[i]);
                             }
-                            if (eg2.x == eg3.x && eg2.y == eg3.y)
+                            if (pickedPrev.x == lineLast.x && pickedPrev.y == lineLast.y)
                             {
                                 WeAre.Add(respawns[i]);
                             }
-                            if (eg2.x == eg4.x && eg2.y == eg4.y)
+                            if (pickedPrev.x == linePrev.x && pickedPrev.y == linePrev.y)
                             {
                                 WeAre.Add(respawns[i]);
                             }
-                            if (eg1.x == eg3.x && eg1.y == eg3.y)
+                            if (pickedLast.x == lineLast.x && pickedLast.y == lineLast.y)
                             {
                                 WeAre.Add(respawns[i]);
                             }

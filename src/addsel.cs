@@ -182,21 +182,21 @@ public class addsel : MonoBehaviour
                             norma.GetComponent<normal>().undoPoints1.Add(lineDotN1);
                             norma.GetComponent<normal>().undoPolygonDots.Add(1);
 
-                            GameObject neue = selectedUnits[i];
+                            GameObject original = selectedUnits[i];
 
-                            Vector3 lineDot1 = neue.GetComponent<LineRenderer>().GetPosition(neue.GetComponent<LineRenderer>().positionCount - 2);
-                            Vector3 lineDot2 = neue.GetComponent<LineRenderer>().GetPosition(neue.GetComponent<LineRenderer>().positionCount - 1);
+                            Vector3 lineDot1 = original.GetComponent<LineRenderer>().GetPosition(original.GetComponent<LineRenderer>().positionCount - 2);
+                            Vector3 lineDot2 = original.GetComponent<LineRenderer>().GetPosition(original.GetComponent<LineRenderer>().positionCount - 1);
                             // Builds a four-corner box around the last segment, widened by half
                             // the start width at the first corner and half the end width at the
                             // last; for width 0.2, point (0,0) gives corner (-0.1,-0.1).
-                            m_Points.Add(new Vector2(lineDot1.x - (neue.GetComponent<LineRenderer>().startWidth / 2), lineDot1.y - (neue.GetComponent<LineRenderer>().startWidth / 2)));
-                            norma.GetComponent<normal>().undoPolygon.Add(new Vector2(lineDotE1.x - (neue.GetComponent<LineRenderer>().startWidth / 2), lineDotE1.y - (neue.GetComponent<LineRenderer>().startWidth / 2)));
-                            m_Points.Add(new Vector2(lineDot2.x + (neue.GetComponent<LineRenderer>().startWidth / 2), lineDot2.y - (neue.GetComponent<LineRenderer>().startWidth / 2)));
-                            norma.GetComponent<normal>().undoPolygon.Add(new Vector2(lineDotE2.x + (neue.GetComponent<LineRenderer>().startWidth / 2), lineDotE2.y - (neue.GetComponent<LineRenderer>().startWidth / 2)));
-                            m_Points.Add(new Vector2(lineDot2.x + (neue.GetComponent<LineRenderer>().endWidth / 2), lineDot2.y + (neue.GetComponent<LineRenderer>().endWidth / 2)));
-                            norma.GetComponent<normal>().undoPolygon.Add(new Vector2(lineDotE2.x + (neue.GetComponent<LineRenderer>().endWidth / 2), lineDotE2.y + (neue.GetComponent<LineRenderer>().endWidth / 2)));
-                            m_Points.Add(new Vector2(lineDot1.x - (neue.GetComponent<LineRenderer>().endWidth / 2), lineDot1.y + (neue.GetComponent<LineRenderer>().endWidth / 2)));
-                            norma.GetComponent<normal>().undoPolygon.Add(new Vector2(lineDotE1.x - (neue.GetComponent<LineRenderer>().endWidth / 2), lineDotE1.y + (neue.GetComponent<LineRenderer>().endWidth / 2)));
+                            m_Points.Add(new Vector2(lineDot1.x - (original.GetComponent<LineRenderer>().startWidth / 2), lineDot1.y - (original.GetComponent<LineRenderer>().startWidth / 2)));
+                            norma.GetComponent<normal>().undoPolygon.Add(new Vector2(lineDotE1.x - (original.GetComponent<LineRenderer>().startWidth / 2), lineDotE1.y - (original.GetComponent<LineRenderer>().startWidth / 2)));
+                            m_Points.Add(new Vector2(lineDot2.x + (original.GetComponent<LineRenderer>().startWidth / 2), lineDot2.y - (original.GetComponent<LineRenderer>().startWidth / 2)));
+                            norma.GetComponent<normal>().undoPolygon.Add(new Vector2(lineDotE2.x + (original.GetComponent<LineRenderer>().startWidth / 2), lineDotE2.y - (original.GetComponent<LineRenderer>().startWidth / 2)));
+                            m_Points.Add(new Vector2(lineDot2.x + (original.GetComponent<LineRenderer>().endWidth / 2), lineDot2.y + (original.GetComponent<LineRenderer>().endWidth / 2)));
+                            norma.GetComponent<normal>().undoPolygon.Add(new Vector2(lineDotE2.x + (original.GetComponent<LineRenderer>().endWidth / 2), lineDotE2.y + (original.GetComponent<LineRenderer>().endWidth / 2)));
+                            m_Points.Add(new Vector2(lineDot1.x - (original.GetComponent<LineRenderer>().endWidth / 2), lineDot1.y + (original.GetComponent<LineRenderer>().endWidth / 2)));
+                            norma.GetComponent<normal>().undoPolygon.Add(new Vector2(lineDotE1.x - (original.GetComponent<LineRenderer>().endWidth / 2), lineDotE1.y + (original.GetComponent<LineRenderer>().endWidth / 2)));
 
 
 
@@ -205,7 +205,7 @@ public class addsel : MonoBehaviour
                             {
                                 // The box is only a placeholder; the path loop below clears it and
                                 // puts in the baked mesh outline.
-                                neue.GetComponent<PolygonCollider2D>().points = m_Points.ToArray();
+                                original.GetComponent<PolygonCollider2D>().points = m_Points.ToArray();
                                 m_Points.Clear();
 
                                 GameObject meshHolder = GameObject.FindGameObjectWithTag("pipi");
@@ -213,7 +213,7 @@ public class addsel : MonoBehaviour
                                 Mesh m = new Mesh();
                                 // The outline comes from the baked line mesh, so the hit area
                                 // follows the drawn stroke and its width.
-                                neue.GetComponent<LineRenderer>().BakeMesh(m, Camera.main, false);
+                                original.GetComponent<LineRenderer>().BakeMesh(m, Camera.main, false);
                                 meshHolder.GetComponent<MeshCollider>().sharedMesh = m;
                                 int[] triangles = m.triangles;
                                 Vector3[] vertices = m.vertices;
@@ -252,7 +252,7 @@ public class addsel : MonoBehaviour
                                         vertexConnectionDictionary.Add(edgeVertices.Key, edgeVertices.Value);
                                     }
                                 }
-                                var polyCollider = neue.GetComponent<PolygonCollider2D>();
+                                var polyCollider = original.GetComponent<PolygonCollider2D>();
                                 polyCollider.pathCount = 0;
                                 var currentVertex = 0;
                                 var currentStartVertex = currentVertex;
