@@ -26,7 +26,7 @@ public class VectorPartDrag : MonoBehaviour
 	{
 	}
 
-        public void doit ()
+        public void PickClicked ()
 	{
         // A selected UI object cancels the pick, except in mode 5.
         if (UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject != null && cam.GetComponent<normal>().mode != 5) {
@@ -65,41 +65,41 @@ public class VectorPartDrag : MonoBehaviour
 			for (int x = 0; x < WeAre.Count; x++) {
                 // Uses the last two points of each stroke, so each LineRenderer needs at least two
                 // positions.
-                Vector2 eg1 = (Vector2)WeAre[x].GetComponent<LineRenderer>().GetPosition(WeAre[x].GetComponent<LineRenderer>().positionCount - 1);
-                Vector2 eg2 = (Vector2)WeAre[x].GetComponent<LineRenderer>().GetPosition(WeAre[x].GetComponent<LineRenderer>().positionCount - 2);
-                int roc = 0;
+                Vector2 pickedLast = (Vector2)WeAre[x].GetComponent<LineRenderer>().GetPosition(WeAre[x].GetComponent<LineRenderer>().positionCount - 1);
+                Vector2 pickedPrev = (Vector2)WeAre[x].GetComponent<LineRenderer>().GetPosition(WeAre[x].GetComponent<LineRenderer>().positionCount - 2);
+                int singleFill = 0;
                 // The neighbour search is skipped when the single selected unit has a mama
                 // component.
                 if (cam.GetComponent<normal>().selector.GetComponent<addsel>().selectedUnits.Count == 1)
                 {
                     if (cam.GetComponent<normal>().selector.GetComponent<addsel>().selectedUnits[0].GetComponent<mama>() != null)
                     {
-                        roc++;
+                        singleFill++;
                     }
                 }
-                if (roc == 0)
+                if (singleFill == 0)
                 {
                     for (int i = 0; i < respawns.Length; i++)
                     {
                         if (WeAre.IndexOf(respawns[i]) < 0)
                         {
-                            Vector2 eg3 = (Vector2)respawns[i].GetComponent<LineRenderer>().GetPosition(respawns[i].GetComponent<LineRenderer>().positionCount - 1);
-                            Vector2 eg4 = (Vector2)respawns[i].GetComponent<LineRenderer>().GetPosition(respawns[i].GetComponent<LineRenderer>().positionCount - 2);
+                            Vector2 lineLast = (Vector2)respawns[i].GetComponent<LineRenderer>().GetPosition(respawns[i].GetComponent<LineRenderer>().positionCount - 1);
+                            Vector2 linePrev = (Vector2)respawns[i].GetComponent<LineRenderer>().GetPosition(respawns[i].GetComponent<LineRenderer>().positionCount - 2);
                             // Matches use exact float equality. A stroke matching more than one
                             // end pair is added more than once.
-                            if (eg1.x == eg4.x && eg1.y == eg4.y)
+                            if (pickedLast.x == linePrev.x && pickedLast.y == linePrev.y)
                             {
                                 WeAre.Add(respawns[i]);
                             }
-                            if (eg2.x == eg3.x && eg2.y == eg3.y)
+                            if (pickedPrev.x == lineLast.x && pickedPrev.y == lineLast.y)
                             {
                                 WeAre.Add(respawns[i]);
                             }
-                            if (eg2.x == eg4.x && eg2.y == eg4.y)
+                            if (pickedPrev.x == linePrev.x && pickedPrev.y == linePrev.y)
                             {
                                 WeAre.Add(respawns[i]);
                             }
-                            if (eg1.x == eg3.x && eg1.y == eg3.y)
+                            if (pickedLast.x == lineLast.x && pickedLast.y == lineLast.y)
                             {
                                 WeAre.Add(respawns[i]);
                             }
@@ -111,7 +111,7 @@ public class VectorPartDrag : MonoBehaviour
         // Max and Min below throw on empty lists, so xo and yo must get at least one value.
         if (WeAre.Count > 0) {
             // Sorted by LineRenderer sortingOrder so the selection follows draw order.
-            WeAre.Sort((IComparer<GameObject>)new sort());
+            WeAre.Sort(new sort());
 			xo.Clear();
 			yo.Clear();
         cam.GetComponent<normal>().selector.GetComponent<addsel>().selectedUnits.Clear();
@@ -119,10 +119,10 @@ public class VectorPartDrag : MonoBehaviour
 					if (WeAre[i].GetComponent<mama>() == null) {
 			// Each stroke is baked into the shared "pipi" mesh collider; its vertices give the
 			// bounds.
-			GameObject newSib = GameObject.FindGameObjectWithTag("pipi");
+			GameObject meshHolder = GameObject.FindGameObjectWithTag("pipi");
 			Mesh newCol = new Mesh ();
 			WeAre[i].GetComponent<LineRenderer> ().BakeMesh (newCol, Camera.main, false);
-			newSib.GetComponent<MeshCollider> ().sharedMesh = newCol;
+			meshHolder.GetComponent<MeshCollider> ().sharedMesh = newCol;
             Vector3[] des = newCol.vertices;
 			for (int x = 0; x < des.Length; x++) {
 						xo.Add (des[x].x);

@@ -72,7 +72,7 @@ public class addsel : MonoBehaviour
         {
             // Mode 400 exits before the drop, so nothing is applied.
             if (norma.GetComponent<normal>().mode == 400) { return; }
-            tango();
+            ApplyDrag();
             this.GetComponent<Renderer>().enabled = false;
             if (norma.GetComponent<normal>().Tthumba == 1) { return; }
             norma.GetComponent<normal>().prewG.SetActive(false);
@@ -103,7 +103,7 @@ public class addsel : MonoBehaviour
     /// Applies the dragged copies back onto the original strokes, rebuilds their colliders, records
     /// undo data and removes the copies.
     /// </summary>
-    public void tango()
+    public void ApplyDrag()
     {
         if (selectedUnits.Count > 0)
         {
@@ -182,21 +182,21 @@ public class addsel : MonoBehaviour
                             norma.GetComponent<normal>().undoPoints1.Add(lineDotN1);
                             norma.GetComponent<normal>().undoPolygonDots.Add(1);
 
-                            GameObject neue = selectedUnits[i];
+                            GameObject original = selectedUnits[i];
 
-                            Vector3 lineDot1 = neue.GetComponent<LineRenderer>().GetPosition(neue.GetComponent<LineRenderer>().positionCount - 2);
-                            Vector3 lineDot2 = neue.GetComponent<LineRenderer>().GetPosition(neue.GetComponent<LineRenderer>().positionCount - 1);
+                            Vector3 lineDot1 = original.GetComponent<LineRenderer>().GetPosition(original.GetComponent<LineRenderer>().positionCount - 2);
+                            Vector3 lineDot2 = original.GetComponent<LineRenderer>().GetPosition(original.GetComponent<LineRenderer>().positionCount - 1);
                             // Builds a four-corner box around the last segment, widened by half
                             // the start width at the first corner and half the end width at the
                             // last; for width 0.2, point (0,0) gives corner (-0.1,-0.1).
-                            m_Points.Add(new Vector2(lineDot1.x - (neue.GetComponent<LineRenderer>().startWidth / 2), lineDot1.y - (neue.GetComponent<LineRenderer>().startWidth / 2)));
-                            norma.GetComponent<normal>().undoPolygon.Add(new Vector2(lineDotE1.x - (neue.GetComponent<LineRenderer>().startWidth / 2), lineDotE1.y - (neue.GetComponent<LineRenderer>().startWidth / 2)));
-                            m_Points.Add(new Vector2(lineDot2.x + (neue.GetComponent<LineRenderer>().startWidth / 2), lineDot2.y - (neue.GetComponent<LineRenderer>().startWidth / 2)));
-                            norma.GetComponent<normal>().undoPolygon.Add(new Vector2(lineDotE2.x + (neue.GetComponent<LineRenderer>().startWidth / 2), lineDotE2.y - (neue.GetComponent<LineRenderer>().startWidth / 2)));
-                            m_Points.Add(new Vector2(lineDot2.x + (neue.GetComponent<LineRenderer>().endWidth / 2), lineDot2.y + (neue.GetComponent<LineRenderer>().endWidth / 2)));
-                            norma.GetComponent<normal>().undoPolygon.Add(new Vector2(lineDotE2.x + (neue.GetComponent<LineRenderer>().endWidth / 2), lineDotE2.y + (neue.GetComponent<LineRenderer>().endWidth / 2)));
-                            m_Points.Add(new Vector2(lineDot1.x - (neue.GetComponent<LineRenderer>().endWidth / 2), lineDot1.y + (neue.GetComponent<LineRenderer>().endWidth / 2)));
-                            norma.GetComponent<normal>().undoPolygon.Add(new Vector2(lineDotE1.x - (neue.GetComponent<LineRenderer>().endWidth / 2), lineDotE1.y + (neue.GetComponent<LineRenderer>().endWidth / 2)));
+                            m_Points.Add(new Vector2(lineDot1.x - (original.GetComponent<LineRenderer>().startWidth / 2), lineDot1.y - (original.GetComponent<LineRenderer>().startWidth / 2)));
+                            norma.GetComponent<normal>().undoPolygon.Add(new Vector2(lineDotE1.x - (original.GetComponent<LineRenderer>().startWidth / 2), lineDotE1.y - (original.GetComponent<LineRenderer>().startWidth / 2)));
+                            m_Points.Add(new Vector2(lineDot2.x + (original.GetComponent<LineRenderer>().startWidth / 2), lineDot2.y - (original.GetComponent<LineRenderer>().startWidth / 2)));
+                            norma.GetComponent<normal>().undoPolygon.Add(new Vector2(lineDotE2.x + (original.GetComponent<LineRenderer>().startWidth / 2), lineDotE2.y - (original.GetComponent<LineRenderer>().startWidth / 2)));
+                            m_Points.Add(new Vector2(lineDot2.x + (original.GetComponent<LineRenderer>().endWidth / 2), lineDot2.y + (original.GetComponent<LineRenderer>().endWidth / 2)));
+                            norma.GetComponent<normal>().undoPolygon.Add(new Vector2(lineDotE2.x + (original.GetComponent<LineRenderer>().endWidth / 2), lineDotE2.y + (original.GetComponent<LineRenderer>().endWidth / 2)));
+                            m_Points.Add(new Vector2(lineDot1.x - (original.GetComponent<LineRenderer>().endWidth / 2), lineDot1.y + (original.GetComponent<LineRenderer>().endWidth / 2)));
+                            norma.GetComponent<normal>().undoPolygon.Add(new Vector2(lineDotE1.x - (original.GetComponent<LineRenderer>().endWidth / 2), lineDotE1.y + (original.GetComponent<LineRenderer>().endWidth / 2)));
 
 
 
@@ -205,18 +205,18 @@ public class addsel : MonoBehaviour
                             {
                                 // The box is only a placeholder; the path loop below clears it and
                                 // puts in the baked mesh outline.
-                                neue.GetComponent<PolygonCollider2D>().points = m_Points.ToArray();
+                                original.GetComponent<PolygonCollider2D>().points = m_Points.ToArray();
                                 m_Points.Clear();
 
-                                GameObject zalZal = GameObject.FindGameObjectWithTag("pipi");
+                                GameObject meshHolder = GameObject.FindGameObjectWithTag("pipi");
 
                                 Mesh m = new Mesh();
                                 // The outline comes from the baked line mesh, so the hit area
                                 // follows the drawn stroke and its width.
-                                neue.GetComponent<LineRenderer>().BakeMesh(m, Camera.main, false);
-                                zalZal.GetComponent<MeshCollider>().sharedMesh = m;
+                                original.GetComponent<LineRenderer>().BakeMesh(m, Camera.main, false);
+                                meshHolder.GetComponent<MeshCollider>().sharedMesh = m;
                                 int[] triangles = m.triangles;
-                                Vector3[] traingles_3 = m.vertices;
+                                Vector3[] vertices = m.vertices;
                                 var identifiedEdges = new Dictionary<string, KeyValuePair<int, int>>();
 
                                 // An edge shared by two triangles cancels out; only edges used
@@ -252,7 +252,7 @@ public class addsel : MonoBehaviour
                                         vertexConnectionDictionary.Add(edgeVertices.Key, edgeVertices.Value);
                                     }
                                 }
-                                var polyCollider = neue.GetComponent<PolygonCollider2D>();
+                                var polyCollider = original.GetComponent<PolygonCollider2D>();
                                 polyCollider.pathCount = 0;
                                 var currentVertex = 0;
                                 var currentStartVertex = currentVertex;
@@ -266,7 +266,7 @@ public class addsel : MonoBehaviour
                                 {
                                     // leave out z value to create Vector2
                                    
-                                    border.Add(traingles_3[currentVertex]);
+                                    border.Add(vertices[currentVertex]);
                                    
                                     // get the vertex this vertex is connected to.
                                     currentVertex = vertexConnectionDictionary[currentVertex];
@@ -357,9 +357,9 @@ public class addsel : MonoBehaviour
             return;
         }
 
-        int azaza = 0;
+        int fillMoved = 0;
 
-        GameObject[] zalzal = GameObject.FindGameObjectsWithTag("zal");
+        GameObject[] fills = GameObject.FindGameObjectsWithTag("zal");
 
         if (selectedUnits.Count > 0 && naeb.Count < 1 && trig.GetComponent<vectPixel>().a == 1)
         {
@@ -368,15 +368,15 @@ public class addsel : MonoBehaviour
             norma.GetComponent<normal>().synhroUndi++;
         }
 
-        for (int i = 0; i < zalzal.Length; i++)
+        for (int i = 0; i < fills.Length; i++)
         {
 
-            if (zalzal[i].GetComponent<mama>().imSelected == 1)
+            if (fills[i].GetComponent<mama>().imSelected == 1)
             {
-                if (zalzal[i].GetComponent<mama>().UnderSel == 0)
+                if (fills[i].GetComponent<mama>().UnderSel == 0)
                 {
-                    azaza = 1;
-                    zalzal[i].GetComponent<mama>().Manipulate();
+                    fillMoved = 1;
+                    fills[i].GetComponent<mama>().Manipulate();
                 }
             }
 
@@ -419,7 +419,7 @@ public class addsel : MonoBehaviour
         }
         // When only mama items were moved with no stroke selected, this still stores the drag
         // start.
-        if (azaza == 1 && selectedUnits.Count <= 0 && naeb.Count < 1 && trig.GetComponent<vectPixel>().a == 1)
+        if (fillMoved == 1 && selectedUnits.Count <= 0 && naeb.Count < 1 && trig.GetComponent<vectPixel>().a == 1)
         {
             norma.GetComponent<normal>().dragSel();
             str = transform.position;
