@@ -67,9 +67,9 @@ public class megazal : MonoBehaviour
                 {
                     if (cam.GetComponent<normal>().randColor == 1)
                     {
-                        Color valuee = new Color(UnityEngine.Random.Range(0f, 1f), UnityEngine.Random.Range(0f, 1f), UnityEngine.Random.Range(0f, 1f), cam.GetComponent<normal>().blander.value);                  
-                        Color valuuu = new Color(UnityEngine.Random.Range(0f, 1f), UnityEngine.Random.Range(0f, 1f), UnityEngine.Random.Range(0f, 1f), cam.GetComponent<normal>().blander.value);
-                        cam.GetComponent<normal>().line.GetComponent<LineRenderer>().SetColors(valuee, valuuu);                                       
+                        Color randomStart = new Color(UnityEngine.Random.Range(0f, 1f), UnityEngine.Random.Range(0f, 1f), UnityEngine.Random.Range(0f, 1f), cam.GetComponent<normal>().blander.value);                  
+                        Color randomEnd = new Color(UnityEngine.Random.Range(0f, 1f), UnityEngine.Random.Range(0f, 1f), UnityEngine.Random.Range(0f, 1f), cam.GetComponent<normal>().blander.value);
+                        cam.GetComponent<normal>().line.GetComponent<LineRenderer>().SetColors(randomStart, randomEnd);                                       
                     }
                     // Undo record, type 8: the shape and its previous material colour.
                     cam.GetComponent<normal>().undoColor.Add(col.gameObject.GetComponent<MeshRenderer>().material.color);
@@ -87,12 +87,12 @@ public class megazal : MonoBehaviour
             }
             else
             {
-                doit();
+                CollectConnectedLines();
             }
         }
     }
 
-    public void doit()
+    public void CollectConnectedLines()
     {
         // WeAre grows inside this loop and its count is re-read on every pass, so added lines are
         // scanned too. The set spreads along every chain of coinciding ends. A line already in
@@ -100,31 +100,31 @@ public class megazal : MonoBehaviour
         // ends match.
         for (int i = 0; i < WeAre.Count; i++)
         {
-            Vector2 poiu;
-            Vector2 uiop;
-            poiu = (Vector2)WeAre[i].GetComponent<LineRenderer>().GetPosition(WeAre[i].GetComponent<LineRenderer>().positionCount - 1);
-            uiop = (Vector2)WeAre[i].GetComponent<LineRenderer>().GetPosition(WeAre[i].GetComponent<LineRenderer>().positionCount - 2);
+            Vector2 lastPoint;
+            Vector2 prevPoint;
+            lastPoint = (Vector2)WeAre[i].GetComponent<LineRenderer>().GetPosition(WeAre[i].GetComponent<LineRenderer>().positionCount - 1);
+            prevPoint = (Vector2)WeAre[i].GetComponent<LineRenderer>().GetPosition(WeAre[i].GetComponent<LineRenderer>().positionCount - 2);
             for (int y = 0; y < respawns.Length; y++)
             {
                 if (WeAre.IndexOf(respawns[y]) < 0)
                 {
-                    Vector2 fdgh;
-                    Vector2 hjkl;
-                    fdgh = (Vector2)respawns[y].GetComponent<LineRenderer>().GetPosition(respawns[y].GetComponent<LineRenderer>().positionCount - 1);
-                    hjkl = (Vector2)respawns[y].GetComponent<LineRenderer>().GetPosition(respawns[y].GetComponent<LineRenderer>().positionCount - 2);
-                    if (poiu.x == hjkl.x && poiu.y == hjkl.y)
+                    Vector2 otherLast;
+                    Vector2 otherPrev;
+                    otherLast = (Vector2)respawns[y].GetComponent<LineRenderer>().GetPosition(respawns[y].GetComponent<LineRenderer>().positionCount - 1);
+                    otherPrev = (Vector2)respawns[y].GetComponent<LineRenderer>().GetPosition(respawns[y].GetComponent<LineRenderer>().positionCount - 2);
+                    if (lastPoint.x == otherPrev.x && lastPoint.y == otherPrev.y)
                     {
                         WeAre.Add(respawns[y]);
                     }
-                    if (uiop.x == fdgh.x && uiop.y == fdgh.y)
+                    if (prevPoint.x == otherLast.x && prevPoint.y == otherLast.y)
                     {
                         WeAre.Add(respawns[y]);
                     }
-                    if (uiop.x == hjkl.x && uiop.y == hjkl.y)
+                    if (prevPoint.x == otherPrev.x && prevPoint.y == otherPrev.y)
                     {
                         WeAre.Add(respawns[y]);
                     }
-                    if (poiu.x == fdgh.x && poiu.y == fdgh.y)
+                    if (lastPoint.x == otherLast.x && lastPoint.y == otherLast.y)
                     {
                         WeAre.Add(respawns[y]);
                     }
@@ -134,10 +134,10 @@ public class megazal : MonoBehaviour
 
         if (WeAre.Count > 0)
         {
-            kaka();
+            BuildFill();
         }
     }
-    public void kaka()
+    public void BuildFill()
     {        
         int _closeLoop = 0;
         // At least two lines are needed; with fewer, nothing happens.
@@ -246,29 +246,29 @@ public class megazal : MonoBehaviour
             go.GetComponent<MeshRenderer>().material = mat;            
             if (cam.GetComponent<normal>().randColor == 1)
             {
-                Color valuee = new Color(UnityEngine.Random.Range(0f, 1f), UnityEngine.Random.Range(0f, 1f), UnityEngine.Random.Range(0f, 1f), cam.GetComponent<normal>().blander.value);
-                Color valuuu = new Color(UnityEngine.Random.Range(0f, 1f), UnityEngine.Random.Range(0f, 1f), UnityEngine.Random.Range(0f, 1f), cam.GetComponent<normal>().blander.value);
-                cam.GetComponent<normal>().line.GetComponent<LineRenderer>().SetColors(valuee, valuuu);
+                Color randomStart = new Color(UnityEngine.Random.Range(0f, 1f), UnityEngine.Random.Range(0f, 1f), UnityEngine.Random.Range(0f, 1f), cam.GetComponent<normal>().blander.value);
+                Color randomEnd = new Color(UnityEngine.Random.Range(0f, 1f), UnityEngine.Random.Range(0f, 1f), UnityEngine.Random.Range(0f, 1f), cam.GetComponent<normal>().blander.value);
+                cam.GetComponent<normal>().line.GetComponent<LineRenderer>().SetColors(randomStart, randomEnd);
             }
             // The fill takes the line's start colour, which was just randomised if randColor is 1.
             go.GetComponent<MeshRenderer>().material.color = cam.GetComponent<normal>().line.GetComponent<LineRenderer>().startColor;
             cam.GetComponent<normal>().zalCol.Add(cam.GetComponent<normal>().line.GetComponent<LineRenderer>().startColor);
             go.tag = "zal";
             var verticess = mesh.vertices;
-            var trianglos = mesh.triangles;
-            var kobe = mesh.vertices;
+            var triangles = mesh.triangles;
+            var meshPoints = mesh.vertices;
             var edgeVertexPairs = new Dictionary<string, KeyValuePair<int, int>>();
             // Every triangle edge is keyed as "min:max", so direction does not matter. An edge
             // shared by two triangles is added and then removed, which leaves only outline edges.
             // With (0,1,2) and (0,2,3), edge 0:2 cancels and 0→1, 1→2, 2→3, 3→0 remain.
-            for (var i = 0; i < trianglos.Length; i += 3)
+            for (var i = 0; i < triangles.Length; i += 3)
             {
                 for (var i2 = 0; i2 < 3; i2++)
                 {
-                    var v1 = trianglos[i + i2];
+                    var v1 = triangles[i + i2];
                     // The third edge wraps back to the triangle's first vertex: (a,b), (b,c),
                     // (c,a).
-                    var v2 = trianglos[(i + i2 + 1) > (i + 2) ? i : (i + i2 + 1)];
+                    var v2 = triangles[(i + i2 + 1) > (i + 2) ? i : (i + i2 + 1)];
                     var key = Mathf.Min(v1, v2).ToString() + ":" + Mathf.Max(v1, v2).ToString();
                     if (edgeVertexPairs.ContainsKey(key))
                     {
@@ -282,12 +282,12 @@ public class megazal : MonoBehaviour
             }       
 
             var sortedVertexPairs = new Dictionary<int, int>();
-            foreach (var sn in edgeVertexPairs.Values)
+            foreach (var edge in edgeVertexPairs.Values)
             {
                 // Maps each start vertex to the next one. If a start repeats, the first edge is
                 // kept.
-                if (!sortedVertexPairs.ContainsKey(sn.Key))
-                    sortedVertexPairs.Add(sn.Key, sn.Value);
+                if (!sortedVertexPairs.ContainsKey(edge.Key))
+                    sortedVertexPairs.Add(edge.Key, edge.Value);
             }
 
             var polygon = go.GetComponent<PolygonCollider2D>();
@@ -303,7 +303,7 @@ public class megazal : MonoBehaviour
             // is found only if it starts at the index right after the highest one visited.
             while (true)
             {
-                path.Add(kobe[idx]);
+                path.Add(meshPoints[idx]);
 
                 // Next vertice
                 idx = sortedVertexPairs[idx];
@@ -330,8 +330,8 @@ public class megazal : MonoBehaviour
                 }
             }
             // Replaces the fan mesh with one generated from the collider's paths.
-            var me = polygon.CreateMesh(true, true);
-            meshFilter.mesh = me;          
+            var outlineMesh = polygon.CreateMesh(true, true);
+            meshFilter.mesh = outlineMesh;          
             Destroy(mesh);
 
             // Zpos, Zrot, Zblend, Zlev, Zname, Zobj, Zsc and zalCol each get one entry per fill,
@@ -352,8 +352,8 @@ public class megazal : MonoBehaviour
             cam.GetComponent<normal>().Zlev.Add(Levl);
             // The sum of two Random.Range(0, 9900000) calls, giving 0 to 19,799,998. It is not
             // checked against existing names.
-            int happylink = Random.Range(0, 9900000) + Random.Range(0, 9900000);
-            string dolshe = "fill-" + happylink.ToString();
+            int randomNumber = Random.Range(0, 9900000) + Random.Range(0, 9900000);
+            string dolshe = "fill-" + randomNumber.ToString();
             Zname = dolshe;
             go.GetComponent<mama>().myname = Zname;
             cam.GetComponent<normal>().Zname.Add(Zname);
