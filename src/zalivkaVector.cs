@@ -33,7 +33,7 @@ public class zalivkaVector : MonoBehaviour
 		/// </summary>
 		public void kaka()
 		{
-			int ey = 0;
+			int closeLoop = 0;
 			// A single segment cannot enclose an area, so nothing happens with fewer than two.
 			if (clicked.GetComponent<VectorPartDrag>().WeAre.Count > 1)
 			{
@@ -70,8 +70,8 @@ public class zalivkaVector : MonoBehaviour
                          pivotPos /= array.Length;
                          // move to center
                          for (int i = 0; i < array.Length; i++) array[i] -= pivotPos;
-                          // ey is always 0 here, so only the front face (side 1) is built.
-                          int side = ey != 0 ? 2 : 1;
+                          // closeLoop is always 0 here, so only the front face (side 1) is built.
+                          int side = closeLoop != 0 ? 2 : 1;
                          using (VertexHelper vh = new VertexHelper())
                            {
                             go.GetComponent<mama>().vh = vh;
@@ -101,17 +101,17 @@ public class zalivkaVector : MonoBehaviour
                 go.AddComponent<PolygonCollider2D>();
                 mesh.RecalculateBounds();
                 mesh.RecalculateNormals();
-                MeshFilter new_mesh= go.AddComponent<MeshFilter>();
-                new_mesh.mesh = mesh;
+                MeshFilter meshFilter= go.AddComponent<MeshFilter>();
+                meshFilter.mesh = mesh;
                 go.AddComponent<MeshRenderer>();
 		 go.GetComponent<MeshRenderer>().material = mat;
 		 // randColor 1 recolours the template line with random RGB and alpha from the blander
 		 // slider. The fill always takes the line's start colour.
 		 if( cam.GetComponent<normal>().randColor == 1)
 		 {
-				Color Amigo = new Color( UnityEngine.Random.Range(0f,1f),UnityEngine.Random.Range(0f,1f),UnityEngine.Random.Range(0f,1f), cam.GetComponent<normal>().blander.value);
-				Color Amigo2 = new Color(UnityEngine.Random.Range(0f, 1f), UnityEngine.Random.Range(0f, 1f), UnityEngine.Random.Range(0f, 1f), cam.GetComponent<normal>().blander.value);
-                cam.GetComponent<normal>().line.GetComponent<LineRenderer>().SetColors(Amigo, Amigo2);
+				Color randomStart = new Color( UnityEngine.Random.Range(0f,1f),UnityEngine.Random.Range(0f,1f),UnityEngine.Random.Range(0f,1f), cam.GetComponent<normal>().blander.value);
+				Color randomEnd = new Color(UnityEngine.Random.Range(0f, 1f), UnityEngine.Random.Range(0f, 1f), UnityEngine.Random.Range(0f, 1f), cam.GetComponent<normal>().blander.value);
+                cam.GetComponent<normal>().line.GetComponent<LineRenderer>().SetColors(randomStart, randomEnd);
 		 }
 		 go.GetComponent<MeshRenderer>().material.color = cam.GetComponent<normal>().line.GetComponent<LineRenderer>().startColor;
 			cam.GetComponent<normal>().zalCol.Add(cam.GetComponent<normal>().line.GetComponent<LineRenderer>().startColor);
@@ -192,7 +192,7 @@ public class zalivkaVector : MonoBehaviour
         // set mesh
         Mesh newMesh = pCollider.CreateMesh(true, true);
         // The fan mesh is replaced by the mesh built from the collider paths.
-        new_mesh.mesh = newMesh;
+        meshFilter.mesh = newMesh;
         Destroy(mesh);
 			
 			 
@@ -248,11 +248,11 @@ public class zalivkaVector : MonoBehaviour
 			cam.GetComponent<normal>().Zal.Add(ste);
 			for (int i = 0; i < zomb.GetComponent<addsel>().selectedUnits.Count; i++)
 			{
-				Vector2 poposss = zomb.GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().GetPosition(zomb.GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().positionCount - 1);
-				Vector2 poposss2 = zomb.GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().GetPosition(zomb.GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().positionCount - 2);
+				Vector2 lastPoint = zomb.GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().GetPosition(zomb.GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().positionCount - 1);
+				Vector2 prevPoint = zomb.GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().GetPosition(zomb.GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().positionCount - 2);
 					
-					cam.GetComponent<normal>().Zal[cam.GetComponent<normal>().Zal.Count-1].Add(poposss);
-					cam.GetComponent<normal>().Zal[cam.GetComponent<normal>().Zal.Count-1].Add(poposss2);
+					cam.GetComponent<normal>().Zal[cam.GetComponent<normal>().Zal.Count-1].Add(lastPoint);
+					cam.GetComponent<normal>().Zal[cam.GetComponent<normal>().Zal.Count-1].Add(prevPoint);
 			}
 		}
 		   }
