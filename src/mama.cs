@@ -111,18 +111,18 @@ public class mama : MonoBehaviour
         {
             for (int i=0; i< cam.GetComponent<normal>().Zal.Count; i++)
             {
-                int sov = 0; 
+                int matches = 0; 
                 for (int y=0; y< cam.GetComponent<normal>().Zal[i].Count; y++)
                 {
                     for (int u=0; u< gameObject.GetComponent<PolygonCollider2D>().points.Length; u++)
                     {
                         if (gameObject.GetComponent<PolygonCollider2D>().points[u].x == cam.GetComponent<normal>().Zal[i][y].x && gameObject.GetComponent<PolygonCollider2D>().points[u].y == cam.GetComponent<normal>().Zal[i][y].y)
                         {
-                            sov++;
+                            matches++;
                         }
                     }
                 }
-                srub.Add(sov);                            
+                srub.Add(matches);                            
             }
             ListPos = srub.IndexOf(srub.Max());
         }
@@ -237,11 +237,11 @@ public class mama : MonoBehaviour
         {
             if (respawns[i].GetComponent<LineRenderer>() != null)
             {
-                Vector2 tachka;
-                Vector2 sstachka;
-                tachka = (Vector2)respawns[i].GetComponent<LineRenderer>().GetPosition(respawns[i].GetComponent<LineRenderer>().positionCount - 1);
-                sstachka = (Vector2)respawns[i].GetComponent<LineRenderer>().GetPosition(respawns[i].GetComponent<LineRenderer>().positionCount - 2);
-                if (tachka == gameObject.GetComponent<PolygonCollider2D>().points[0] || sstachka == gameObject.GetComponent<PolygonCollider2D>().points[0])
+                Vector2 lastPoint;
+                Vector2 prevPoint;
+                lastPoint = (Vector2)respawns[i].GetComponent<LineRenderer>().GetPosition(respawns[i].GetComponent<LineRenderer>().positionCount - 1);
+                prevPoint = (Vector2)respawns[i].GetComponent<LineRenderer>().GetPosition(respawns[i].GetComponent<LineRenderer>().positionCount - 2);
+                if (lastPoint == gameObject.GetComponent<PolygonCollider2D>().points[0] || prevPoint == gameObject.GetComponent<PolygonCollider2D>().points[0])
                 {
                     gameObject.GetComponent<MeshRenderer>().sortingOrder = respawns[i].transform.GetSiblingIndex();
                 }
