@@ -17,12 +17,12 @@ public class endTolst : MonoBehaviour {
 		
 	}
 
-	public void klop(){
+	public void ResetUndoGate(){
 		butti=0;
 	}	
 	void Update () {
 		if(Input.GetMouseButtonUp(0)){
-				klop();
+				ResetUndoGate();
 		}
 	}
 	
@@ -49,9 +49,9 @@ public class endTolst : MonoBehaviour {
 			for (int i=0;i<relict.GetComponent<myLine>().norma.GetComponent<normal>().selector.GetComponent<addsel>().selectedUnits.Count;i++){
 				relict.GetComponent<myLine>().norma.GetComponent<normal>().selector.GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().endWidth=blend.value;
 			}
-			GameObject[] respawns = GameObject.FindGameObjectsWithTag("dog");
-			foreach (GameObject respawn in respawns){
-				respawn.GetComponent<LineRenderer>().endWidth = blend.value;
+			GameObject[] dogLines = GameObject.FindGameObjectsWithTag("dog");
+			foreach (GameObject dogLine in dogLines){
+				dogLine.GetComponent<LineRenderer>().endWidth = blend.value;
 			}
 		}
 	}

@@ -12,7 +12,7 @@ public class startTolst : MonoBehaviour
     /// <summary>
     /// butti gates undo recording; it resets on mouse release so one drag records one undo entry.
     /// </summary>
-    public void klop()
+    public void ResetUndoGate()
     {
         butti = 0;
     }
@@ -20,7 +20,7 @@ public class startTolst : MonoBehaviour
     {
         if (Input.GetMouseButtonUp(0))
         {
-            klop();
+            ResetUndoGate();
         }
     }
     /// <summary>
@@ -49,10 +49,10 @@ public class startTolst : MonoBehaviour
             {
                 relict.GetComponent<myLine>().norma.GetComponent<normal>().selector.GetComponent<addsel>().selectedUnits[q].GetComponent<LineRenderer>().startWidth = blend.value;
             }
-            GameObject[] pidori = GameObject.FindGameObjectsWithTag("dog");
-            for (int g = 0; g < pidori.Length; g++)
+            GameObject[] dogLines = GameObject.FindGameObjectsWithTag("dog");
+            for (int g = 0; g < dogLines.Length; g++)
             {
-                pidori[g].GetComponent<LineRenderer>().startWidth = blend.value;
+                dogLines[g].GetComponent<LineRenderer>().startWidth = blend.value;
             }
         }
     }
