@@ -80,9 +80,7 @@ public class megazal : MonoBehaviour
                     // alpha.
                     tra = relict.GetComponent<LineRenderer>().startColor;
                     tra.a = blend.value;
-                    Color mynew = col.gameObject.GetComponent<MeshRenderer>().material.color;
-                    mynew = tra;
-                    col.gameObject.GetComponent<MeshRenderer>().material.color = mynew;
+                    col.gameObject.GetComponent<MeshRenderer>().material.color = tra;
                 }
             }
             else
@@ -149,7 +147,7 @@ public class megazal : MonoBehaviour
             // Zal entry, which MyPosInList later matches against.
             WeAre.Sort(new sort());
             vertices2D.Clear();            
-            List<Vector2> __myL = new List<Vector2>(); cam.GetComponent<normal>().Zal.Add(__myL);               
+            cam.GetComponent<normal>().Zal.Add(new List<Vector2>());               
             for (int bb = 0; bb < WeAre.Count; bb++)
             {
                 vertices2D.Add(WeAre[bb].GetComponent<LineRenderer>().GetPosition(WeAre[bb].GetComponent<LineRenderer>().positionCount-1));
@@ -353,8 +351,7 @@ public class megazal : MonoBehaviour
             // The sum of two Random.Range(0, 9900000) calls, giving 0 to 19,799,998. It is not
             // checked against existing names.
             int randomNumber = Random.Range(0, 9900000) + Random.Range(0, 9900000);
-            string dolshe = "fill-" + randomNumber.ToString();
-            Zname = dolshe;
+            Zname = "fill-" + randomNumber.ToString();
             go.GetComponent<mama>().myname = Zname;
             cam.GetComponent<normal>().Zname.Add(Zname);
             cam.GetComponent<normal>().Zobj.Add(go.gameObject);

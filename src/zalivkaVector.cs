@@ -42,9 +42,8 @@ public class zalivkaVector : MonoBehaviour
 		// lowest segment.
 		clicked.GetComponent<VectorPartDrag>().WeAre.Sort(new sort());
 		vertices2D.Clear();
-		List<Vector2> stor = new List<Vector2>();
 			// New Zal entry that gets the same points as vertices2D, in the same order.
-			cam.GetComponent<normal>().Zal.Add(stor);
+			cam.GetComponent<normal>().Zal.Add(new List<Vector2>());
 				for(int i = 0; i < clicked.GetComponent<VectorPartDrag>().WeAre.Count;i++)
 				{
 			// Each segment adds its last point and then the one before it. Two segments therefore
@@ -201,8 +200,7 @@ public class zalivkaVector : MonoBehaviour
 	
 			// Zpos, Zrot, Zblend and Zlev are appended alongside Zal, so the same index refers to
 			// the same fill in each list.
-			Vector2 pivPos = new Vector2(pivotPos.x,pivotPos.y);
-			cam.GetComponent<normal>().Zpos.Add(pivPos);
+			cam.GetComponent<normal>().Zpos.Add(new Vector2(pivotPos.x,pivotPos.y));
 			cam.GetComponent<normal>().Zrot.Add(0f);
 			cam.GetComponent<normal>().Zblend.Add(go.GetComponent<MeshRenderer>().material.color.a);
 			go.transform.position = pivotPos;
@@ -244,8 +242,7 @@ public class zalivkaVector : MonoBehaviour
 				
 			if(pookie == 0)
 		{
-			List<Vector2> ste = new List<Vector2>();
-			cam.GetComponent<normal>().Zal.Add(ste);
+			cam.GetComponent<normal>().Zal.Add(new List<Vector2>());
 			for (int i = 0; i < zomb.GetComponent<addsel>().selectedUnits.Count; i++)
 			{
 				Vector2 lastPoint = zomb.GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().GetPosition(zomb.GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().positionCount - 1);
