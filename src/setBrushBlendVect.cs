@@ -33,7 +33,7 @@ public class setBrushBlendVect : MonoBehaviour
         blendTek = switcherBS / 10f;
         // Color takes 0-1 floats, so 255 is clamped to white; only alpha varies.
         bSize.gameObject.GetComponent<Image>().color = new Color(255, 255, 255, blendTek); ;
-        textSize = (int)(switcherBS * 10);
+        textSize = switcherBS * 10;
 
         bstext.gameObject.GetComponent<Text>().text = textSize.ToString() + "%";
         blendo.value = switcherBS / 10f;
@@ -48,8 +48,7 @@ public class setBrushBlendVect : MonoBehaviour
     public void changeFromSlider()
     {
         bSize.gameObject.GetComponent<Image>().color = new Color(255, 255, 255, blendo.value);
-        double rr = Math.Round(blendo.value, 1);
-        textSize = (int)(rr * 100d);
+        textSize = (int)(Math.Round(blendo.value, 1) * 100d);
         bstext.gameObject.GetComponent<Text>().text = textSize.ToString() + "%";
         switcherBS = (int)(textSize / 10f);
     }

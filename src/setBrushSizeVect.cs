@@ -20,8 +20,7 @@ public class setBrushSizeVect : MonoBehaviour
     void Start()
     {
         maxTolst = tolstost.maxValue;
-        double rr = Math.Round(tolstost.value, 1);
-        switcherBS = (int)(rr * 10);
+        switcherBS = (int)(Math.Round(tolstost.value, 1) * 10);
         // Start omits the +0.05 offset that kakasha and toto add, so the initial preview is
         // slightly smaller.
         plavFloat = 40 * tolstost.value / maxTolst / 30;
@@ -72,7 +71,6 @@ public class setBrushSizeVect : MonoBehaviour
             textTemp = "0.1";
         }
         bstext.gameObject.GetComponent<Text>().text = textTemp;
-        double yj = Math.Round(tolstost.value, 1);
-        switcherBS = (int)(yj * 10);
+        switcherBS = (int)(Math.Round(tolstost.value, 1) * 10);
     }
 }
