@@ -216,14 +216,14 @@ public class megazal : MonoBehaviour
             }             
             // The collider is added while the object is still at its creation position. It moves
             // to the centroid after the outline is built.
-            Vector3 pl = go.transform.position;
+            Vector3 creationPos = go.transform.position;
             var polygonCollider2D = go.AddComponent<PolygonCollider2D>();
              go.transform.position = centroid;
             // If the ray hits nothing, the fill is discarded: the line is hidden, the zalupitta
             // marker is parked, and the object is destroyed before anything is recorded.
             if ((Physics2D.Raycast((Vector2)cam.GetComponent<Camera>().ScreenToWorldPoint(Input.mousePosition), Vector3.forward)))
             {
-                go.transform.position = pl; 
+                go.transform.position = creationPos; 
             }
             else
             {

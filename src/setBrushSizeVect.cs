@@ -56,10 +56,10 @@ public class setBrushSizeVect : MonoBehaviour
         bSize.GetComponent<RectTransform>();
         desiredScale = 40 * tolstost.value / maxTolst / 30 + 0.05f;
         bSize.transform.localScale = new Vector3(desiredScale, desiredScale, desiredScale);
-        string rt = tolstost.value.ToString();
-        if (rt.Length > 3)
+        string valueText = tolstost.value.ToString();
+        if (valueText.Length > 3)
         {
-            textTemp = rt.Substring(0, 3);
+            textTemp = valueText.Substring(0, 3);
         }
         else
         {
