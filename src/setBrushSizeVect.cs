@@ -20,8 +20,7 @@ public class setBrushSizeVect : MonoBehaviour
     void Start()
     {
         maxTolst = tolstost.maxValue;
-        double rr = Math.Round(tolstost.value, 1);
-        switcherBS = (int)(rr * 10);
+        switcherBS = (int)(Math.Round(tolstost.value, 1) * 10);
         // Start omits the +0.05 offset that kakasha and toto add, so the initial preview is
         // slightly smaller.
         plavFloat = 40 * tolstost.value / maxTolst / 30;
@@ -57,10 +56,10 @@ public class setBrushSizeVect : MonoBehaviour
         bSize.GetComponent<RectTransform>();
         desiredScale = 40 * tolstost.value / maxTolst / 30 + 0.05f;
         bSize.transform.localScale = new Vector3(desiredScale, desiredScale, desiredScale);
-        string rt = tolstost.value.ToString();
-        if (rt.Length > 3)
+        string valueText = tolstost.value.ToString();
+        if (valueText.Length > 3)
         {
-            textTemp = rt.Substring(0, 3);
+            textTemp = valueText.Substring(0, 3);
         }
         else
         {
@@ -72,7 +71,6 @@ public class setBrushSizeVect : MonoBehaviour
             textTemp = "0.1";
         }
         bstext.gameObject.GetComponent<Text>().text = textTemp;
-        double yj = Math.Round(tolstost.value, 1);
-        switcherBS = (int)(yj * 10);
+        switcherBS = (int)(Math.Round(tolstost.value, 1) * 10);
     }
 }

@@ -33,7 +33,7 @@ public class zalivkaVector : MonoBehaviour
 		/// </summary>
 		public void kaka()
 		{
-			int ey = 0;
+			int closeLoop = 0;
 			// A single segment cannot enclose an area, so nothing happens with fewer than two.
 			if (clicked.GetComponent<VectorPartDrag>().WeAre.Count > 1)
 			{
@@ -42,9 +42,8 @@ public class zalivkaVector : MonoBehaviour
 		// lowest segment.
 		clicked.GetComponent<VectorPartDrag>().WeAre.Sort(new sort());
 		vertices2D.Clear();
-		List<Vector2> stor = new List<Vector2>();
 			// New Zal entry that gets the same points as vertices2D, in the same order.
-			cam.GetComponent<normal>().Zal.Add(stor);
+			cam.GetComponent<normal>().Zal.Add(new List<Vector2>());
 				for(int i = 0; i < clicked.GetComponent<VectorPartDrag>().WeAre.Count;i++)
 				{
 			// Each segment adds its last point and then the one before it. Two segments therefore
@@ -70,8 +69,8 @@ public class zalivkaVector : MonoBehaviour
                          pivotPos /= array.Length;
                          // move to center
                          for (int i = 0; i < array.Length; i++) array[i] -= pivotPos;
-                          // ey is always 0 here, so only the front face (side 1) is built.
-                          int side = ey != 0 ? 2 : 1;
+                          // closeLoop is always 0 here, so only the front face (side 1) is built.
+                          int side = closeLoop != 0 ? 2 : 1;
                          using (VertexHelper vh = new VertexHelper())
                            {
                             go.GetComponent<mama>().vh = vh;
@@ -101,17 +100,17 @@ public class zalivkaVector : MonoBehaviour
                 go.AddComponent<PolygonCollider2D>();
                 mesh.RecalculateBounds();
                 mesh.RecalculateNormals();
-                MeshFilter new_mesh= go.AddComponent<MeshFilter>();
-                new_mesh.mesh = mesh;
+                MeshFilter meshFilter= go.AddComponent<MeshFilter>();
+                meshFilter.mesh = mesh;
                 go.AddComponent<MeshRenderer>();
 		 go.GetComponent<MeshRenderer>().material = mat;
 		 // randColor 1 recolours the template line with random RGB and alpha from the blander
 		 // slider. The fill always takes the line's start colour.
 		 if( cam.GetComponent<normal>().randColor == 1)
 		 {
-				Color Amigo = new Color( UnityEngine.Random.Range(0f,1f),UnityEngine.Random.Range(0f,1f),UnityEngine.Random.Range(0f,1f), cam.GetComponent<normal>().blander.value);
-				Color Amigo2 = new Color(UnityEngine.Random.Range(0f, 1f), UnityEngine.Random.Range(0f, 1f), UnityEngine.Random.Range(0f, 1f), cam.GetComponent<normal>().blander.value);
-                cam.GetComponent<normal>().line.GetComponent<LineRenderer>().SetColors(Amigo, Amigo2);
+				Color randomStart = new Color( UnityEngine.Random.Range(0f,1f),UnityEngine.Random.Range(0f,1f),UnityEngine.Random.Range(0f,1f), cam.GetComponent<normal>().blander.value);
+				Color randomEnd = new Color(UnityEngine.Random.Range(0f, 1f), UnityEngine.Random.Range(0f, 1f), UnityEngine.Random.Range(0f, 1f), cam.GetComponent<normal>().blander.value);
+                cam.GetComponent<normal>().line.GetComponent<LineRenderer>().SetColors(randomStart, randomEnd);
 		 }
 		 go.GetComponent<MeshRenderer>().material.color = cam.GetComponent<normal>().line.GetComponent<LineRenderer>().startColor;
 			cam.GetComponent<normal>().zalCol.Add(cam.GetComponent<normal>().line.GetComponent<LineRenderer>().startColor);
@@ -192,7 +191,7 @@ public class zalivkaVector : MonoBehaviour
         // set mesh
         Mesh newMesh = pCollider.CreateMesh(true, true);
         // The fan mesh is replaced by the mesh built from the collider paths.
-        new_mesh.mesh = newMesh;
+        meshFilter.mesh = newMesh;
         Destroy(mesh);
 			
 			 
@@ -201,8 +200,7 @@ public class zalivkaVector : MonoBehaviour
 	
 			// Zpos, Zrot, Zblend and Zlev are appended alongside Zal, so the same index refers to
 			// the same fill in each list.
-			Vector2 pivPos = new Vector2(pivotPos.x,pivotPos.y);
-			cam.GetComponent<normal>().Zpos.Add(pivPos);
+			cam.GetComponent<normal>().Zpos.Add(new Vector2(pivotPos.x,pivotPos.y));
 			cam.GetComponent<normal>().Zrot.Add(0f);
 			cam.GetComponent<normal>().Zblend.Add(go.GetComponent<MeshRenderer>().material.color.a);
 			go.transform.position = pivotPos;
@@ -244,15 +242,14 @@ public class zalivkaVector : MonoBehaviour
 				
 			if(pookie == 0)
 		{
-			List<Vector2> ste = new List<Vector2>();
-			cam.GetComponent<normal>().Zal.Add(ste);
+			cam.GetComponent<normal>().Zal.Add(new List<Vector2>());
 			for (int i = 0; i < zomb.GetComponent<addsel>().selectedUnits.Count; i++)
 			{
-				Vector2 poposss = zomb.GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().GetPosition(zomb.GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().positionCount - 1);
-				Vector2 poposss2 = zomb.GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().GetPosition(zomb.GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().positionCount - 2);
+				Vector2 lastPoint = zomb.GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().GetPosition(zomb.GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().positionCount - 1);
+				Vector2 prevPoint = zomb.GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().GetPosition(zomb.GetComponent<addsel>().selectedUnits[i].GetComponent<LineRenderer>().positionCount - 2);
 					
-					cam.GetComponent<normal>().Zal[cam.GetComponent<normal>().Zal.Count-1].Add(poposss);
-					cam.GetComponent<normal>().Zal[cam.GetComponent<normal>().Zal.Count-1].Add(poposss2);
+					cam.GetComponent<normal>().Zal[cam.GetComponent<normal>().Zal.Count-1].Add(lastPoint);
+					cam.GetComponent<normal>().Zal[cam.GetComponent<normal>().Zal.Count-1].Add(prevPoint);
 			}
 		}
 		   }
