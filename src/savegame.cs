@@ -433,12 +433,12 @@ gryszha.SetActive(true);
 	/// Parses "RGBA(r, g, b, a)" as made by Color.ToString; the first 5 characters and the final
 	/// ')' are dropped.
 	/// </summary>
-	void StringToQuaternion(string sQuaternion){
+	void StringToColor(string colorText){
 		//*** remove the "RGBA(" prefix and ")"
-		sQuaternion = sQuaternion.Substring(5, sQuaternion.Length-6);
+		colorText = colorText.Substring(5, colorText.Length-6);
 		
 		//*** pass Color values in string array
-		string[] sArray = sQuaternion.Split(',');
+		string[] sArray = colorText.Split(',');
 		
 		//*** store converted Color values
 		tr = new Color(float.Parse(sArray[0]), 
@@ -591,7 +591,7 @@ gryszha.SetActive(true);
 		
 		// Parses the last stroke's end colour; bu holds the colour from the last enabled line, if any.
 		if (bu != ""){
-		StringToQuaternion (bu);
+		StringToColor (bu);
 		}
 
 		File.WriteAllText (Application.persistentDataPath + "/" + wn +"-"+ dobava + "gad-"+ keyNum, gad);
