@@ -60,9 +60,9 @@ public class PinchAndZoom : MonoBehaviour
         // again each frame.
         Zoom(scroll, MouseZoomSpeed);
         if (cam.fieldOfView < ZoomMinBound)
-            cam.fieldOfView = 0.1f;
+            cam.fieldOfView = ZoomMinBound;
         else if (cam.fieldOfView > ZoomMaxBound)
-            cam.fieldOfView = 179.9f;
+            cam.fieldOfView = ZoomMaxBound;
         // The marker scale is proportional to orthographicSize, which keeps the markers a constant
         // size on screen. For example, at size 8 they are at scale 1.
         cam.GetComponent<normal>().poki1.transform.localScale = new Vector3(cam.orthographicSize / 8f, cam.orthographicSize / 8f, 7);
