@@ -306,7 +306,7 @@ kpidr+=1;
 						{
 								
 								
-								Vector2 k1 = (Vector2) (cam.GetComponent<normal>().Zal[j][k]); 
+								Vector2 k1 = cam.GetComponent<normal>().Zal[j][k]; 
 								
 								
 								zal = zal + "("+k1.x.ToString()+"," + k1.y.ToString() + ")" + zptga;
@@ -548,7 +548,7 @@ gryszha.SetActive(true);
 										zptga =   "";
 								}
 								
-								Vector2 k1 = (Vector2) (cam.GetComponent<normal>().Zal[j][k]); 
+								Vector2 k1 = cam.GetComponent<normal>().Zal[j][k]; 
 								
 								
 								zal = zal + "("+k1.x.ToString()+"," + k1.y.ToString() + ")" + zptga;
