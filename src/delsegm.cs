@@ -23,16 +23,16 @@ public class delsegm : MonoBehaviour
         String saves = PlayerPrefs.GetString("cartoons2","");
       // An empty list leaves nothing to remove and no scene change.
       if(saves.Length >0){
-        String[] ebaat=saves.Split(',');
+        String[] entries=saves.Split(',');
     String word="";
-    String a = ",";
-    for (int i = 0; i < ebaat.Length; i++) {
+    String separator = ",";
+    for (int i = 0; i < entries.Length; i++) {
         // Never true, since i stays below the length; every kept entry gets a trailing comma.
-        if(i== ebaat.Length){a="";}
+        if(i== entries.Length){separator="";}
         // Also drops entries of one character or less, such as the empty ones left by trailing
         // commas.
-        if(ebaat[i] != gnida && ebaat[i].Length>1){
-            word += ebaat[i]+a;
+        if(entries[i] != gnida && entries[i].Length>1){
+            word += entries[i]+separator;
         }
     }
     PlayerPrefs.SetString("cartoons2",word);

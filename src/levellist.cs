@@ -21,16 +21,16 @@ public class levellist : MonoBehaviour
 		// A stored list of one character or less counts as empty and shows no rows.
 		if (levels.Length > 1)
 		{
-			string[] masda = levels.Split(char.Parse(","));
+			string[] cartoons = levels.Split(char.Parse(","));
 			int py = -200;
-			int bashLevels;
+			int i;
 			RectTransform trf = GetComponent<RectTransform>();
 			// Height counts every comma-separated entry, including skipped ones. "ab,cd," splits
 			// into 3 entries, which gives 360 units for two rows.
-			trf.sizeDelta = new Vector2(trf.sizeDelta.x, 120 * masda.Length);
-			for (bashLevels = (masda.Length - 1); bashLevels > -1; bashLevels--)
+			trf.sizeDelta = new Vector2(trf.sizeDelta.x, 120 * cartoons.Length);
+			for (i = (cartoons.Length - 1); i > -1; i--)
 			{
-				if (masda[bashLevels].Length > 1)
+				if (cartoons[i].Length > 1)
 				{
 					Vector3 position = new Vector3(trf.position.x, trf.position.y - py, trf.position.z);
 
@@ -40,14 +40,14 @@ public class levellist : MonoBehaviour
 					clonelo.transform.SetParent(gameObject.transform);
 					clonelo.transform.localScale = new Vector3(1, 1, 1);
 
-					clonelo.GetComponent<ret>().tak = masda[bashLevels];
+					clonelo.GetComponent<ret>().tak = cartoons[i];
 
-					string zx = PlayerPrefs.GetString(masda[bashLevels] + "|-capt|1", "");
+					string zx = PlayerPrefs.GetString(cartoons[i] + "|-capt|1", "");
 
 
 					// The thumbnail is frame 1's capture: entry "ab" reads "ab--capt-1", and
 					// without that file the row keeps its prefab image.
-					string nameK = masda[bashLevels] + "--capt-1";
+					string nameK = cartoons[i] + "--capt-1";
 					if (System.IO.File.Exists(Application.persistentDataPath + "/" + nameK))
 					{
 						byte[] fileData;
