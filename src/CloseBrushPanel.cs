@@ -11,13 +11,13 @@ public class CloseBrushPanel : MonoBehaviour
     /// when no active object has the tag.
     /// </summary>
     public void VzhopuGoogleEbat3(){
-    GameObject ba5a = GameObject.FindGameObjectWithTag("brushhPan");
-    if(ba5a!=null)
-    ba5a.SetActive(false);
+    GameObject panel = GameObject.FindGameObjectWithTag("brushhPan");
+    if(panel!=null)
+    panel.SetActive(false);
     
-    GameObject ba5a2 = GameObject.FindGameObjectWithTag("ButtOnOfBrushPan");
-    if(ba5a2!=null)
-    ba5a2.GetComponent<hideshowlinessett>().numero2 = 1;
+    GameObject panelButton = GameObject.FindGameObjectWithTag("ButtOnOfBrushPan");
+    if(panelButton!=null)
+    panelButton.GetComponent<hideshowlinessett>().numero2 = 1;
     
     }
 }

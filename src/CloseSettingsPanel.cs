@@ -11,13 +11,13 @@ public class CloseSettingsPanel : MonoBehaviour
     /// tag is not found.
     /// </summary>
     public void VzhopuGoogleEbat2(){
-    GameObject ba5a = GameObject.FindGameObjectWithTag("settingsPan");
-    if(ba5a!=null)
-    ba5a.SetActive(false);
+    GameObject panel = GameObject.FindGameObjectWithTag("settingsPan");
+    if(panel!=null)
+    panel.SetActive(false);
     
-     GameObject ba5a2 = GameObject.FindGameObjectWithTag("ButtOnOfSetPan");
-    if(ba5a2!=null)
-    ba5a2.GetComponent<hideshowbut>().numero = 1;
+     GameObject panelButton = GameObject.FindGameObjectWithTag("ButtOnOfSetPan");
+    if(panelButton!=null)
+    panelButton.GetComponent<hideshowbut>().numero = 1;
     
     }
 }
