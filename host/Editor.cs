@@ -198,7 +198,7 @@ namespace Host
             var guard = autoFrame.gameObject.With<ofif>(o => o.cam = cam);
             autoFrame.onValueChanged.AddListener(_ => guard.tobik());
             var correct = Make.Toggle("CorrectToggle", settingsPanel, false);
-            // The settings button starts first: its setspeed.s() runs before setspeed knows the cartoon
+            // The settings button starts first: its setspeed.LoadSpeed() runs before setspeed knows the cartoon
             // and it hides the panel, so setspeed's own Start, when the panel opens, restores the saved
             // speed instead of storing 6 over it.
             var settings = Make.Button<hideshowbut>("SettingsButton", panels, h => h.SasakaHujaka, "ButtOnOfSetPan");

@@ -19,7 +19,7 @@ public class hideshowbut : MonoBehaviour
     {
         // Starting at 1 with scV hidden makes the first SasakaHujaka call show it.
         numero = 1;
-        slder.GetComponent<setspeed>().s();
+        slder.GetComponent<setspeed>().LoadSpeed();
         scV.SetActive(false);
     }
 

@@ -10,13 +10,13 @@ public class setspeed : MonoBehaviour
     void Start()
     {
         wn = PlayerPrefs.GetString("WorldName");
-        s();
+        LoadSpeed();
         }
     public void shkura(){
         PlayerPrefs.SetString(wn+"-speed", speed.value.ToString());
         
     }
-    public void s(){
+    public void LoadSpeed(){
         speed.value=6;
         // Without a stored value the default 6 stays.
         if(PlayerPrefs.GetString(wn+"-speed").Length>0){
