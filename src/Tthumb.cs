@@ -15,7 +15,7 @@ public class Tthumb : MonoBehaviour
   }
 
   /// <summary>
-  /// Once soap is above 0, azhab runs when the count reaches 15. setframe skips the wait.
+  /// Once soap is above 0, OpenDraft runs when the count reaches 15. setframe skips the wait.
   /// </summary>
   void Update ()
   {
@@ -23,14 +23,14 @@ public class Tthumb : MonoBehaviour
 			soap++;
 			if ( soap == 15 ) {
 				soap = 0;
-				azhab();
+				OpenDraft();
 			}
 		}
 	}
 	/// <summary>
 	/// Clears kvadroV and sets Tthumba to 1 before clearing the frame and moving to num.
 	/// </summary>
-	public  void azhab(){
+	public  void OpenDraft(){
     cam.GetComponent<normal>().kvadroV.Clear();
     cam.GetComponent<normal>().Tthumba = 1;
     cam.GetComponent<normal>().keyNum = num;
@@ -42,6 +42,6 @@ public class Tthumb : MonoBehaviour
 
   public void setframe() {
     soap = 0;
-    azhab();
+    OpenDraft();
   }
 }

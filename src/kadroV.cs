@@ -40,7 +40,7 @@ public class kadroV : MonoBehaviour
     void Update()
     {
 		// soap is a frame countdown. Set to 1 after an autosave, it reaches 15 after 14 Update
-		// calls. kito 1 then runs azhab, kito 0 runs zhaba, and other values do nothing.
+		// calls. kito 1 then runs ShowClipartDrafts, kito 0 runs ShowFrames, and other values do nothing.
 		if (soap > 0)
 		{
 			soap += 1;
@@ -49,17 +49,17 @@ public class kadroV : MonoBehaviour
 				soap = 0;
 				if (kito == 1)
 				{
-					azhab();
+					ShowClipartDrafts();
 				}
 				if (kito == 0)
 				{
-					zhaba();
+					ShowFrames();
 				}
 			}
 		}
     }
 
-    public void azhab()
+    public void ShowClipartDrafts()
     {
         icono.GetComponent<Image>().color = new Color32(91, 255, 0, 255);
 		iconoB.GetComponent<Image>().color = new Color32(255, 255, 255, 255);
@@ -69,7 +69,7 @@ public class kadroV : MonoBehaviour
         stopBtn.SetActive(false);
         AddFrameBtn.SetActive(false);
         playBtn.SetActive(false);
-        // The frame number is stored in the pio of Vrsk's kadroV, while zhaba restores from this
+        // The frame number is stored in the pio of Vrsk's kadroV, while ShowFrames restores from this
         // instance's pio.
         Vrsk.GetComponent<kadroV>().pio = cam.GetComponent<normal>().keyNum;
 		kadrovka.SetActive(false);
@@ -84,7 +84,7 @@ public class kadroV : MonoBehaviour
         cam.GetComponent<normal>().PrintFrame();
     }
 
-    public void zhaba()
+    public void ShowFrames()
     {
         icono.GetComponent<Image>().color = new Color32(255, 255, 255, 255);		
 		iconoB.GetComponent<Image>().color = new Color32(255, 255, 255, 255);
@@ -138,17 +138,17 @@ public class kadroV : MonoBehaviour
 					} else
 					{
 						soap = 0;
-						azhab();
+						ShowClipartDrafts();
 					}
 				} else
 				{
 					soap = 0;
-					azhab();
+					ShowClipartDrafts();
 				}
 			} else
 			{
 				soap = 0;
-				azhab();
+				ShowClipartDrafts();
 			}
 		}
 		if (kito == 0)
@@ -164,18 +164,18 @@ public class kadroV : MonoBehaviour
 					} else
 					{
 						soap = 0;
-						zhaba();
+						ShowFrames();
 					}
 					kadrovka.SetActive(true);
 				} else
 				{
 					soap = 0;
-					zhaba();
+					ShowFrames();
 				}
 			} else
 			{
 				soap = 0;
-				zhaba();
+				ShowFrames();
 			}
 		}
 	}

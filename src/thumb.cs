@@ -24,17 +24,17 @@ using System.IO;
   void Update ()
   {
 		// After an autosave, soap counts up once per Update from 1 and reaches 15 fourteen frames
-		// later; only then does a() replace the frame.
+		// later; only then does OpenFrame() replace the frame.
 		if (soap > 0) {
 			soap++;
 			if ( soap == 15 ) {
-				a();
+				OpenFrame();
 				soap = 0;
 			}
 		}
 	}
 
-	public  void a() {
+	public  void OpenFrame() {
     cam.GetComponent<normal>().Tthumba = 0;
     cam.GetComponent<normal>().keyNum = num;
     cam.GetComponent<normal>().io = num;
@@ -74,13 +74,13 @@ using System.IO;
       else
       {
         soap = 0;
-        a();
+        OpenFrame();
       }
     }
     else
     {
       soap = 0;
-      a();
+      OpenFrame();
     }
   }
 }
