@@ -23,12 +23,12 @@ public class gogogo : MonoBehaviour {
 			soap++;
 			if(soap==15){
 				soap=0;
-				azhab();
+				GoToScene();
 			}
 		}
 	}
 	
-	public void azhab(){
+	public void GoToScene(){
 		// When target is 1, alertSplash is shown instead of loading scene bu.
 		if (cam.GetComponent<normal>().target==1){
 			alertSplash.SetActive(true);
@@ -48,15 +48,15 @@ public class gogogo : MonoBehaviour {
 					soap=1;
 				}else{
 					soap=0;
-					azhab();
+					GoToScene();
 				}
 			} else{
 				soap=0;
-				azhab();
+				GoToScene();
 			}
 		}else{
 			soap=0;
-			azhab();
+			GoToScene();
 		}
 	}
 }
