@@ -15,8 +15,8 @@ public class generateRandomName : MonoBehaviour {
 	}
 	public void randomTitle(){
 		// Each draw is 0 to 9899999, so the sum is 0 to 19799998 and names can repeat.
-		int ert=Random.Range(0, 9900000)+Random.Range(0, 9900000);
-		this.targetText.text="Cartoon-"+ert;
+		int number=Random.Range(0, 9900000)+Random.Range(0, 9900000);
+		this.targetText.text="Cartoon-"+number;
 	}
 	
 

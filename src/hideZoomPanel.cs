@@ -22,8 +22,8 @@ public class hideZoomPanel : MonoBehaviour
     /// </summary>
     public void pupuh()
     {
-        string nfs = SystemInfo.operatingSystem;
-        if ((nfs.Contains("iPhone")) || (nfs.Contains("iPad")) || (nfs.Contains("Android")))
+        string os = SystemInfo.operatingSystem;
+        if ((os.Contains("iPhone")) || (os.Contains("iPad")) || (os.Contains("Android")))
         {
             zoomIn.SetActive(true);
             zoomOut.SetActive(true);

@@ -42,7 +42,7 @@ public class levellist : MonoBehaviour
 
 					clonelo.GetComponent<ret>().tak = cartoons[i];
 
-					string zx = PlayerPrefs.GetString(cartoons[i] + "|-capt|1", "");
+					string storedCapture = PlayerPrefs.GetString(cartoons[i] + "|-capt|1", "");
 
 
 					// The thumbnail is frame 1's capture: entry "ab" reads "ab--capt-1", and

@@ -12,9 +12,9 @@ public class myImg : MonoBehaviour
     {
         // The current world's name prefixes the caption file name, so each world keeps its own
         // captions per thumbnail slot.
-        string s = PlayerPrefs.GetString("WorldName", "");
-        string ss = PlayerPrefs.GetString(s+"|-capt|" + but.GetComponent<thumb>().num, "");
-        string path = s+"--capt-" + but.GetComponent<thumb>().num;
+        string worldName = PlayerPrefs.GetString("WorldName", "");
+        string storedCapture = PlayerPrefs.GetString(worldName+"|-capt|" + but.GetComponent<thumb>().num, "");
+        string path = worldName+"--capt-" + but.GetComponent<thumb>().num;
         // A missing file leaves the texture already on the RawImage untouched.
         if (System.IO.File.Exists(Application.persistentDataPath + "/" + path))
         {

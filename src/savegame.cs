@@ -74,13 +74,13 @@ if (cam.GetComponent<normal>().Tthumba ==  1){dobava="T";wn="clipart";}
 
 pidr =  1;
 prewG.SetActive(false);
-string dba = PlayerPrefs.GetString("WorldName")+"-"+dobava+"-screen-"+cam.GetComponent<normal>().keyNum;
+string screenFile = PlayerPrefs.GetString("WorldName")+"-"+dobava+"-screen-"+cam.GetComponent<normal>().keyNum;
 
 
-if(System.IO.File.Exists(Application.persistentDataPath+"/"+dba)){
+if(System.IO.File.Exists(Application.persistentDataPath+"/"+screenFile)){
 				cam.GetComponent<Paint>().aa();
 				cam.GetComponent<normal>().webcam.SetActive(true);
-				cam.GetComponent<normal>().byterz = System.IO.File.ReadAllBytes(Application.persistentDataPath+"/"+dba);
+				cam.GetComponent<normal>().byterz = System.IO.File.ReadAllBytes(Application.persistentDataPath+"/"+screenFile);
 				cam.GetComponent<normal>().load_s01_texturea.LoadImage(cam.GetComponent<normal>().byterz);	
  				cam.GetComponent<normal>().webcam.GetComponent<Renderer>().material.mainTexture = cam.GetComponent<normal>().load_s01_texturea;
 

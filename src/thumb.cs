@@ -45,19 +45,19 @@ using System.IO;
     poiner.GetComponent<kadroV>().pio = num;
     // The tagged button is enabled only when a file named like "<WorldName>--screen-<keyNum>"
     // exists in persistentDataPath.
-    GameObject btt = GameObject.FindGameObjectWithTag("vgavno");
+    GameObject clearBackgroundButton = GameObject.FindGameObjectWithTag("vgavno");
     cam.GetComponent<Paint>().treset = 1;
     cam.GetComponent<Paint>().bb();
     cam.GetComponent<Paint>().tex = null;
     cam.GetComponent<Paint>().baa();
 
-    if (btt != null)
+    if (clearBackgroundButton != null)
     {
-      btt.GetComponent<UnityEngine.UI.Button>().interactable = false;
-      string maddr = PlayerPrefs.GetString("WorldName") + "--screen-" + cam.GetComponent<normal>().keyNum.ToString();
-      if (File.Exists(Application.persistentDataPath + "/" + maddr))
+      clearBackgroundButton.GetComponent<UnityEngine.UI.Button>().interactable = false;
+      string screenFile = PlayerPrefs.GetString("WorldName") + "--screen-" + cam.GetComponent<normal>().keyNum.ToString();
+      if (File.Exists(Application.persistentDataPath + "/" + screenFile))
       {
-        btt.GetComponent<UnityEngine.UI.Button>().interactable = true;
+        clearBackgroundButton.GetComponent<UnityEngine.UI.Button>().interactable = true;
       }
     }
 	}
