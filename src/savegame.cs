@@ -74,13 +74,13 @@ if (cam.GetComponent<normal>().Tthumba ==  1){dobava="T";wn="clipart";}
 
 pidr =  1;
 prewG.SetActive(false);
-string dba = PlayerPrefs.GetString("WorldName")+"-"+dobava+"-screen-"+cam.GetComponent<normal>().keyNum;
+string screenFile = PlayerPrefs.GetString("WorldName")+"-"+dobava+"-screen-"+cam.GetComponent<normal>().keyNum;
 
 
-if(System.IO.File.Exists(Application.persistentDataPath+"/"+dba)){
+if(System.IO.File.Exists(Application.persistentDataPath+"/"+screenFile)){
 				cam.GetComponent<Paint>().SavePixelLayer();
 				cam.GetComponent<normal>().webcam.SetActive(true);
-				cam.GetComponent<normal>().byterz = System.IO.File.ReadAllBytes(Application.persistentDataPath+"/"+dba);
+				cam.GetComponent<normal>().byterz = System.IO.File.ReadAllBytes(Application.persistentDataPath+"/"+screenFile);
 				cam.GetComponent<normal>().load_s01_texturea.LoadImage(cam.GetComponent<normal>().byterz);	
  				cam.GetComponent<normal>().webcam.GetComponent<Renderer>().material.mainTexture = cam.GetComponent<normal>().load_s01_texturea;
 
@@ -306,7 +306,7 @@ kpidr+=1;
 						{
 								
 								
-								Vector2 k1 = (Vector2) (cam.GetComponent<normal>().Zal[j][k]); 
+								Vector2 k1 = cam.GetComponent<normal>().Zal[j][k]; 
 								
 								
 								zal = zal + "("+k1.x.ToString()+"," + k1.y.ToString() + ")" + zptga;
@@ -433,12 +433,12 @@ gryszha.SetActive(true);
 	/// Parses "RGBA(r, g, b, a)" as made by Color.ToString; the first 5 characters and the final
 	/// ')' are dropped.
 	/// </summary>
-	void StringToQuaternion(string sQuaternion){
+	void StringToColor(string colorText){
 		//*** remove the "RGBA(" prefix and ")"
-		sQuaternion = sQuaternion.Substring(5, sQuaternion.Length-6);
+		colorText = colorText.Substring(5, colorText.Length-6);
 		
 		//*** pass Color values in string array
-		string[] sArray = sQuaternion.Split(',');
+		string[] sArray = colorText.Split(',');
 		
 		//*** store converted Color values
 		tr = new Color(float.Parse(sArray[0]), 
@@ -548,7 +548,7 @@ gryszha.SetActive(true);
 										zptga =   "";
 								}
 								
-								Vector2 k1 = (Vector2) (cam.GetComponent<normal>().Zal[j][k]); 
+								Vector2 k1 = cam.GetComponent<normal>().Zal[j][k]; 
 								
 								
 								zal = zal + "("+k1.x.ToString()+"," + k1.y.ToString() + ")" + zptga;
@@ -591,7 +591,7 @@ gryszha.SetActive(true);
 		
 		// Parses the last stroke's end colour; bu holds the colour from the last enabled line, if any.
 		if (bu != ""){
-		StringToQuaternion (bu);
+		StringToColor (bu);
 		}
 
 		File.WriteAllText (Application.persistentDataPath + "/" + wn +"-"+ dobava + "gad-"+ keyNum, gad);

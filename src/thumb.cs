@@ -24,17 +24,17 @@ using System.IO;
   void Update ()
   {
 		// After an autosave, soap counts up once per Update from 1 and reaches 15 fourteen frames
-		// later; only then does a() replace the frame.
+		// later; only then does OpenFrame() replace the frame.
 		if (soap > 0) {
 			soap++;
 			if ( soap == 15 ) {
-				a();
+				OpenFrame();
 				soap = 0;
 			}
 		}
 	}
 
-	public  void a() {
+	public  void OpenFrame() {
     cam.GetComponent<normal>().Tthumba = 0;
     cam.GetComponent<normal>().keyNum = num;
     cam.GetComponent<normal>().io = num;
@@ -45,19 +45,19 @@ using System.IO;
     poiner.GetComponent<kadroV>().pio = num;
     // The tagged button is enabled only when a file named like "<WorldName>--screen-<keyNum>"
     // exists in persistentDataPath.
-    GameObject btt = GameObject.FindGameObjectWithTag("vgavno");
+    GameObject clearBackgroundButton = GameObject.FindGameObjectWithTag("vgavno");
     cam.GetComponent<Paint>().treset = 1;
     cam.GetComponent<Paint>().ResetStrokePoints();
     cam.GetComponent<Paint>().tex = null;
     cam.GetComponent<Paint>().LoadPixelLayer();
 
-    if (btt != null)
+    if (clearBackgroundButton != null)
     {
-      btt.GetComponent<UnityEngine.UI.Button>().interactable = false;
-      string maddr = PlayerPrefs.GetString("WorldName") + "--screen-" + cam.GetComponent<normal>().keyNum.ToString();
-      if (File.Exists(Application.persistentDataPath + "/" + maddr))
+      clearBackgroundButton.GetComponent<UnityEngine.UI.Button>().interactable = false;
+      string screenFile = PlayerPrefs.GetString("WorldName") + "--screen-" + cam.GetComponent<normal>().keyNum.ToString();
+      if (File.Exists(Application.persistentDataPath + "/" + screenFile))
       {
-        btt.GetComponent<UnityEngine.UI.Button>().interactable = true;
+        clearBackgroundButton.GetComponent<UnityEngine.UI.Button>().interactable = true;
       }
     }
 	}
@@ -74,13 +74,13 @@ using System.IO;
       else
       {
         soap = 0;
-        a();
+        OpenFrame();
       }
     }
     else
     {
       soap = 0;
-      a();
+      OpenFrame();
     }
   }
 }
