@@ -58,7 +58,7 @@ public class PrewSenda : MonoBehaviour
 
 
             capar = wn + "--capt-" + 1.ToString();
-            shluha();
+            ShowCapture();
         }
     }
 
@@ -74,7 +74,7 @@ public class PrewSenda : MonoBehaviour
                 num++;
 
                 capar = wn + "--capt-" + num.ToString();
-                shluha();
+                ShowCapture();
 
             }
         }
@@ -85,7 +85,7 @@ public class PrewSenda : MonoBehaviour
                 num--;
 
                 capar = wn + "--capt-" + num.ToString();
-                shluha();
+                ShowCapture();
             }
         }
         Test.GetComponent<numka>().numa = num;
@@ -95,18 +95,18 @@ public class PrewSenda : MonoBehaviour
     /// Shows the capture and also makes it the preview image that post uploads. A missing file
     /// changes nothing.
     /// </summary>
-    public void shluha()
+    public void ShowCapture()
     {
         if (System.IO.File.Exists(Application.persistentDataPath + "/" + capar))
         {
 
 
             byter = System.IO.File.ReadAllBytes(Application.persistentDataPath + "/" + capar);
-            Texture2D ppop = new Texture2D(1, 1);
-            ppop.LoadImage(byter);
-            Test.texture = ppop;
+            Texture2D capture = new Texture2D(1, 1);
+            capture.LoadImage(byter);
+            Test.texture = capture;
             Destroy(posti.GetComponent<post>().Pbyter);
-            posti.GetComponent<post>().Pbyter = ppop;
+            posti.GetComponent<post>().Pbyter = capture;
 
         }
     }
