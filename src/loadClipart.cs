@@ -50,14 +50,14 @@ public class loadClipart : MonoBehaviour
     void Update()
     {
 		// This is the same countdown as in kadroV. soap set to 1 by dello reaches 15 after 14
-		// frames, and then azhab runs.
+		// frames, and then SearchClipart runs.
 		if (soap > 0)
 		{
 			soap += 1;
 			if (soap == 15)
 			{
 				soap = 0;
-				azhab();
+				SearchClipart();
 			}
 		}
     }
@@ -65,7 +65,7 @@ public class loadClipart : MonoBehaviour
     /// Disables the save and frame controls and destroys the previous search's cards. It then
     /// requests ids for the text in namo.
     /// </summary>
-    public void azhab()
+    public void SearchClipart()
     {
 		icono.GetComponent<Image>().color = new Color32(0, 217, 255, 255);
 		iconoB.GetComponent<Image>().color = new Color32(255, 255, 255, 255);
@@ -101,8 +101,8 @@ public class loadClipart : MonoBehaviour
         StartCoroutine(GetText());
     }
 	/// <summary>
-	/// With autosave on and undo history present, it saves first and azhab runs 14 frames later.
-	/// Otherwise azhab runs at once.
+	/// With autosave on and undo history present, it saves first and SearchClipart runs 14 frames
+	/// later. Otherwise SearchClipart runs at once.
 	/// </summary>
 	public void dello()
 	{
@@ -115,12 +115,12 @@ public class loadClipart : MonoBehaviour
 			} else
 			{
 				soap = 0;
-				azhab();
+				SearchClipart();
 			}
 		} else
 		{
 			soap = 0;
-			azhab();
+			SearchClipart();
 		}
 	}
     IEnumerator top()
@@ -135,7 +135,7 @@ public class loadClipart : MonoBehaviour
 		form.AddField("filter", fltr);
 		UnityWebRequest www = UnityWebRequest.Post(urlo, form);
 		yield return www.SendWebRequest();
-		// On an error nothing is added, so the list stays empty after azhab destroyed the old
+		// On an error nothing is added, so the list stays empty after SearchClipart destroyed the old
 		// cards.
 		if (www.isNetworkError || www.isHttpError)
 		{
@@ -146,27 +146,27 @@ public class loadClipart : MonoBehaviour
 			sapu = new List<string>();
 			// The reply is a comma-separated id list. Empty items are dropped and the order
 			// reversed, so "4,7," gives cards for 7, then 4.
-			string[] masda = levels.Split(","[0]);
-			for (int a = 0; a < masda.Length; a++)
+			string[] ids = levels.Split(","[0]);
+			for (int a = 0; a < ids.Length; a++)
 			{
-				if (masda[a].Length > 0)
+				if (ids[a].Length > 0)
 				{
-					sapu.Add(masda[a]);
+					sapu.Add(ids[a]);
 				}
 			}
 			sapu.Reverse();
 			RectTransform trf = GetComponent<RectTransform>();
-			for (int bashLevels = 0; bashLevels < sapu.Count; bashLevels++)
+			for (int i = 0; i < sapu.Count; i++)
 			{
-				if (sapu[bashLevels].Length > 0)
+				if (sapu[i].Length > 0)
 				{
 					clonelo = Instantiate(lvl.gameObject);
 					clonelo.transform.SetParent(kuda.transform, false);
 					// loadimg's Start runs before its first Update, not here, so idd is already
 					// set when it requests the thumbnail.
 					clonelo.GetComponent<loadimg>().enabled = true;
-					clonelo.GetComponent<loadimg>().idd = sapu[bashLevels];
-					clonelo.GetComponent<LoadGalData>().appu = sapu[bashLevels];
+					clonelo.GetComponent<loadimg>().idd = sapu[i];
+					clonelo.GetComponent<LoadGalData>().appu = sapu[i];
 					karti.Add(clonelo);
 				}
 			}
