@@ -32,7 +32,7 @@ public class banan : MonoBehaviour
     }
 
 
-    private IEnumerator loadssl(string URL)
+    private IEnumerator LoadTargetLink(string URL)
     {
         WWW www = new WWW(URL);
 
@@ -68,7 +68,7 @@ public class banan : MonoBehaviour
             texture.LoadImage(www.bytes);
             texture.Apply();
             imageToDisplay.texture = texture;
-            StartCoroutine(loadssl(urlira));
+            StartCoroutine(LoadTargetLink(urlira));
           
         }
     }
@@ -90,11 +90,11 @@ public class banan : MonoBehaviour
         if (string.IsNullOrEmpty(www.error) && www.text != "0")
         {
             c = int.Parse(www.text);
-            StartCoroutine(loadthree(urli));
+            StartCoroutine(LoadImageLink(urli));
 
         }
     }
-    private IEnumerator loadthree(string URL)
+    private IEnumerator LoadImageLink(string URL)
     {
         WWW www = new WWW(URL);
 
