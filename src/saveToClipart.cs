@@ -114,32 +114,32 @@ public class saveToClipart : MonoBehaviour
 		// The thumbnail is read from the capture of the frame or draft shown ("clipart-T-capt-"
 		// for a draft); without one no thumbnail is sent, not an earlier one.
 		this.texByte = new byte[0];
-		string text = this.wn + "-" + this.dobava + "-capt-" + this.cam.GetComponent<normal>().keyNum;
-		if (File.Exists(Application.persistentDataPath + "/" + text))
+		string captureName = this.wn + "-" + this.dobava + "-capt-" + this.cam.GetComponent<normal>().keyNum;
+		if (File.Exists(Application.persistentDataPath + "/" + captureName))
 		{
-			this.byter = File.ReadAllBytes(Application.persistentDataPath + "/" + text);
-			Texture2D texture2D = new Texture2D(1, 1);
-			texture2D.LoadImage(this.byter);
+			this.byter = File.ReadAllBytes(Application.persistentDataPath + "/" + captureName);
+			Texture2D capture = new Texture2D(1, 1);
+			capture.LoadImage(this.byter);
 			// Blit rescales any capture size into a fixed 100x100 thumbnail; ReadPixels copies
 			// from the active RenderTexture.
 			RenderTexture renderTexture = new RenderTexture(100, 100, 24);
 			RenderTexture.active = renderTexture;
-			Graphics.Blit(texture2D, renderTexture);
-			Texture2D texture2D2 = new Texture2D(100, 100);
-			texture2D2.ReadPixels(new Rect(0f, 0f, 100f, 100f), 0, 0);
-			texture2D2.Apply();
-			this.rawImage.texture = texture2D2;
-			this.texByte = texture2D2.EncodeToJPG();
+			Graphics.Blit(capture, renderTexture);
+			Texture2D thumbnail = new Texture2D(100, 100);
+			thumbnail.ReadPixels(new Rect(0f, 0f, 100f, 100f), 0, 0);
+			thumbnail.Apply();
+			this.rawImage.texture = thumbnail;
+			this.texByte = thumbnail.EncodeToJPG();
 			RenderTexture.active = null;
 			UnityEngine.Object.Destroy(renderTexture);
-			UnityEngine.Object.Destroy(texture2D);
+			UnityEngine.Object.Destroy(capture);
 		}
 	}
-	private void StringToQuaternion(string sQuaternion)
+	private void StringToColor(string sColor)
 	{
 		// Strips the first 5 and last character, fitting Color.ToString's "RGBA(r, g, b, a)".
-		sQuaternion = sQuaternion.Substring(5, sQuaternion.Length - 6);
-		string[] array = sQuaternion.Split(new char[]
+		sColor = sColor.Substring(5, sColor.Length - 6);
+		string[] array = sColor.Split(new char[]
 		{
 			','
 		});
