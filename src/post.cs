@@ -128,47 +128,47 @@ public class post : MonoBehaviour
 
         }
 
-        int p, ori, caunt, hori;
+        int rows, fullRowFrames, framesInRow, row;
 
-        // Gives the row count, rounded up. For example, 17 frames give p = 3 rows, and the sheet
+        // Gives the row count, rounded up. For example, 17 frames give 3 rows, and the sheet
         // is 5456x1074. No frames still give one row, as a texture needs a height.
-        p = nfr / 8;
+        rows = nfr / 8;
 
-        ori = 8 * p;
+        fullRowFrames = 8 * rows;
 
-        if (nfr > ori || nfr == 0)
+        if (nfr > fullRowFrames || nfr == 0)
         {
-            p++;
+            rows++;
         }
 
-        screenShot = new Texture2D(682 * 8, 358 * p, TextureFormat.RGBA32, false);
-        caunt = 0;
-        // Texture rows start at the bottom, so filling begins at the top row, hori = p - 1, and
+        screenShot = new Texture2D(682 * 8, 358 * rows, TextureFormat.RGBA32, false);
+        framesInRow = 0;
+        // Texture rows start at the bottom, so filling begins at the top row, row = rows - 1, and
         // moves downward.
-        hori = p - 1;
-        for (int ijok = 1; ijok <= nfr; ijok++)
+        row = rows - 1;
+        for (int i = 1; i <= nfr; i++)
         {
 
-            caunt++;
+            framesInRow++;
 
-            capar = wn + "--capt-" + ijok.ToString();
-            Texture2D ppop = new Texture2D(682, 358);
+            capar = wn + "--capt-" + i.ToString();
+            Texture2D capture = new Texture2D(682, 358);
 
             // This throws if a --capt- file is missing for any index up to nfr.
             byter = System.IO.File.ReadAllBytes(Application.persistentDataPath + "/" + capar);
-            ppop.LoadImage(byter);
+            capture.LoadImage(byter);
             byter = null;
-            ppop.Apply();
-            Test.texture = ppop;
-            aBaseTexturePixels = ppop.GetPixels();
-            screenShot.SetPixels((682 * (caunt - 1)), (hori * 358), 682, 358, aBaseTexturePixels);
+            capture.Apply();
+            Test.texture = capture;
+            aBaseTexturePixels = capture.GetPixels();
+            screenShot.SetPixels((682 * (framesInRow - 1)), (row * 358), 682, 358, aBaseTexturePixels);
             screenShot.Apply();
 
-            if (caunt == 8)
+            if (framesInRow == 8)
             {
 
-                caunt = 0;
-                hori--;
+                framesInRow = 0;
+                row--;
 
             }
         }
@@ -181,15 +181,15 @@ public class post : MonoBehaviour
     public void zhriSuka()
     {
 
-        int kak;
-        kak = Random.Range(0, 9900000) + Random.Range(0, 9900000);
+        int randomNumber;
+        randomNumber = Random.Range(0, 9900000) + Random.Range(0, 9900000);
 
 
-        SheetName = "kisa-" + kak.ToString();
-        kak = Random.Range(0, 9900000) + Random.Range(0, 9900000);
+        SheetName = "kisa-" + randomNumber.ToString();
+        randomNumber = Random.Range(0, 9900000) + Random.Range(0, 9900000);
 
 
-        ThumbName = "kisa-dubisa-" + kak.ToString();
+        ThumbName = "kisa-dubisa-" + randomNumber.ToString();
         splash.SetActive(true);
 
 

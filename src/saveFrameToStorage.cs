@@ -78,40 +78,40 @@ camshots = 0;
 	// Frames are counted by probing "-gad-1", "-gad-2", ... until one is missing, so a gap in the
 	// numbering ends the count early.
 	if (File.Exists (Application.persistentDataPath + "/" + wn +"-gad-"+ 1)){
-    int xa = 1;
-while (xa == 1){
+    int loop = 1;
+while (loop == 1){
 nfr +=1;
 // Step back one because the loop overshoots to the first missing index.
-if (File.Exists (Application.persistentDataPath + "/" + wn +"-gad-"+ nfr)){}else{xa = 0;nfr=nfr-1;}
+if (File.Exists (Application.persistentDataPath + "/" + wn +"-gad-"+ nfr)){}else{loop = 0;nfr=nfr-1;}
 
-if (xa == 1 && File.Exists (Application.persistentDataPath + "/" + wn +"--screen-"+ nfr)){camshots +=1;}
+if (loop == 1 && File.Exists (Application.persistentDataPath + "/" + wn +"--screen-"+ nfr)){camshots +=1;}
 
 }}
 
 
 // Row count is nfr divided by 8, rounded up: 17 frames give 2 full rows plus 1, so 3 rows.
 // No frames still give one row, as a texture needs a height.
-int bax = nfr/8;
-int nn = (bax*8);
-if(nfr>nn || nfr==0){bax+=1;}
+int rows = nfr/8;
+int fullRowFrames = (rows*8);
+if(nfr>fullRowFrames || nfr==0){rows+=1;}
 
 
 	
 
 // Eight 682-pixel cells per row give a width of 5456; each row is 358 pixels high.
-screenShot= new Texture2D(5456, bax*358, TextureFormat.RGBA32, false);
+screenShot= new Texture2D(5456, rows*358, TextureFormat.RGBA32, false);
 
 
 
 
-int ttpx = 0;
+int framesInRow = 0;
 // Texture rows count from the bottom, so filling starts at the top row and moves down.
-int nmv = bax-1;
+int row = rows-1;
 
 
 			for (int ib = 1; ib <= nfr; ib++) {
 
-ttpx+=1;
+framesInRow+=1;
 
 
 			capar = wn + "--capt-"+ ib;
@@ -123,15 +123,15 @@ ttpx+=1;
 			smallTex.Apply(false);
 			aBaseTexturePixels = smallTex.GetPixels();
 			Destroy(smallTex);
-			// Each capture goes into column ttpx-1 of the current row; frame 9 lands in column 0
+			// Each capture goes into column framesInRow-1 of the current row; frame 9 lands in column 0
 			// of the second row from the top.
-			screenShot.SetPixels((682*(ttpx-1)), nmv*358, 682, 358, aBaseTexturePixels);
+			screenShot.SetPixels((682*(framesInRow-1)), row*358, 682, 358, aBaseTexturePixels);
 			screenShot.Apply(false);
 
 	// After the eighth frame in a row, the column resets and filling moves one row down.
-	if (ttpx == 8){
-		ttpx=0;
-		nmv=nmv-1;
+	if (framesInRow == 8){
+		framesInRow=0;
+		row=row-1;
 	}
 	 }
 		}

@@ -71,10 +71,10 @@ public class saveSpriteSheet : MonoBehaviour
 		// the sheet is one blank row.
 		if (System.IO.File.Exists(Application.persistentDataPath + "/" + this.wn + "-gad-" + 1.ToString()))
 		{
-			int num = 1;
+			int loop = 1;
 			// Probes "-gad-N" for N = 1, 2, ... until one is missing, then steps nfr back so it
 			// holds the last existing index.
-			while (num == 1)
+			while (loop == 1)
 			{
 				this.nfr++;
 				if (!System.IO.File.Exists(string.Concat(new string[]
@@ -86,12 +86,12 @@ public class saveSpriteSheet : MonoBehaviour
 					this.nfr.ToString()
 				})))
 				{
-					num = 0;
+					loop = 0;
 					this.nfr--;
 				}
 				// The screen check is skipped on the probe that just failed, so each frame's screen
 				// file is counted once.
-				if (num == 1 && System.IO.File.Exists(string.Concat(new string[]
+				if (loop == 1 && System.IO.File.Exists(string.Concat(new string[]
 				{
 					Application.persistentDataPath,
 					"/",
@@ -106,40 +106,40 @@ public class saveSpriteSheet : MonoBehaviour
 		}
 		// Rows needed, rounded up at 8 frames per row: nfr = 17 gives 2 full rows plus a
 		// remainder, so 3 rows. No frames still give one row, as a texture needs a height.
-		int num2 = this.nfr / 8;
-		int num3 = 8 * num2;
-		if (this.nfr > num3 || this.nfr == 0)
+		int rows = this.nfr / 8;
+		int fullRowFrames = 8 * rows;
+		if (this.nfr > fullRowFrames || this.nfr == 0)
 		{
-			num2++;
+			rows++;
 		}
 		// Width is 8 columns of 682 px (5456); each row is 358 px high.
-		this.screenShot = new Texture2D(5456, num2 * 358, TextureFormat.RGBA32, false);
-		int num4 = 0;
+		this.screenShot = new Texture2D(5456, rows * 358, TextureFormat.RGBA32, false);
+		int framesInRow = 0;
 		// Texture rows start at the bottom, so the first frame goes in the top row and later rows
 		// move downward.
-		int num5 = num2 - 1;
+		int row = rows - 1;
 		for (int i = 1; i <= this.nfr; i++)
 		{
-			num4++;
+			framesInRow++;
 			this.capar = this.wn + "--capt-" + i.ToString();
-			Texture2D texture2D = new Texture2D(682, 358);
+			Texture2D capture = new Texture2D(682, 358);
 			// Reads "--capt-i" for every counted frame; a frame counted through "-gad-" but
 			// lacking its capture file throws here.
 			this.byter = System.IO.File.ReadAllBytes(Application.persistentDataPath + "/" + this.capar);
-			texture2D.LoadImage(this.byter);
+			capture.LoadImage(this.byter);
 			this.byter = null;
-			texture2D.Apply(false);
-			this.aBaseTexturePixels = texture2D.GetPixels();
-			UnityEngine.Object.Destroy(texture2D);
+			capture.Apply(false);
+			this.aBaseTexturePixels = capture.GetPixels();
+			UnityEngine.Object.Destroy(capture);
 			// Fills exactly a 682x358 block; a capture decoded to another size makes SetPixels
 			// fail on the pixel count.
-			this.screenShot.SetPixels(682 * (num4 - 1), num5 * 358, 682, 358, this.aBaseTexturePixels);
+			this.screenShot.SetPixels(682 * (framesInRow - 1), row * 358, 682, 358, this.aBaseTexturePixels);
 			this.screenShot.Apply(false);
 			// After the 8th column, wrap to column 0 of the row below.
-			if (num4 == 8)
+			if (framesInRow == 8)
 			{
-				num4 = 0;
-				num5--;
+				framesInRow = 0;
+				row--;
 			}
 		}
 	}
@@ -148,8 +148,8 @@ public class saveSpriteSheet : MonoBehaviour
 		this.waitText.SetActive(true);
 		// Sum of two draws, range 0 to 19799998; only used as the file and sheet name, so
 		// collisions are possible.
-		int num = UnityEngine.Random.Range(0, 9900000) + UnityEngine.Random.Range(0, 9900000);
-		this.SheetName = "sheet-" + num.ToString();
+		int randomNumber = UnityEngine.Random.Range(0, 9900000) + UnityEngine.Random.Range(0, 9900000);
+		this.SheetName = "sheet-" + randomNumber.ToString();
 		// Both branches post to the same address.
 		if (this.pelle == "Русский")
 		{
