@@ -557,13 +557,13 @@ public class post : MonoBehaviour
         else
         {
             yield return new WaitForEndOfFrame();
-            string[] hurtsoweird = w.text.Split("&"[0]);
-            string[] Dokaz = hurtsoweird[3].Split("="[0]);
+            string[] pairs = w.text.Split("&"[0]);
+            string[] idPair = pairs[3].Split("="[0]);
             if (pelle == "Русский")
             {
                 solo.text = "Мультфильм загружен на сервер. Страница создана и может быть опубликована в галерее. Самое время открыть страничку и поделиться мультиком с друзьями!";
                 goButt.SetActive(true);
-                goButt.GetComponent<moregames>().adress = "https://cartoon-gallery.example/ru/animation/cards/" + Dokaz[1] + "";
+                goButt.GetComponent<moregames>().adress = "https://cartoon-gallery.example/ru/animation/cards/" + idPair[1] + "";
             }
             else
             {
@@ -594,7 +594,7 @@ public class post : MonoBehaviour
                     solo.text = "La caricatura se subió al servidor. La página se ha creado y podría publicarse en la galería Animate.Space. ¡Es hora de abrir esta página y compartir tu caricatura con amigos!";
                 }
                 goButt.SetActive(true);
-                goButt.GetComponent<moregames>().adress = "https://cartoon-gallery.example/animation/cards/" + Dokaz[1] + "";
+                goButt.GetComponent<moregames>().adress = "https://cartoon-gallery.example/animation/cards/" + idPair[1] + "";
             }
         }
 
