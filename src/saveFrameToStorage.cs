@@ -227,17 +227,17 @@ StartCoroutine(PostRequest("https://animation-service.example/animation/temp/sab
 						WWWForm form = new WWWForm();
 
 
-						float sss = 2f;
+						float speed = 2f;
 
 
 // Without a stored speed the default of 2 is kept.
 if (PlayerPrefs.GetString(wn+"-speed").Length > 0){
-sss = float.Parse(PlayerPrefs.GetString(wn+"-speed"));
+speed = float.Parse(PlayerPrefs.GetString(wn+"-speed"));
 }
 						form.AddField("num", nfr);
 						form.AddField("action",  "send");
 form.AddField("sheetname",  SheetName);
-form.AddField("speed",  ""+sss+"");
+form.AddField("speed",  ""+speed+"");
 
 
 
@@ -249,7 +249,7 @@ form.AddField("speed",  ""+sss+"");
 
 					// The link repeats the sheet name, frame count and speed sent in the create
 					// request.
-					string  sendadress = "https://animation-service.example/animation/temp/printGIF.cgi?sheetname="+SheetName+"&num="+nfr.ToString()+"&speed="+sss;
+					string  sendadress = "https://animation-service.example/animation/temp/printGIF.cgi?sheetname="+SheetName+"&num="+nfr.ToString()+"&speed="+speed;
 
 
 			saveBtn.SetActive(true);
